@@ -2366,9 +2366,9 @@ internal sealed class AppState
             Sep1[0] = '#';
 
             InnSubString = SubString[i].Split(Sep1);
-            RetValue[i].dqn = new System.Windows.Media.FontFamily(InnSubString[0]);
-            RetValue[i].dqo = Convert.ToDouble(InnSubString[1]);
-            RetValue[i].dqp = GetFontStylingByIndex(Convert.ToInt32(InnSubString[2]));
+            RetValue[i].Family = new System.Windows.Media.FontFamily(InnSubString[0]);
+            RetValue[i].Size = Convert.ToDouble(InnSubString[1]);
+            RetValue[i].Format = GetFontStylingByIndex(Convert.ToInt32(InnSubString[2]));
         }
         return RetValue;
 
@@ -2397,113 +2397,113 @@ internal sealed class AppState
     /// </summary>
     internal static ThemeStyles BuildChartFontSet()
     {
-        ChartFontSetDisplay.dmt = FontSettingsCurrent[0].dqn;
-        ChartFontSetDisplay.dmu = FontSettingsCurrent[0].dqo;
-        ChartFontSetDisplay.dmv = FontSettingsCurrent[0].dqp;
+        ChartFontSetDisplay.Font1Family = FontSettingsCurrent[0].Family;
+        ChartFontSetDisplay.Font1Size = FontSettingsCurrent[0].Size;
+        ChartFontSetDisplay.Font1Format = FontSettingsCurrent[0].Format;
 
-        ChartFontSetDisplay.dmw = FontSettingsCurrent[1].dqn;
-        ChartFontSetDisplay.dmx = FontSettingsCurrent[1].dqo;
-        ChartFontSetDisplay.dmy = FontSettingsCurrent[1].dqp;
+        ChartFontSetDisplay.Font2Family = FontSettingsCurrent[1].Family;
+        ChartFontSetDisplay.Font2Size = FontSettingsCurrent[1].Size;
+        ChartFontSetDisplay.Font2Format = FontSettingsCurrent[1].Format;
 
-        ChartFontSetDisplay.dmz = FontSettingsCurrent[2].dqn;
-        ChartFontSetDisplay.dna = FontSettingsCurrent[2].dqo;
-        ChartFontSetDisplay.dnb = FontSettingsCurrent[2].dqp;
+        ChartFontSetDisplay.Font3Family = FontSettingsCurrent[2].Family;
+        ChartFontSetDisplay.Font3Size = FontSettingsCurrent[2].Size;
+        ChartFontSetDisplay.Font3Format = FontSettingsCurrent[2].Format;
 
-        ChartFontSetDisplay.dnc = FontSettingsCurrent[3].dqn;
-        ChartFontSetDisplay.dnd = FontSettingsCurrent[3].dqo;
-        ChartFontSetDisplay.dne = FontSettingsCurrent[3].dqp;
+        ChartFontSetDisplay.Font4Family = FontSettingsCurrent[3].Family;
+        ChartFontSetDisplay.Font4Size = FontSettingsCurrent[3].Size;
+        ChartFontSetDisplay.Font4Format = FontSettingsCurrent[3].Format;
 
-        ChartFontSetDisplay.dnf = FontSettingsCurrent[4].dqn;
-        ChartFontSetDisplay.dng = FontSettingsCurrent[4].dqo;
-        ChartFontSetDisplay.dnh = FontSettingsCurrent[4].dqp;
+        ChartFontSetDisplay.Font5Family = FontSettingsCurrent[4].Family;
+        ChartFontSetDisplay.Font5Size = FontSettingsCurrent[4].Size;
+        ChartFontSetDisplay.Font5Format = FontSettingsCurrent[4].Format;
 
-        ChartFontSetDisplay.dni = FontSettingsCurrent[5].dqn;
-        ChartFontSetDisplay.dnj = FontSettingsCurrent[5].dqo;
-        ChartFontSetDisplay.dnk = FontSettingsCurrent[5].dqp;
+        ChartFontSetDisplay.Font6Family = FontSettingsCurrent[5].Family;
+        ChartFontSetDisplay.Font6Size = FontSettingsCurrent[5].Size;
+        ChartFontSetDisplay.Font6Format = FontSettingsCurrent[5].Format;
 
-        ChartFontSetDisplay.dnl = FontSettingsCurrent[6].dqn;
-        ChartFontSetDisplay.dnm = FontSettingsCurrent[6].dqo;
-        ChartFontSetDisplay.dnn = FontSettingsCurrent[6].dqp;
+        ChartFontSetDisplay.Font7Family = FontSettingsCurrent[6].Family;
+        ChartFontSetDisplay.Font7Size = FontSettingsCurrent[6].Size;
+        ChartFontSetDisplay.Font7Format = FontSettingsCurrent[6].Format;
 
-        ChartFontSetDisplay.dno = FontSettingsCurrent[7].dqn;
-        ChartFontSetDisplay.dnp = FontSettingsCurrent[7].dqo;
-        ChartFontSetDisplay.dnq = FontSettingsCurrent[7].dqp;
+        ChartFontSetDisplay.Font8Family = FontSettingsCurrent[7].Family;
+        ChartFontSetDisplay.Font8Size = FontSettingsCurrent[7].Size;
+        ChartFontSetDisplay.Font8Format = FontSettingsCurrent[7].Format;
 
-        ChartFontSetDisplay.dnr = FontSettingsCurrent[8].dqn;
-        ChartFontSetDisplay.dns = FontSettingsCurrent[8].dqo;
-        ChartFontSetDisplay.dnt = FontSettingsCurrent[8].dqp;
+        ChartFontSetDisplay.Font9Family = FontSettingsCurrent[8].Family;
+        ChartFontSetDisplay.Font9Size = FontSettingsCurrent[8].Size;
+        ChartFontSetDisplay.Font9Format = FontSettingsCurrent[8].Format;
 
-        ChartFontSetDisplay.dnu = FontSettingsCurrent[9].dqn;
-        ChartFontSetDisplay.dnv = FontSettingsCurrent[9].dqo;
-        ChartFontSetDisplay.dnw = FontSettingsCurrent[9].dqp;
+        ChartFontSetDisplay.Font10Family = FontSettingsCurrent[9].Family;
+        ChartFontSetDisplay.Font10Size = FontSettingsCurrent[9].Size;
+        ChartFontSetDisplay.Font10Format = FontSettingsCurrent[9].Format;
 
-        ChartFontSetDisplay.dnx = FontSettingsCurrent[10].dqn;
-        ChartFontSetDisplay.dny = FontSettingsCurrent[10].dqo;
-        ChartFontSetDisplay.dnz = FontSettingsCurrent[10].dqp;
+        ChartFontSetDisplay.Font11Family = FontSettingsCurrent[10].Family;
+        ChartFontSetDisplay.Font11Size = FontSettingsCurrent[10].Size;
+        ChartFontSetDisplay.Font11Format = FontSettingsCurrent[10].Format;
 
-        ChartFontSetDisplay.doa = FontSettingsCurrent[11].dqn;
-        ChartFontSetDisplay.dob = FontSettingsCurrent[11].dqo;
-        ChartFontSetDisplay.doc = FontSettingsCurrent[11].dqp;
+        ChartFontSetDisplay.Font12Family = FontSettingsCurrent[11].Family;
+        ChartFontSetDisplay.Font12Size = FontSettingsCurrent[11].Size;
+        ChartFontSetDisplay.Font12Format = FontSettingsCurrent[11].Format;
 
-        ChartFontSetDisplay.dod = FontSettingsCurrent[12].dqn;
-        ChartFontSetDisplay.doe = FontSettingsCurrent[12].dqo;
-        ChartFontSetDisplay.dof = FontSettingsCurrent[12].dqp;
+        ChartFontSetDisplay.Font13Family = FontSettingsCurrent[12].Family;
+        ChartFontSetDisplay.Font13Size = FontSettingsCurrent[12].Size;
+        ChartFontSetDisplay.Font13Format = FontSettingsCurrent[12].Format;
 
-        ChartFontSetDisplay.dog = FontSettingsCurrent[13].dqn;
-        ChartFontSetDisplay.doh = FontSettingsCurrent[13].dqo;
-        ChartFontSetDisplay.doi = FontSettingsCurrent[13].dqp;
+        ChartFontSetDisplay.Font14Family = FontSettingsCurrent[13].Family;
+        ChartFontSetDisplay.Font14Size = FontSettingsCurrent[13].Size;
+        ChartFontSetDisplay.Font14Format = FontSettingsCurrent[13].Format;
 
-        ChartFontSetDisplay.doj = FontSettingsCurrent[14].dqn;
-        ChartFontSetDisplay.dok = FontSettingsCurrent[14].dqo;
-        ChartFontSetDisplay.dol = FontSettingsCurrent[14].dqp;
+        ChartFontSetDisplay.Font15Family = FontSettingsCurrent[14].Family;
+        ChartFontSetDisplay.Font15Size = FontSettingsCurrent[14].Size;
+        ChartFontSetDisplay.Font15Format = FontSettingsCurrent[14].Format;
 
-        ChartFontSetDisplay.dom = FontSettingsCurrent[15].dqn;
-        ChartFontSetDisplay.don = FontSettingsCurrent[15].dqo;
-        ChartFontSetDisplay.doo = FontSettingsCurrent[15].dqp;
+        ChartFontSetDisplay.Font16Family = FontSettingsCurrent[15].Family;
+        ChartFontSetDisplay.Font16Size = FontSettingsCurrent[15].Size;
+        ChartFontSetDisplay.Font16Format = FontSettingsCurrent[15].Format;
 
-        ChartFontSetDisplay.dpt = FontSettingsCurrent[16].dqn;
-        ChartFontSetDisplay.dpu = FontSettingsCurrent[16].dqo;
-        ChartFontSetDisplay.dpv = FontSettingsCurrent[16].dqp;
+        ChartFontSetDisplay.Font27Family = FontSettingsCurrent[16].Family;
+        ChartFontSetDisplay.Font27Size = FontSettingsCurrent[16].Size;
+        ChartFontSetDisplay.Font27Format = FontSettingsCurrent[16].Format;
 
-        ChartFontSetDisplay.dpq = FontSettingsCurrent[17].dqn;
-        ChartFontSetDisplay.dpr = FontSettingsCurrent[17].dqo;
-        ChartFontSetDisplay.dps = FontSettingsCurrent[17].dqp;
+        ChartFontSetDisplay.Font26Family = FontSettingsCurrent[17].Family;
+        ChartFontSetDisplay.Font26Size = FontSettingsCurrent[17].Size;
+        ChartFontSetDisplay.Font26Format = FontSettingsCurrent[17].Format;
 
-        ChartFontSetDisplay.dpn = FontSettingsCurrent[18].dqn;
-        ChartFontSetDisplay.dpo = FontSettingsCurrent[18].dqo;
-        ChartFontSetDisplay.dpp = FontSettingsCurrent[18].dqp;
+        ChartFontSetDisplay.Font25Family = FontSettingsCurrent[18].Family;
+        ChartFontSetDisplay.Font25Size = FontSettingsCurrent[18].Size;
+        ChartFontSetDisplay.Font25Format = FontSettingsCurrent[18].Format;
 
-        ChartFontSetDisplay.dop = FontSettingsCurrent[19].dqn;
-        ChartFontSetDisplay.doq = FontSettingsCurrent[19].dqo;
-        ChartFontSetDisplay.dor = FontSettingsCurrent[19].dqp;
+        ChartFontSetDisplay.Font17Family = FontSettingsCurrent[19].Family;
+        ChartFontSetDisplay.Font17Size = FontSettingsCurrent[19].Size;
+        ChartFontSetDisplay.Font17Format = FontSettingsCurrent[19].Format;
 
-        ChartFontSetDisplay.dos = FontSettingsCurrent[20].dqn;
-        ChartFontSetDisplay.dot = FontSettingsCurrent[20].dqo;
-        ChartFontSetDisplay.dou = FontSettingsCurrent[20].dqp;
+        ChartFontSetDisplay.Font18Family = FontSettingsCurrent[20].Family;
+        ChartFontSetDisplay.Font18Size = FontSettingsCurrent[20].Size;
+        ChartFontSetDisplay.Font18Format = FontSettingsCurrent[20].Format;
 
-        ChartFontSetDisplay.dov = FontSettingsCurrent[21].dqn;
-        ChartFontSetDisplay.dow = FontSettingsCurrent[21].dqo;
-        ChartFontSetDisplay.dox = FontSettingsCurrent[21].dqp;
+        ChartFontSetDisplay.Font19Family = FontSettingsCurrent[21].Family;
+        ChartFontSetDisplay.Font19Size = FontSettingsCurrent[21].Size;
+        ChartFontSetDisplay.Font19Format = FontSettingsCurrent[21].Format;
 
-        ChartFontSetDisplay.doy = FontSettingsCurrent[22].dqn;
-        ChartFontSetDisplay.doz = FontSettingsCurrent[22].dqo;
-        ChartFontSetDisplay.dpa = FontSettingsCurrent[22].dqp;
+        ChartFontSetDisplay.Font20Family = FontSettingsCurrent[22].Family;
+        ChartFontSetDisplay.Font20Size = FontSettingsCurrent[22].Size;
+        ChartFontSetDisplay.Font20Format = FontSettingsCurrent[22].Format;
 
-        ChartFontSetDisplay.dpb = FontSettingsCurrent[23].dqn;
-        ChartFontSetDisplay.dpc = FontSettingsCurrent[23].dqo;
-        ChartFontSetDisplay.dpd = FontSettingsCurrent[23].dqp;
+        ChartFontSetDisplay.Font21Family = FontSettingsCurrent[23].Family;
+        ChartFontSetDisplay.Font21Size = FontSettingsCurrent[23].Size;
+        ChartFontSetDisplay.Font21Format = FontSettingsCurrent[23].Format;
 
-        ChartFontSetDisplay.dph = FontSettingsCurrent[24].dqn;
-        ChartFontSetDisplay.dpi = FontSettingsCurrent[24].dqo;
-        ChartFontSetDisplay.dpj = FontSettingsCurrent[24].dqp;
+        ChartFontSetDisplay.Font23Family = FontSettingsCurrent[24].Family;
+        ChartFontSetDisplay.Font23Size = FontSettingsCurrent[24].Size;
+        ChartFontSetDisplay.Font23Format = FontSettingsCurrent[24].Format;
 
-        ChartFontSetDisplay.dpe = FontSettingsCurrent[25].dqn;
-        ChartFontSetDisplay.dpf = FontSettingsCurrent[25].dqo;
-        ChartFontSetDisplay.dpg = FontSettingsCurrent[25].dqp;
+        ChartFontSetDisplay.Font22Family = FontSettingsCurrent[25].Family;
+        ChartFontSetDisplay.Font22Size = FontSettingsCurrent[25].Size;
+        ChartFontSetDisplay.Font22Format = FontSettingsCurrent[25].Format;
 
-        ChartFontSetDisplay.dpk = FontSettingsCurrent[26].dqn;
-        ChartFontSetDisplay.dpl = FontSettingsCurrent[26].dqo;
-        ChartFontSetDisplay.dpm = FontSettingsCurrent[26].dqp;
+        ChartFontSetDisplay.Font24Family = FontSettingsCurrent[26].Family;
+        ChartFontSetDisplay.Font24Size = FontSettingsCurrent[26].Size;
+        ChartFontSetDisplay.Font24Format = FontSettingsCurrent[26].Format;
 
         return ChartFontSetDisplay;
     }
@@ -2661,115 +2661,115 @@ internal sealed class AppState
         AppState.LoadColorPalette(ArgVal, ref MCClrStru);
 
         // The palette keeps the whole array, not a copy.
-        ChartColorPalette.gpf = MCClrStru;
+        ChartColorPalette.Colors = MCClrStru;
 
-        ChartColorSetValue.dki = MCClrStru[0];
-        ChartColorSetValue.dkj = MCClrStru[1];
-        ChartColorSetValue.dkk = MCClrStru[2];
-        ChartColorSetValue.dkl = MCClrStru[3];
-        ChartColorSetValue.dkm = MCClrStru[4];
-        ChartColorSetValue.dkn = MCClrStru[5];
-        ChartColorSetValue.dko = MCClrStru[6];
-        ChartColorSetValue.dkp = MCClrStru[7];
-        ChartColorSetValue.dkq = MCClrStru[8];
-        ChartColorSetValue.dkr = MCClrStru[9];
-        ChartColorSetValue.dks = MCClrStru[10];
-        ChartColorSetValue.dkt = MCClrStru[11];
-        ChartColorSetValue.dku = MCClrStru[12];
-        ChartColorSetValue.dkv = MCClrStru[13];
-        ChartColorSetValue.dkw = MCClrStru[14];
-        ChartColorSetValue.dkx = MCClrStru[15];
-        ChartColorSetValue.dky = MCClrStru[16];
-        ChartColorSetValue.dkz = MCClrStru[17];
-        ChartColorSetValue.dla = MCClrStru[18];
-        ChartColorSetValue.dlb = MCClrStru[19];
-        ChartColorSetValue.dlc = MCClrStru[20];
+        ChartColorSetValue.Color1 = MCClrStru[0];
+        ChartColorSetValue.Color2 = MCClrStru[1];
+        ChartColorSetValue.Color3 = MCClrStru[2];
+        ChartColorSetValue.Color4 = MCClrStru[3];
+        ChartColorSetValue.Color5 = MCClrStru[4];
+        ChartColorSetValue.Color6 = MCClrStru[5];
+        ChartColorSetValue.Color7 = MCClrStru[6];
+        ChartColorSetValue.Color8 = MCClrStru[7];
+        ChartColorSetValue.Color9 = MCClrStru[8];
+        ChartColorSetValue.Color10 = MCClrStru[9];
+        ChartColorSetValue.Color11 = MCClrStru[10];
+        ChartColorSetValue.Color12 = MCClrStru[11];
+        ChartColorSetValue.Color13 = MCClrStru[12];
+        ChartColorSetValue.Color14 = MCClrStru[13];
+        ChartColorSetValue.Color15 = MCClrStru[14];
+        ChartColorSetValue.Color16 = MCClrStru[15];
+        ChartColorSetValue.Color17 = MCClrStru[16];
+        ChartColorSetValue.Color18 = MCClrStru[17];
+        ChartColorSetValue.Color19 = MCClrStru[18];
+        ChartColorSetValue.Color20 = MCClrStru[19];
+        ChartColorSetValue.Color21 = MCClrStru[20];
 
-        ChartColorSetValue.dld = MCClrStru[21];
-        ChartColorSetValue.dle = MCClrStru[22];
-        ChartColorSetValue.dlf = MCClrStru[23];
+        ChartColorSetValue.Color22 = MCClrStru[21];
+        ChartColorSetValue.Color23 = MCClrStru[22];
+        ChartColorSetValue.Color24 = MCClrStru[23];
 
-        ChartColorSetValue.dlg = MCClrStru[24];
-        ChartColorSetValue.dlh = MCClrStru[25];
-        ChartColorSetValue.dli = MCClrStru[26];
-        ChartColorSetValue.dlj = MCClrStru[27];
-        ChartColorSetValue.dlk = MCClrStru[28];
-        ChartColorSetValue.dll = MCClrStru[29];
-        ChartColorSetValue.dlm = MCClrStru[30];
+        ChartColorSetValue.Color25 = MCClrStru[24];
+        ChartColorSetValue.Color26 = MCClrStru[25];
+        ChartColorSetValue.Color27 = MCClrStru[26];
+        ChartColorSetValue.Color28 = MCClrStru[27];
+        ChartColorSetValue.Color29 = MCClrStru[28];
+        ChartColorSetValue.Color30 = MCClrStru[29];
+        ChartColorSetValue.Color31 = MCClrStru[30];
 
         // Entries 31 to 43 fill a 13-element array and 44 to 55 fill a 12-element array.
-        ChartColorSetValue.dlo = new global::System.Windows.Media.Color[13];
-        ChartColorSetValue.dlp = new global::System.Windows.Media.Color[12];
+        ChartColorSetValue.Palette1 = new global::System.Windows.Media.Color[13];
+        ChartColorSetValue.Palette2 = new global::System.Windows.Media.Color[12];
 
-        ChartColorSetValue.dlo[0] = MCClrStru[31];
-        ChartColorSetValue.dlo[1] = MCClrStru[32];
-        ChartColorSetValue.dlo[2] = MCClrStru[33];
-        ChartColorSetValue.dlo[3] = MCClrStru[34];
-        ChartColorSetValue.dlo[4] = MCClrStru[35];
-        ChartColorSetValue.dlo[5] = MCClrStru[36];
-        ChartColorSetValue.dlo[6] = MCClrStru[37];
-        ChartColorSetValue.dlo[7] = MCClrStru[38];
-        ChartColorSetValue.dlo[8] = MCClrStru[39];
-        ChartColorSetValue.dlo[9] = MCClrStru[40];
-        ChartColorSetValue.dlo[10] = MCClrStru[41];
-        ChartColorSetValue.dlo[11] = MCClrStru[42];
-        ChartColorSetValue.dlo[12] = MCClrStru[43];
+        ChartColorSetValue.Palette1[0] = MCClrStru[31];
+        ChartColorSetValue.Palette1[1] = MCClrStru[32];
+        ChartColorSetValue.Palette1[2] = MCClrStru[33];
+        ChartColorSetValue.Palette1[3] = MCClrStru[34];
+        ChartColorSetValue.Palette1[4] = MCClrStru[35];
+        ChartColorSetValue.Palette1[5] = MCClrStru[36];
+        ChartColorSetValue.Palette1[6] = MCClrStru[37];
+        ChartColorSetValue.Palette1[7] = MCClrStru[38];
+        ChartColorSetValue.Palette1[8] = MCClrStru[39];
+        ChartColorSetValue.Palette1[9] = MCClrStru[40];
+        ChartColorSetValue.Palette1[10] = MCClrStru[41];
+        ChartColorSetValue.Palette1[11] = MCClrStru[42];
+        ChartColorSetValue.Palette1[12] = MCClrStru[43];
 
-        ChartColorSetValue.dlp[0] = MCClrStru[44];
-        ChartColorSetValue.dlp[1] = MCClrStru[45];
-        ChartColorSetValue.dlp[2] = MCClrStru[46];
-        ChartColorSetValue.dlp[3] = MCClrStru[47];
-        ChartColorSetValue.dlp[4] = MCClrStru[48];
-        ChartColorSetValue.dlp[5] = MCClrStru[49];
-        ChartColorSetValue.dlp[6] = MCClrStru[50];
-        ChartColorSetValue.dlp[7] = MCClrStru[51];
-        ChartColorSetValue.dlp[8] = MCClrStru[52];
-        ChartColorSetValue.dlp[9] = MCClrStru[53];
-        ChartColorSetValue.dlp[10] = MCClrStru[54];
-        ChartColorSetValue.dlp[11] = MCClrStru[55];
+        ChartColorSetValue.Palette2[0] = MCClrStru[44];
+        ChartColorSetValue.Palette2[1] = MCClrStru[45];
+        ChartColorSetValue.Palette2[2] = MCClrStru[46];
+        ChartColorSetValue.Palette2[3] = MCClrStru[47];
+        ChartColorSetValue.Palette2[4] = MCClrStru[48];
+        ChartColorSetValue.Palette2[5] = MCClrStru[49];
+        ChartColorSetValue.Palette2[6] = MCClrStru[50];
+        ChartColorSetValue.Palette2[7] = MCClrStru[51];
+        ChartColorSetValue.Palette2[8] = MCClrStru[52];
+        ChartColorSetValue.Palette2[9] = MCClrStru[53];
+        ChartColorSetValue.Palette2[10] = MCClrStru[54];
+        ChartColorSetValue.Palette2[11] = MCClrStru[55];
 
-        ChartColorSetValue.dlv = MCClrStru[56];
-        ChartColorSetValue.dlw = MCClrStru[57];
+        ChartColorSetValue.Color38 = MCClrStru[56];
+        ChartColorSetValue.Color39 = MCClrStru[57];
 
-        ChartColorSetValue.dlx = MCClrStru[58];
+        ChartColorSetValue.Color40 = MCClrStru[58];
 
-        ChartColorSetValue.dly = MCClrStru[59];
-        ChartColorSetValue.dlz = MCClrStru[60];
-        ChartColorSetValue.dma = MCClrStru[61];
+        ChartColorSetValue.Color41 = MCClrStru[59];
+        ChartColorSetValue.Color42 = MCClrStru[60];
+        ChartColorSetValue.Color43 = MCClrStru[61];
 
-        ChartColorSetValue.dmb = MCClrStru[62];
-        ChartColorSetValue.dmc = MCClrStru[63];
+        ChartColorSetValue.Color44 = MCClrStru[62];
+        ChartColorSetValue.Color45 = MCClrStru[63];
 
-        ChartColorSetValue.dmd = MCClrStru[64];
-        ChartColorSetValue.dme = MCClrStru[65];
+        ChartColorSetValue.Color46 = MCClrStru[64];
+        ChartColorSetValue.Color47 = MCClrStru[65];
 
-        ChartColorSetValue.dln = MCClrStru[66];
-        ChartColorSetValue.dlq = MCClrStru[67];
+        ChartColorSetValue.Color32 = MCClrStru[66];
+        ChartColorSetValue.Color33 = MCClrStru[67];
 
-        ChartColorSetValue.dlr = MCClrStru[68];
-        ChartColorSetValue.dls = MCClrStru[69];
-        ChartColorSetValue.dlt = MCClrStru[70];
-        ChartColorSetValue.dlu = MCClrStru[71];
+        ChartColorSetValue.Color34 = MCClrStru[68];
+        ChartColorSetValue.Color35 = MCClrStru[69];
+        ChartColorSetValue.Color36 = MCClrStru[70];
+        ChartColorSetValue.Color37 = MCClrStru[71];
 
-        ChartColorSetValue.dmj = MCClrStru[72];
+        ChartColorSetValue.Color52 = MCClrStru[72];
 
-        ChartColorSetValue.dmk = MCClrStru[73];
-        ChartColorSetValue.dml = MCClrStru[74];
+        ChartColorSetValue.Color53 = MCClrStru[73];
+        ChartColorSetValue.Color54 = MCClrStru[74];
 
-        ChartColorSetValue.dmm = MCClrStru[75];
-        ChartColorSetValue.dmn = MCClrStru[76];
-        ChartColorSetValue.dmo = MCClrStru[77];
-        ChartColorSetValue.dmp = MCClrStru[78];
-        ChartColorSetValue.dmq = MCClrStru[79];
-        ChartColorSetValue.dmr = MCClrStru[80];
-        ChartColorSetValue.dms = MCClrStru[81];
+        ChartColorSetValue.Color55 = MCClrStru[75];
+        ChartColorSetValue.Color56 = MCClrStru[76];
+        ChartColorSetValue.Color57 = MCClrStru[77];
+        ChartColorSetValue.Color58 = MCClrStru[78];
+        ChartColorSetValue.Color59 = MCClrStru[79];
+        ChartColorSetValue.Color60 = MCClrStru[80];
+        ChartColorSetValue.Color61 = MCClrStru[81];
 
         // These four copy already-assigned fields, so they must come after the assignments at
         // indices 60 to 63.
-        ChartColorSetValue.dmf = ChartColorSetValue.dlz;
-        ChartColorSetValue.dmg = ChartColorSetValue.dma;
-        ChartColorSetValue.dmh = ChartColorSetValue.dmb;
-        ChartColorSetValue.dmi = ChartColorSetValue.dmc;
+        ChartColorSetValue.Color48 = ChartColorSetValue.Color42;
+        ChartColorSetValue.Color49 = ChartColorSetValue.Color43;
+        ChartColorSetValue.Color50 = ChartColorSetValue.Color44;
+        ChartColorSetValue.Color51 = ChartColorSetValue.Color45;
 
         return ChartColorSetValue;
     }
@@ -3268,35 +3268,35 @@ internal sealed class AppState
     internal static int GetFontStyleIndex(TextFormat Styling)
     {
         int StyleIndex = 0;
-        if (Styling.dqe == FontStyles.Normal && Styling.dqf == FontWeights.Normal && Styling.dqg.Count == 0)
+        if (Styling.Style == FontStyles.Normal && Styling.Weight == FontWeights.Normal && Styling.Decorations.Count == 0)
         {
             StyleIndex = 0;
         }
-        else if (Styling.dqe == FontStyles.Normal && Styling.dqf == FontWeights.Bold && Styling.dqg.Count == 0)
+        else if (Styling.Style == FontStyles.Normal && Styling.Weight == FontWeights.Bold && Styling.Decorations.Count == 0)
         {
             StyleIndex = 1;
         }
-        else if (Styling.dqe == FontStyles.Italic && Styling.dqf == FontWeights.Normal && Styling.dqg.Count == 0)
+        else if (Styling.Style == FontStyles.Italic && Styling.Weight == FontWeights.Normal && Styling.Decorations.Count == 0)
         {
             StyleIndex = 2;
         }
-        else if (Styling.dqe == FontStyles.Italic && Styling.dqf == FontWeights.Bold && Styling.dqg.Count == 0)
+        else if (Styling.Style == FontStyles.Italic && Styling.Weight == FontWeights.Bold && Styling.Decorations.Count == 0)
         {
             StyleIndex = 3;
         }
-        else if (Styling.dqe == FontStyles.Normal && Styling.dqf == FontWeights.Normal && (object)Styling.dqg == (object)TextDecorations.Underline)
+        else if (Styling.Style == FontStyles.Normal && Styling.Weight == FontWeights.Normal && (object)Styling.Decorations == (object)TextDecorations.Underline)
         {
             StyleIndex = 4;
         }
-        else if (Styling.dqe == FontStyles.Normal && Styling.dqf == FontWeights.Bold && (object)Styling.dqg == (object)TextDecorations.Underline)
+        else if (Styling.Style == FontStyles.Normal && Styling.Weight == FontWeights.Bold && (object)Styling.Decorations == (object)TextDecorations.Underline)
         {
             StyleIndex = 5;
         }
-        else if (Styling.dqe == FontStyles.Italic && Styling.dqf == FontWeights.Normal && (object)Styling.dqg == (object)TextDecorations.Underline)
+        else if (Styling.Style == FontStyles.Italic && Styling.Weight == FontWeights.Normal && (object)Styling.Decorations == (object)TextDecorations.Underline)
         {
             StyleIndex = 6;
         }
-        else if (Styling.dqe == FontStyles.Italic && Styling.dqf == FontWeights.Bold && (object)Styling.dqg == (object)TextDecorations.Underline)
+        else if (Styling.Style == FontStyles.Italic && Styling.Weight == FontWeights.Bold && (object)Styling.Decorations == (object)TextDecorations.Underline)
         {
             StyleIndex = 7;
         }
@@ -3309,27 +3309,27 @@ internal sealed class AppState
     /// </summary>
     internal static void ApplyFontSetting(Control TargetControl, FontSetting Setting)
     {
-        TargetControl.FontFamily = Setting.dqn;
-        TargetControl.FontSize = Setting.dqo;
-        ApplyFontStyling(TargetControl, Setting.dqp);
+        TargetControl.FontFamily = Setting.Family;
+        TargetControl.FontSize = Setting.Size;
+        ApplyFontStyling(TargetControl, Setting.Format);
     }
 
     internal static void ApplyFontSettingToTextBox(TextBox TargetBox, FontSetting Setting)
     {
         ApplyFontSetting(TargetBox, Setting);
-        TargetBox.TextDecorations = Setting.dqp.dqg;
+        TargetBox.TextDecorations = Setting.Format.Decorations;
     }
 
     internal static void ApplyFontStyling(Control TargetControl, TextFormat Styling)
     {
-        TargetControl.FontStyle = Styling.dqe;
-        TargetControl.FontWeight = Styling.dqf;
+        TargetControl.FontStyle = Styling.Style;
+        TargetControl.FontWeight = Styling.Weight;
     }
 
     internal static void ApplyFontStylingToTextBox(TextBox TargetBox, TextFormat Styling)
     {
         ApplyFontStyling(TargetBox, Styling);
-        TargetBox.TextDecorations = Styling.dqg;
+        TargetBox.TextDecorations = Styling.Decorations;
     }
 
     /// <summary>
@@ -3343,44 +3343,44 @@ internal sealed class AppState
         switch (StyleIndex)
         {
             case 1:
-                Styling.dqe = FontStyles.Normal;
-                Styling.dqf = FontWeights.Bold;
-                Styling.dqg = new TextDecorationCollection();
+                Styling.Style = FontStyles.Normal;
+                Styling.Weight = FontWeights.Bold;
+                Styling.Decorations = new TextDecorationCollection();
                 break;
             case 2:
-                Styling.dqe = FontStyles.Italic;
-                Styling.dqf = FontWeights.Normal;
-                Styling.dqg = new TextDecorationCollection();
+                Styling.Style = FontStyles.Italic;
+                Styling.Weight = FontWeights.Normal;
+                Styling.Decorations = new TextDecorationCollection();
                 break;
             case 3:
-                Styling.dqe = FontStyles.Italic;
-                Styling.dqf = FontWeights.Bold;
-                Styling.dqg = new TextDecorationCollection();
+                Styling.Style = FontStyles.Italic;
+                Styling.Weight = FontWeights.Bold;
+                Styling.Decorations = new TextDecorationCollection();
                 break;
             case 4:
-                Styling.dqe = FontStyles.Normal;
-                Styling.dqf = FontWeights.Normal;
-                Styling.dqg = TextDecorations.Underline;
+                Styling.Style = FontStyles.Normal;
+                Styling.Weight = FontWeights.Normal;
+                Styling.Decorations = TextDecorations.Underline;
                 break;
             case 5:
-                Styling.dqe = FontStyles.Normal;
-                Styling.dqf = FontWeights.Bold;
-                Styling.dqg = TextDecorations.Underline;
+                Styling.Style = FontStyles.Normal;
+                Styling.Weight = FontWeights.Bold;
+                Styling.Decorations = TextDecorations.Underline;
                 break;
             case 6:
-                Styling.dqe = FontStyles.Italic;
-                Styling.dqf = FontWeights.Normal;
-                Styling.dqg = TextDecorations.Underline;
+                Styling.Style = FontStyles.Italic;
+                Styling.Weight = FontWeights.Normal;
+                Styling.Decorations = TextDecorations.Underline;
                 break;
             case 7:
-                Styling.dqe = FontStyles.Italic;
-                Styling.dqf = FontWeights.Bold;
-                Styling.dqg = TextDecorations.Underline;
+                Styling.Style = FontStyles.Italic;
+                Styling.Weight = FontWeights.Bold;
+                Styling.Decorations = TextDecorations.Underline;
                 break;
             default:
-                Styling.dqe = FontStyles.Normal;
-                Styling.dqf = FontWeights.Normal;
-                Styling.dqg = new TextDecorationCollection();
+                Styling.Style = FontStyles.Normal;
+                Styling.Weight = FontWeights.Normal;
+                Styling.Decorations = new TextDecorationCollection();
                 break;
         }
         return Styling;
@@ -3389,37 +3389,37 @@ internal sealed class AppState
     internal static TextFormat ReadFontStyling(TextBox SourceBox)
     {
         TextFormat Styling = new TextFormat();
-        Styling.dqg = SourceBox.TextDecorations;
-        Styling.dqe = SourceBox.FontStyle;
-        Styling.dqf = SourceBox.FontWeight;
+        Styling.Decorations = SourceBox.TextDecorations;
+        Styling.Style = SourceBox.FontStyle;
+        Styling.Weight = SourceBox.FontWeight;
         return Styling;
     }
 
     internal static TextFormat CreateFontStyling(FontStyle Style, FontWeight Weight, TextDecorationCollection Decorations)
     {
         TextFormat Styling = new TextFormat();
-        Styling.dqg = Decorations;
-        Styling.dqe = Style;
-        Styling.dqf = Weight;
+        Styling.Decorations = Decorations;
+        Styling.Style = Style;
+        Styling.Weight = Weight;
         return Styling;
     }
 
     internal static FontSetting CreateFontSetting(System.Windows.Media.FontFamily Family, double Size, TextFormat Styling)
     {
         FontSetting Setting = new FontSetting();
-        Setting.dqn = Family;
-        Setting.dqo = Size;
-        Setting.dqp = Styling;
+        Setting.Family = Family;
+        Setting.Size = Size;
+        Setting.Format = Styling;
         return Setting;
     }
 
     internal static void ApplyFontSettingToParagraph(Paragraph TargetParagraph, FontSetting Setting)
     {
-        TargetParagraph.FontFamily = Setting.dqn;
-        TargetParagraph.FontSize = Setting.dqo;
-        TargetParagraph.FontStyle = Setting.dqp.dqe;
-        TargetParagraph.FontWeight = Setting.dqp.dqf;
-        TargetParagraph.TextDecorations = Setting.dqp.dqg;
+        TargetParagraph.FontFamily = Setting.Family;
+        TargetParagraph.FontSize = Setting.Size;
+        TargetParagraph.FontStyle = Setting.Format.Style;
+        TargetParagraph.FontWeight = Setting.Format.Weight;
+        TargetParagraph.TextDecorations = Setting.Format.Decorations;
     }
 
     /// <summary>
@@ -3427,10 +3427,10 @@ internal sealed class AppState
     /// </summary>
     internal static void ApplyFontSettingToRange(TextRange TargetRange, FontSetting Setting)
     {
-        TargetRange.ApplyPropertyValue(TextElement.FontFamilyProperty, Setting.dqn);
-        TargetRange.ApplyPropertyValue(TextElement.FontSizeProperty, Setting.dqo);
-        TargetRange.ApplyPropertyValue(TextElement.FontStyleProperty, Setting.dqp.dqe);
-        TargetRange.ApplyPropertyValue(TextElement.FontWeightProperty, Setting.dqp.dqf);
+        TargetRange.ApplyPropertyValue(TextElement.FontFamilyProperty, Setting.Family);
+        TargetRange.ApplyPropertyValue(TextElement.FontSizeProperty, Setting.Size);
+        TargetRange.ApplyPropertyValue(TextElement.FontStyleProperty, Setting.Format.Style);
+        TargetRange.ApplyPropertyValue(TextElement.FontWeightProperty, Setting.Format.Weight);
     }
     #endregion
 }

@@ -22,15 +22,15 @@ public sealed class ThemeFactory
         // Builds a fresh Style and brushes on every call, so later changes to AppState.ColorTheme
         // only show in styles built after them.
         Style style = new Style(typeof(System.Windows.Controls.Calendar));
-        style.Setters.Add(new Setter(Control.ForegroundProperty, new SolidColorBrush(AppState.ColorTheme.dkr)));
-        style.Setters.Add(new Setter(Control.BackgroundProperty, new SolidColorBrush(AppState.ColorTheme.dkq)));
+        style.Setters.Add(new Setter(Control.ForegroundProperty, new SolidColorBrush(AppState.ColorTheme.Color10)));
+        style.Setters.Add(new Setter(Control.BackgroundProperty, new SolidColorBrush(AppState.ColorTheme.Color9)));
         return style;
     }
     internal static Style ControlStyle()
     {
         Style style = new Style(typeof(Control));
-        style.Setters.Add(new Setter(Control.ForegroundProperty, new SolidColorBrush(AppState.ColorTheme.dkw)));
-        style.Setters.Add(new Setter(Control.BackgroundProperty, new SolidColorBrush(AppState.ColorTheme.dkv)));
+        style.Setters.Add(new Setter(Control.ForegroundProperty, new SolidColorBrush(AppState.ColorTheme.Color15)));
+        style.Setters.Add(new Setter(Control.BackgroundProperty, new SolidColorBrush(AppState.ColorTheme.Color14)));
         return style;
     }
     internal static string[] ShortFilterNames()

@@ -138,7 +138,7 @@ namespace SolvoTix
             chart.fuz(LineBrush);
             chart.fvb(AxisBrush);
             chart.fvd(GridBrush);
-            chart.fvm(titleText, headerText, footerText, categoryLabels, 24, fontSet.dno, fontSet.dpn);
+            chart.fvm(titleText, headerText, footerText, categoryLabels, 24, fontSet.Font8Family, fontSet.Font25Family);
 
             barRenderer.fto().Clear();
 
@@ -205,8 +205,8 @@ namespace SolvoTix
             // Graph_Title indexes graphOptionNames and monthNames, so LoadResourceStrings must
             // already have run through SetResourceKey or SetSettingsKey.
             titleText.Text = Graph_Title();
-            titleText.FontFamily = fontSet.dnr;
-            titleText.FontSize = fontSet.dns;
+            titleText.FontFamily = fontSet.Font9Family;
+            titleText.FontSize = fontSet.Font9Size;
 
             chart.ftc(0);
             chart.fte(barCount);
@@ -219,7 +219,7 @@ namespace SolvoTix
             chart.fuz(LineBrush);
             chart.fvb(AxisBrush);
             chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, nDrawFont, 24, fontSet.dpn);
+            chart.fvl(titleText, headerText, footerText, categoryLabels, nDrawFont, 24, fontSet.Font25Family);
 
             barRenderer.fto().Clear();
 
@@ -310,7 +310,7 @@ namespace SolvoTix
             chart.fuz(LineBrush);
             chart.fvb(AxisBrush);
             chart.fvd(GridBrush);
-            chart.fvm(titleText, headerText, footerText, categoryLabels, 24, fontSet.dno, fontSet.dpn);
+            chart.fvm(titleText, headerText, footerText, categoryLabels, 24, fontSet.Font8Family, fontSet.Font25Family);
 
             barRenderer.fto().Clear();
 
@@ -383,8 +383,8 @@ namespace SolvoTix
             chart.fvf(chartCanvas);
 
             titleText.Text = Graph_Title();
-            titleText.FontFamily = fontSet.dno;
-            titleText.FontSize = fontSet.dnp;
+            titleText.FontFamily = fontSet.Font8Family;
+            titleText.FontSize = fontSet.Font8Size;
 
             chart.ftc(0);
             chart.fte(barCount);
@@ -397,7 +397,7 @@ namespace SolvoTix
             chart.fuz(LineBrush);
             chart.fvb(AxisBrush);
             chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.dno, 24, fontSet.dpn);
+            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.Font8Family, 24, fontSet.Font25Family);
 
             barRenderer.fto().Clear();
 
@@ -468,7 +468,7 @@ namespace SolvoTix
             chart.fuz(LineBrush);
             chart.fvb(AxisBrush);
             chart.fvd(GridBrush);
-            chart.fvm(titleText, headerText, footerText, categoryLabels, 24, fontSet.dno, fontSet.dpn);
+            chart.fvm(titleText, headerText, footerText, categoryLabels, 24, fontSet.Font8Family, fontSet.Font25Family);
 
             barRenderer.fto().Clear();
 
@@ -788,14 +788,14 @@ namespace SolvoTix
         /// </summary>
         private void InitialiseBrushes()
         {
-            titleText.Foreground = new SolidColorBrush(AppState.ColorTheme.dkk);
-            LineBrush = new SolidColorBrush(AppState.ColorTheme.dlr);
-            BarBrush = new SolidColorBrush(AppState.ColorTheme.dlq);
-            AxisBrush = new SolidColorBrush(AppState.ColorTheme.dkm);
-            GridBrush = new SolidColorBrush(AppState.ColorTheme.dls);
-            SeriesBrush = new SolidColorBrush(AppState.ColorTheme.dlt);
-            DefaultBrush = new SolidColorBrush(AppState.ColorTheme.dlt);
-            HighlightBrush = new SolidColorBrush(AppState.ColorTheme.dlu);
+            titleText.Foreground = new SolidColorBrush(AppState.ColorTheme.Color3);
+            LineBrush = new SolidColorBrush(AppState.ColorTheme.Color34);
+            BarBrush = new SolidColorBrush(AppState.ColorTheme.Color33);
+            AxisBrush = new SolidColorBrush(AppState.ColorTheme.Color5);
+            GridBrush = new SolidColorBrush(AppState.ColorTheme.Color35);
+            SeriesBrush = new SolidColorBrush(AppState.ColorTheme.Color36);
+            DefaultBrush = new SolidColorBrush(AppState.ColorTheme.Color36);
+            HighlightBrush = new SolidColorBrush(AppState.ColorTheme.Color37);
         }
 
         public int GetDisplayMode()
@@ -918,8 +918,8 @@ namespace SolvoTix
 
         private void SetLanguageFontFamily()
         {
-            titleText.FontFamily = fontSet.dno;
-            titleText.FontSize = fontSet.don;
+            titleText.FontFamily = fontSet.Font8Family;
+            titleText.FontSize = fontSet.Font16Size;
         }
 
         /// <summary>
@@ -941,7 +941,7 @@ namespace SolvoTix
                 {
                     categoryLabels[i] = monthNames[Convert.ToInt32(astrographLabels[i])];
                 }
-                nDrawFont = fontSet.dno;
+                nDrawFont = fontSet.Font8Family;
             }
             else
             {
@@ -949,7 +949,7 @@ namespace SolvoTix
                 {
                     categoryLabels[i] = astrographLabels[i];
                 }
-                nDrawFont = fontSet.dpn;
+                nDrawFont = fontSet.Font25Family;
             }
 
             Plot_BarGraph(nDrawFont);
@@ -1095,7 +1095,7 @@ namespace SolvoTix
                 categoryLabels[i] = dt.ToString("dd/MM");
             }
 
-            Plot_BarGraph(fontSet.dpn);
+            Plot_BarGraph(fontSet.Font25Family);
         }
 
         /// <summary>
@@ -1142,7 +1142,7 @@ namespace SolvoTix
                     barCount = 15;
                 }
 
-                Plot_BarGraph(fontSet.dpn);
+                Plot_BarGraph(fontSet.Font25Family);
             }
         }
 
@@ -1213,7 +1213,7 @@ namespace SolvoTix
             footerText.Visibility = Visibility.Visible;
             headerText.Visibility = Visibility.Visible;
 
-            chart.fvm(titleText, headerText, footerText, categoryLabels, astrographLabelSize, fontSet.dno, fontSet.dpn);
+            chart.fvm(titleText, headerText, footerText, categoryLabels, astrographLabelSize, fontSet.Font8Family, fontSet.Font25Family);
 
             barRenderer.fto().Clear();
 
@@ -1331,7 +1331,7 @@ namespace SolvoTix
                     barCount = 15;
                 }
 
-                Plot_BarGraph(fontSet.dno);
+                Plot_BarGraph(fontSet.Font8Family);
             }
         }
 
@@ -1421,8 +1421,8 @@ namespace SolvoTix
             chart.fvf(chartCanvas);
 
             titleText.Text = graphTitle;
-            titleText.FontFamily = fontSet.dpn;
-            titleText.FontSize = fontSet.dns;
+            titleText.FontFamily = fontSet.Font25Family;
+            titleText.FontSize = fontSet.Font9Size;
 
             chart.ftc(0);
             chart.fte(pointTotal);
@@ -1435,7 +1435,7 @@ namespace SolvoTix
             chart.fuz(LineBrush);
             chart.fvb(AxisBrush);
             chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.dno, 24, fontSet.dpn);
+            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.Font8Family, 24, fontSet.Font25Family);
 
             barRenderer.fto().Clear();
 
@@ -1495,8 +1495,8 @@ namespace SolvoTix
             chart.fvf(chartCanvas);
 
             titleText.Text = graphTitle;
-            titleText.FontFamily = fontSet.dpn;
-            titleText.FontSize = fontSet.dns;
+            titleText.FontFamily = fontSet.Font25Family;
+            titleText.FontSize = fontSet.Font9Size;
 
             chart.ftc(0);
             chart.fte(pointTotal);
@@ -1509,7 +1509,7 @@ namespace SolvoTix
             chart.fuz(LineBrush);
             chart.fvb(AxisBrush);
             chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.dpn, 15, fontSet.dpn);
+            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.Font25Family, 15, fontSet.Font25Family);
 
             barRenderer.fto().Clear();
 
@@ -1572,8 +1572,8 @@ namespace SolvoTix
             chart.fvf(chartCanvas);
 
             titleText.Text = graphTitle;
-            titleText.FontFamily = fontSet.dpn;
-            titleText.FontSize = fontSet.dns;
+            titleText.FontFamily = fontSet.Font25Family;
+            titleText.FontSize = fontSet.Font9Size;
 
             chart.ftc(0);
             chart.fte(pointTotal);
@@ -1586,7 +1586,7 @@ namespace SolvoTix
             chart.fuz(LineBrush);
             chart.fvb(AxisBrush);
             chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.dno, 24, fontSet.dpn);
+            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.Font8Family, 24, fontSet.Font25Family);
 
             barRenderer.fto().Clear();
 
@@ -1647,8 +1647,8 @@ namespace SolvoTix
             chart.fvf(chartCanvas);
 
             titleText.Text = graphTitle;
-            titleText.FontFamily = fontSet.dpn;
-            titleText.FontSize = fontSet.dns;
+            titleText.FontFamily = fontSet.Font25Family;
+            titleText.FontSize = fontSet.Font9Size;
 
             chart.ftc(0);
             chart.fte(pointTotal);
@@ -1661,7 +1661,7 @@ namespace SolvoTix
             chart.fuz(LineBrush);
             chart.fvb(AxisBrush);
             chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.dno, 24, fontSet.dpn);
+            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.Font8Family, 24, fontSet.Font25Family);
 
             barRenderer.fto().Clear();
 
@@ -1829,7 +1829,7 @@ namespace SolvoTix
             chart.fuz(LineBrush);
             chart.fvb(AxisBrush);
             chart.fvd(GridBrush);
-            chart.fvt(titleText, headerText, footerText, categoryLabels, 24, fontSet.dno, fontSet.dpn);
+            chart.fvt(titleText, headerText, footerText, categoryLabels, 24, fontSet.Font8Family, fontSet.Font25Family);
 
             barRenderer.fto().Clear();
 
@@ -1923,7 +1923,7 @@ namespace SolvoTix
             chart.fuz(LineBrush);
             chart.fvb(AxisBrush);
             chart.fvd(GridBrush);
-            chart.fvu(titleText, TempForceX, TempForceY, fontSet.dlo, 16, fontSet.dpn, fontSet.dpn);
+            chart.fvu(titleText, TempForceX, TempForceY, fontSet.Palette1, 16, fontSet.Font25Family, fontSet.Font25Family);
         }
 
         internal void RenderRemedies(byte level)
@@ -1942,7 +1942,7 @@ namespace SolvoTix
                 // Planet names are 1-based. Entries 1..9 label the bars.
                 categoryLabels[i] = planetNames[i + 1];
             }
-            nDrawFont = fontSet.dno;
+            nDrawFont = fontSet.Font8Family;
 
             Plot_BarGraph_Remedies(nDrawFont);
         }
@@ -1985,8 +1985,8 @@ namespace SolvoTix
             chart.fta(plotCanvas);
             chart.fvf(chartCanvas);
 
-            titleText.FontFamily = fontSet.dnr;
-            titleText.FontSize = fontSet.dns;
+            titleText.FontFamily = fontSet.Font9Family;
+            titleText.FontSize = fontSet.Font9Size;
 
             chart.ftc(0);
             chart.fte(barCount);
@@ -1999,7 +1999,7 @@ namespace SolvoTix
             chart.fuz(LineBrush);
             chart.fvb(AxisBrush);
             chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, nDrawFont, 24, fontSet.dpn);
+            chart.fvl(titleText, headerText, footerText, categoryLabels, nDrawFont, 24, fontSet.Font25Family);
 
             barRenderer.fto().Clear();
 

@@ -78,11 +78,11 @@ namespace SolvoTix
             ScaleFactor = fontScale;
             // These sizes are only defaults; whenever a layout row is found they are recomputed
             // from that row's FontSize, plus the same offsets, times fontScale.
-            int labelFontSize = Convert.ToInt32((ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset));
-            ScaledFontSize = (int)ChartSetInfo.dnv;
-            if (ChartKind2 != 0 && ChartKind2 != 11) ScaledFontSize = (int)(ChartSetInfo.dnv - 5);
+            int labelFontSize = Convert.ToInt32((ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset));
+            ScaledFontSize = (int)ChartSetInfo.Font10Size;
+            if (ChartKind2 != 0 && ChartKind2 != 11) ScaledFontSize = (int)(ChartSetInfo.Font10Size - 5);
             ScaledFontSize = ScaledFontSize + sizeOffset;
-            double headerSize = ChartSetInfo.dnm + sizeOffset;
+            double headerSize = ChartSetInfo.Font7Size + sizeOffset;
             ScaledFontSize = (int)(ScaledFontSize * fontScale);
             labelFontSize = (int)(labelFontSize * fontScale);
             headerSize = (int)(headerSize * fontScale);
@@ -360,8 +360,8 @@ namespace SolvoTix
                                 // the FontSize field cannot be converted.
                                 Convert.ToDouble(rows[RetryCount]["FontSize"]);
                                 Convert.ToDouble(rows[RetryCount]["FontSize"]);
-                                labelFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + ((ChartSetInfo.dnv - AppState.ChartSizeValue) + sizeOffset)) * fontScale);
-                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + ((ChartSetInfo.dnv - AppState.ChartSizeValue) + sizeOffset)) * fontScale);
+                                labelFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + ((ChartSetInfo.Font10Size - AppState.ChartSizeValue) + sizeOffset)) * fontScale);
+                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + ((ChartSetInfo.Font10Size - AppState.ChartSizeValue) + sizeOffset)) * fontScale);
                                 if (ChartKind2 != 0 && ChartKind2 != 11)
                                 {
                                     // Outside chart kinds 0 and 11, the degree text is drawn at 80
@@ -395,7 +395,7 @@ namespace SolvoTix
                             nameBlock.Uid = HouseIndex.ToString();
                             nameRun = new Run(text);
                             nameRun.FontSize = labelFontSize;
-                            nameRun.FontFamily = ChartSetInfo.dnu;
+                            nameRun.FontFamily = ChartSetInfo.Font10Family;
                             nameBlock.Inlines.Add(nameRun);
                             TextBlock valueBlock = new TextBlock();
                             // The grid has three columns: column 0 holds the name, spanning both
@@ -404,18 +404,18 @@ namespace SolvoTix
                             Formatter.FormatDegrees(degrees[ItemIndex], out text);
                             nameRun = new Run(text);
                             nameRun.FontSize = (double)ScaledFontSize * 0.6;
-                            nameRun.FontFamily = ChartSetInfo.dpn;
+                            nameRun.FontFamily = ChartSetInfo.Font25Family;
                             valueBlock.Inlines.Add(nameRun);
                             valueBlock.VerticalAlignment = VerticalAlignment.Bottom;
                             valueBlock.TextAlignment = TextAlignment.Center;
-                            valueBlock.Foreground = new SolidColorBrush(colorScheme.dlo[order[ItemIndex]]);
+                            valueBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[order[ItemIndex]]);
                             Grid.SetRow(valueBlock, 1);
                             Grid.SetColumn(valueBlock, 2);
                             grid.Children.Add(valueBlock);
                             nameBlock.TextAlignment = TextAlignment.Left;
                             nameBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             nameBlock.VerticalAlignment = VerticalAlignment.Center;
-                            nameBlock.Foreground = new SolidColorBrush(colorScheme.dlo[order[ItemIndex]]);
+                            nameBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[order[ItemIndex]]);
                             Grid.SetRow(nameBlock, 0);
                             Grid.SetRowSpan(nameBlock, 2);
                             Grid.SetColumn(nameBlock, 0);
@@ -456,8 +456,8 @@ namespace SolvoTix
                             {
                                 Convert.ToDouble(rows[RetryCount]["FontSize"]);
                                 Convert.ToDouble(rows[RetryCount]["FontSize"]);
-                                labelFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + ((ChartSetInfo.dnv - AppState.ChartSizeValue) + sizeOffset)) * fontScale);
-                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + ((ChartSetInfo.dnv - AppState.ChartSizeValue) + sizeOffset)) * fontScale);
+                                labelFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + ((ChartSetInfo.Font10Size - AppState.ChartSizeValue) + sizeOffset)) * fontScale);
+                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + ((ChartSetInfo.Font10Size - AppState.ChartSizeValue) + sizeOffset)) * fontScale);
                                 if (ChartKind2 != 0 && ChartKind2 != 11)
                                 {
                                     ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -482,12 +482,12 @@ namespace SolvoTix
                             nameBlock.Uid = "tx" + HouseIndex;
                             signRun = new Run(signLabel);
                             signRun.FontSize = (double)ScaledFontSize;
-                            signRun.FontFamily = ChartSetInfo.dpn;
+                            signRun.FontFamily = ChartSetInfo.Font25Family;
                             nameBlock.Inlines.Add(signRun);
                             nameBlock.TextAlignment = TextAlignment.Left;
                             nameBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             nameBlock.VerticalAlignment = VerticalAlignment.Center;
-                            nameBlock.Foreground = new SolidColorBrush(colorScheme.dlo[order[ItemIndex] - 12 - 1]);
+                            nameBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[order[ItemIndex] - 12 - 1]);
                             Grid.SetRow(nameBlock, 0);
                             Grid.SetRowSpan(nameBlock, 2);
                             Grid.SetColumn(nameBlock, 0);
@@ -496,11 +496,11 @@ namespace SolvoTix
                             Formatter.FormatDegrees(degrees[ItemIndex], out text);
                             signRun = new Run(text);
                             signRun.FontSize = (double)ScaledFontSize * 0.6;
-                            signRun.FontFamily = ChartSetInfo.dpn;
+                            signRun.FontFamily = ChartSetInfo.Font25Family;
                             degreeBlock.Inlines.Add(signRun);
                             degreeBlock.VerticalAlignment = VerticalAlignment.Bottom;
                             degreeBlock.TextAlignment = TextAlignment.Center;
-                            degreeBlock.Foreground = new SolidColorBrush(colorScheme.dlo[order[ItemIndex] - 12 - 1]);
+                            degreeBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[order[ItemIndex] - 12 - 1]);
                             Grid.SetRow(degreeBlock, 1);
                             Grid.SetColumn(degreeBlock, 2);
                             grid.Children.Add(degreeBlock);
@@ -630,8 +630,8 @@ namespace SolvoTix
                         {
                             Convert.ToDouble(rows[RetryCount]["FontSize"]);
                             Convert.ToDouble(rows[RetryCount]["FontSize"]);
-                            labelFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + ((ChartSetInfo.dnv - AppState.ChartSizeValue) + sizeOffset)) * fontScale);
-                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + ((ChartSetInfo.dnv - AppState.ChartSizeValue) + sizeOffset)) * fontScale);
+                            labelFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + ((ChartSetInfo.Font10Size - AppState.ChartSizeValue) + sizeOffset)) * fontScale);
+                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + ((ChartSetInfo.Font10Size - AppState.ChartSizeValue) + sizeOffset)) * fontScale);
                             if (ChartKind2 != 0 && ChartKind2 != 11)
                             {
                                 ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -654,24 +654,24 @@ namespace SolvoTix
                         nameBlock.Uid = HouseIndex.ToString();
                         nameRun = new Run(text);
                         nameRun.FontSize = labelFontSize;
-                        nameRun.FontFamily = ChartSetInfo.dnu;
+                        nameRun.FontFamily = ChartSetInfo.Font10Family;
                         nameBlock.Inlines.Add(nameRun);
                         TextBlock valueBlock = new TextBlock();
                         Formatter.FormatDegrees(degrees[ItemIndex], out text);
                         nameRun = new Run(text);
                         nameRun.FontSize = (double)ScaledFontSize * 0.6;
-                        nameRun.FontFamily = ChartSetInfo.dpn;
+                        nameRun.FontFamily = ChartSetInfo.Font25Family;
                         valueBlock.Inlines.Add(nameRun);
                         valueBlock.VerticalAlignment = VerticalAlignment.Bottom;
                         valueBlock.TextAlignment = TextAlignment.Center;
-                        valueBlock.Foreground = new SolidColorBrush(colorScheme.dlo[order[ItemIndex]]);
+                        valueBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[order[ItemIndex]]);
                         Grid.SetRow(valueBlock, 1);
                         Grid.SetColumn(valueBlock, 2);
                         grid.Children.Add(valueBlock);
                         nameBlock.TextAlignment = TextAlignment.Left;
                         nameBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         nameBlock.VerticalAlignment = VerticalAlignment.Center;
-                        nameBlock.Foreground = new SolidColorBrush(colorScheme.dlo[order[ItemIndex]]);
+                        nameBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[order[ItemIndex]]);
                         Grid.SetRow(nameBlock, 0);
                         Grid.SetRowSpan(nameBlock, 2);
                         Grid.SetColumn(nameBlock, 0);

@@ -366,7 +366,7 @@ namespace SolvoTix
             {
                 // A solid print background fills the inner area only when a background is
                 // requested.
-                ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.dln);
+                ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.Color32);
             }
             // Looks up the border name for the current chart style, limited to entries at or above
             // the current display level.
@@ -492,7 +492,7 @@ namespace SolvoTix
             // borders keep the area around the circle unfilled.
             if (borderType == "Rect" && HasBackground)
             {
-                ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.dln);
+                ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.Color32);
             }
             query = "select distinct BorderName from StyleMaster where Style Like '" + ("" + AppState.ChartStyleName).Replace("'", "''") + "' and DisplayFlag>=" + AppState.DisplayFlagLevel;
             borderName = Convert.ToString(LeoCalc.DBModule.GetExecuteScalar(query, "LeoMaster", true));

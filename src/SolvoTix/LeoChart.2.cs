@@ -440,7 +440,7 @@ namespace SolvoTix
             AppState.LoadFontSettings();
             ChartSetInfo = AppState.BuildChartFontSet();
             // The cast truncates, so a dpo of 12.7 gives 12.
-            ScaledFontSize = (int)ChartSetInfo.dpo;
+            ScaledFontSize = (int)ChartSetInfo.Font25Size;
             LoadLocalizedNames();
         }
         #endregion
@@ -463,7 +463,7 @@ namespace SolvoTix
             borderType = AppState.GetTriptakiBorderType();
             if (borderType == "Rect" && HasBackground == true)
             {
-                ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.dln);
+                ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.Color32);
             }
             int index;
             ImageBrush borderBrush;

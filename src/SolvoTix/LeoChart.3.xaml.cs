@@ -81,13 +81,13 @@ namespace SolvoTix
             // Base font size is the chart-set size, adjusted by the user size setting and
             // sizeOffset, then scaled. The per-row FontSize values below replace it for any house
             // that finds layout rows.
-            fontSize = ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset;
-            ScaledFontSize = (int)ChartSetInfo.dnv;
+            fontSize = ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset;
+            ScaledFontSize = (int)ChartSetInfo.Font10Size;
             // ScaledFontSize is an int, so each multiply truncates. For example, 13 * 0.9 = 11.7
             // becomes 11.
             if (ChartKind2 != 0 && ChartKind2 != 11)
             {
-                ScaledFontSize = (int)(ChartSetInfo.dnv - 5.0);
+                ScaledFontSize = (int)(ChartSetInfo.Font10Size - 5.0);
             }
             ScaledFontSize += sizeOffset;
             ScaledFontSize = (int)(ScaledFontSize * scale);
@@ -270,11 +270,11 @@ namespace SolvoTix
                         textScale = Convert.ToDouble(rows[0]["FontSize"]) / 10.0 * fontScale;
                         if (ShowLabels || ShowDegrees)
                         {
-                            fontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
+                            fontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
                             // Text is shrunk to 90 % when marks or degrees are shown, leaving room
                             // for the extra column.
                             fontSize *= 0.9;
-                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                             ScaledFontSize = (int)(ScaledFontSize * 0.9);
                             if (ChartKind2 != 0 && ChartKind2 != 11)
                             {
@@ -285,8 +285,8 @@ namespace SolvoTix
                         }
                         else
                         {
-                            fontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
-                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                            fontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
+                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                             if (ChartKind2 != 0 && ChartKind2 != 11)
                             {
                                 ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -311,8 +311,8 @@ namespace SolvoTix
                     {
                         labelBlock.TextAlignment = TextAlignment.Center;
                     }
-                    labelBlock.Foreground = new SolidColorBrush(colorScheme.dlp[currentSign - 1]);
-                    labelBlock.FontFamily = ChartSetInfo.dpn;
+                    labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette2[currentSign - 1]);
+                    labelBlock.FontFamily = ChartSetInfo.Font25Family;
                     labelBlock.FontSize = ScaledFontSize;
                     Canvas.SetLeft(labelBlock, posX);
                     Canvas.SetTop(labelBlock, posY);
@@ -376,9 +376,9 @@ namespace SolvoTix
                                     textScale = Convert.ToDouble(rows[RetryCount]["FontSize"]) / 10.0 * fontScale;
                                     if (ShowLabels || ShowDegrees)
                                     {
-                                        fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
+                                        fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
                                         fontSize *= 0.9;
-                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                                         ScaledFontSize = (int)(ScaledFontSize * 0.9);
                                         if (ChartKind2 != 0 && ChartKind2 != 11)
                                         {
@@ -387,8 +387,8 @@ namespace SolvoTix
                                     }
                                     else
                                     {
-                                        fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
-                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                                        fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
+                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                                         if (ChartKind2 != 0 && ChartKind2 != 11)
                                         {
                                             ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -408,11 +408,11 @@ namespace SolvoTix
                                 // next to the name.
                                 run.FontSize = fontSize * 0.75;
                                 run.BaselineAlignment = BaselineAlignment.Center;
-                                run.FontFamily = ChartSetInfo.dpn;
+                                run.FontFamily = ChartSetInfo.Font25Family;
                                 labelBlock.Inlines.Add(run);
                                 run = new Run(Labels[EntryIndex]);
                                 run.FontSize = fontSize;
-                                run.FontFamily = ChartSetInfo.dnu;
+                                run.FontFamily = ChartSetInfo.Font10Family;
                                 labelBlock.Inlines.Add(run);
                                 if (ShowLabels || ShowDegrees)
                                 {
@@ -425,7 +425,7 @@ namespace SolvoTix
                                         // those arrays.
                                         markRun = new Run(string.Concat(RetroLabels[(int)GlobalFunction.ActiveSet.Retro[EntryIndex]], CombustLabels[(int)GlobalFunction.ActiveSet.Combust[EntryIndex]]));
                                         markRun.FontSize = fontSize * 0.7;
-                                        markRun.FontFamily = ChartSetInfo.dnu;
+                                        markRun.FontFamily = ChartSetInfo.Font10Family;
                                         infoBlock.Inlines.Add(markRun);
                                         // Only entries below 10 fit the 10-element mark tables.
                                         // The exaltation test wins if both could match.
@@ -449,7 +449,7 @@ namespace SolvoTix
                                             }
                                         }
                                         infoBlock.TextAlignment = TextAlignment.Center;
-                                        infoBlock.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                        infoBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                         Grid.SetRow(infoBlock, 0);
                                         Grid.SetColumn(infoBlock, 2);
                                         cellGrid.Children.Add(infoBlock);
@@ -462,10 +462,10 @@ namespace SolvoTix
                                         Formatter.FormatDegrees(AngleTimeUtils.FloorModulo(GlobalFunction.ActiveSet.PlanetDegree[EntryIndex], 30.0), out label);
                                         run = new Run(label);
                                         run.FontSize = ScaledFontSize * 0.6;
-                                        run.FontFamily = ChartSetInfo.dpn;
+                                        run.FontFamily = ChartSetInfo.Font25Family;
                                         infoBlock.Inlines.Add(run);
                                         infoBlock.TextAlignment = TextAlignment.Center;
-                                        infoBlock.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                        infoBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                         Grid.SetRow(infoBlock, 1);
                                         Grid.SetColumn(infoBlock, 2);
                                         cellGrid.Children.Add(infoBlock);
@@ -473,7 +473,7 @@ namespace SolvoTix
                                     labelBlock.TextAlignment = TextAlignment.Left;
                                     labelBlock.HorizontalAlignment = HorizontalAlignment.Left;
                                     labelBlock.VerticalAlignment = VerticalAlignment.Center;
-                                    labelBlock.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                    labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                     Grid.SetRow(labelBlock, 0);
                                     Grid.SetRowSpan(labelBlock, 2);
                                     Grid.SetColumn(labelBlock, 0);
@@ -514,7 +514,7 @@ namespace SolvoTix
                                     {
                                         labelBlock.TextAlignment = TextAlignment.Center;
                                     }
-                                    labelBlock.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                    labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                     Canvas.SetLeft(labelBlock, posX);
                                     Canvas.SetTop(labelBlock, posY);
                                     chartPanel.Children.Add(labelBlock);
@@ -588,9 +588,9 @@ namespace SolvoTix
                                     textScale = Convert.ToDouble(rows[RetryCount]["FontSize"]) / 10.0 * fontScale;
                                     if (ShowLabels || ShowDegrees)
                                     {
-                                        fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
+                                        fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
                                         fontSize *= 0.9;
-                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                                         ScaledFontSize = (int)(ScaledFontSize * 0.9);
                                         if (ChartKind2 != 0 && ChartKind2 != 11)
                                         {
@@ -599,8 +599,8 @@ namespace SolvoTix
                                     }
                                     else
                                     {
-                                        fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
-                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                                        fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
+                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                                         if (ChartKind2 != 0 && ChartKind2 != 11)
                                         {
                                             ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -618,11 +618,11 @@ namespace SolvoTix
                                 run = new Run(text);
                                 run.FontSize = fontSize * 0.75;
                                 run.BaselineAlignment = BaselineAlignment.Center;
-                                run.FontFamily = ChartSetInfo.dpn;
+                                run.FontFamily = ChartSetInfo.Font25Family;
                                 labelBlock.Inlines.Add(run);
                                 run = new Run(Labels[EntryIndex]);
                                 run.FontSize = fontSize;
-                                run.FontFamily = ChartSetInfo.dnu;
+                                run.FontFamily = ChartSetInfo.Font10Family;
                                 labelBlock.Inlines.Add(run);
                                 if (ShowLabels || ShowDegrees)
                                 {
@@ -632,7 +632,7 @@ namespace SolvoTix
                                         Run markRun;
                                         markRun = new Run(string.Concat(RetroLabels[(int)GlobalFunction.ActiveSet.Retro[EntryIndex]], CombustLabels[(int)GlobalFunction.ActiveSet.Combust[EntryIndex]]));
                                         markRun.FontSize = fontSize * 0.7;
-                                        markRun.FontFamily = ChartSetInfo.dnu;
+                                        markRun.FontFamily = ChartSetInfo.Font10Family;
                                         infoBlock.Inlines.Add(markRun);
                                         if (EntryIndex < 10)
                                         {
@@ -654,7 +654,7 @@ namespace SolvoTix
                                             }
                                         }
                                         infoBlock.TextAlignment = TextAlignment.Center;
-                                        infoBlock.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                        infoBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                         Grid.SetRow(infoBlock, 0);
                                         Grid.SetColumn(infoBlock, 2);
                                         cellGrid.Children.Add(infoBlock);
@@ -665,10 +665,10 @@ namespace SolvoTix
                                         Formatter.FormatDegrees(AngleTimeUtils.FloorModulo(GlobalFunction.ActiveSet.PlanetDegree[EntryIndex], 30.0), out label);
                                         run = new Run(label);
                                         run.FontSize = ScaledFontSize * 0.6;
-                                        run.FontFamily = ChartSetInfo.dpn;
+                                        run.FontFamily = ChartSetInfo.Font25Family;
                                         infoBlock.Inlines.Add(run);
                                         infoBlock.TextAlignment = TextAlignment.Center;
-                                        infoBlock.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                        infoBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                         Grid.SetRow(infoBlock, 1);
                                         Grid.SetColumn(infoBlock, 2);
                                         cellGrid.Children.Add(infoBlock);
@@ -676,7 +676,7 @@ namespace SolvoTix
                                     labelBlock.TextAlignment = TextAlignment.Left;
                                     labelBlock.HorizontalAlignment = HorizontalAlignment.Left;
                                     labelBlock.VerticalAlignment = VerticalAlignment.Center;
-                                    labelBlock.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                    labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                     Grid.SetRow(labelBlock, 0);
                                     Grid.SetRowSpan(labelBlock, 2);
                                     Grid.SetColumn(labelBlock, 0);
@@ -712,7 +712,7 @@ namespace SolvoTix
                                     {
                                         labelBlock.TextAlignment = TextAlignment.Center;
                                     }
-                                    labelBlock.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                    labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                     Canvas.SetLeft(labelBlock, posX);
                                     Canvas.SetTop(labelBlock, posY);
                                     chartPanel.Children.Add(labelBlock);
@@ -759,7 +759,7 @@ namespace SolvoTix
                         if (rows.Length > 1)
                         {
                             textScale = Convert.ToDouble(rows[RetryCount]["FontSize"]) / 10.0 * fontScale;
-                            fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
+                            fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
                             // In this kind-6 path the scaled size uses only the row FontSize and
                             // sizeOffset.
                             ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + sizeOffset) * scale);
@@ -775,7 +775,7 @@ namespace SolvoTix
                         labelBlock.Uid = HouseIndex.ToString();
                         labelBlock.Text = text;
                         labelBlock.Uid = HouseIndex.ToString();
-                        labelBlock.FontFamily = ChartSetInfo.dpn;
+                        labelBlock.FontFamily = ChartSetInfo.Font25Family;
                         labelBlock.FontSize = ScaledFontSize;
                         labelBlock.FontWeight = FontWeights.Bold;
                         if (rows.Length > 0)
@@ -786,7 +786,7 @@ namespace SolvoTix
                         {
                             labelBlock.TextAlignment = TextAlignment.Center;
                         }
-                        labelBlock.Foreground = new SolidColorBrush(colorScheme.dlo[DirectionCode]);
+                        labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[DirectionCode]);
                         Canvas.SetLeft(labelBlock, posX);
                         Canvas.SetTop(labelBlock, posY);
                         chartPanel.Children.Add(labelBlock);
@@ -813,7 +813,7 @@ namespace SolvoTix
                         while (EntryIndex < 15);
                         // In mode 62 HouseCodes[0] is used directly as the RasiNames index. In all
                         // other modes it is taken as 1-based and reduced by one. The same index
-                        // picks the colour from colorScheme.dlp below.
+                        // picks the colour from colorScheme.Palette2 below.
                         if (ChartMode == 62)
                         {
                             DirectionCode = HouseCodes[0];
@@ -828,7 +828,7 @@ namespace SolvoTix
                         if (rows.Length > 0)
                         {
                             textScale = Convert.ToDouble(rows[0]["FontSize"]) / 10.0 * fontScale;
-                            fontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
+                            fontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
                             position = ComputeTextPosition(Convert.ToInt32(rows[0]["X"]), Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(), textScale, label.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[0]["Width"]));
                             posX = Convert.ToInt32(position[0]);
                             posY = Convert.ToInt32(position[1]);
@@ -846,8 +846,8 @@ namespace SolvoTix
                         {
                             labelBlock.TextAlignment = TextAlignment.Center;
                         }
-                        labelBlock.Foreground = new SolidColorBrush(colorScheme.dlp[DirectionCode]);
-                        labelBlock.FontFamily = ChartSetInfo.dnu;
+                        labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette2[DirectionCode]);
+                        labelBlock.FontFamily = ChartSetInfo.Font10Family;
                         labelBlock.FontSize = fontSize;
                         Canvas.SetLeft(labelBlock, posX);
                         Canvas.SetTop(labelBlock, posY);
@@ -1027,8 +1027,8 @@ namespace SolvoTix
                                     if (rows.Length > 0)
                                     {
                                         textScale = Convert.ToDouble(rows[RetryCount]["FontSize"]) / 10.0 * fontScale;
-                                        fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
-                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                                        fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
+                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                                         if (ChartKind2 != 0 && ChartKind2 != 11)
                                         {
                                             ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -1046,24 +1046,24 @@ namespace SolvoTix
                                     Run run;
                                     run = new Run(label);
                                     run.FontSize = fontSize;
-                                    run.FontFamily = ChartSetInfo.dnu;
+                                    run.FontFamily = ChartSetInfo.Font10Family;
                                     labelBlock.Inlines.Add(run);
                                     infoBlock = new TextBlock();
                                     Formatter.FormatDegrees(sortedDegrees[ItemIndex], out label);
                                     run = new Run(label);
                                     run.FontSize = ScaledFontSize * 0.6;
-                                    run.FontFamily = ChartSetInfo.dpn;
+                                    run.FontFamily = ChartSetInfo.Font25Family;
                                     infoBlock.Inlines.Add(run);
                                     infoBlock.VerticalAlignment = VerticalAlignment.Bottom;
                                     infoBlock.TextAlignment = TextAlignment.Center;
-                                    infoBlock.Foreground = new SolidColorBrush(colorScheme.dlo[sortedKeys[ItemIndex]]);
+                                    infoBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[sortedKeys[ItemIndex]]);
                                     Grid.SetRow(infoBlock, 1);
                                     Grid.SetColumn(infoBlock, 2);
                                     cellGrid.Children.Add(infoBlock);
                                     labelBlock.TextAlignment = TextAlignment.Left;
                                     labelBlock.HorizontalAlignment = HorizontalAlignment.Left;
                                     labelBlock.VerticalAlignment = VerticalAlignment.Center;
-                                    labelBlock.Foreground = new SolidColorBrush(colorScheme.dlo[sortedKeys[ItemIndex]]);
+                                    labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[sortedKeys[ItemIndex]]);
                                     Grid.SetRow(labelBlock, 0);
                                     Grid.SetRowSpan(labelBlock, 2);
                                     Grid.SetColumn(labelBlock, 0);
@@ -1102,8 +1102,8 @@ namespace SolvoTix
                                     if (rows.Length > 0)
                                     {
                                         textScale = Convert.ToDouble(rows[RetryCount]["FontSize"]) / 10.0 * fontScale;
-                                        fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
-                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                                        fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
+                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                                         if (ChartKind2 != 0 && ChartKind2 != 11)
                                         {
                                             ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -1119,10 +1119,10 @@ namespace SolvoTix
                                     Run cuspRun;
                                     cuspRun = new Run(text);
                                     cuspRun.FontSize = ScaledFontSize;
-                                    cuspRun.FontFamily = ChartSetInfo.dpn;
+                                    cuspRun.FontFamily = ChartSetInfo.Font25Family;
                                     labelBlock.Inlines.Add(cuspRun);
                                     labelBlock.TextAlignment = TextAlignment.Center;
-                                    labelBlock.Foreground = new SolidColorBrush(colorScheme.dlo[sortedKeys[ItemIndex] - 12 - 1]);
+                                    labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[sortedKeys[ItemIndex] - 12 - 1]);
                                     Grid.SetRow(labelBlock, 0);
                                     Grid.SetRowSpan(labelBlock, 2);
                                     Grid.SetColumn(labelBlock, 0);
@@ -1131,11 +1131,11 @@ namespace SolvoTix
                                     Formatter.FormatDegrees(sortedDegrees[ItemIndex], out label);
                                     cuspRun = new Run(label);
                                     cuspRun.FontSize = ScaledFontSize * 0.55;
-                                    cuspRun.FontFamily = ChartSetInfo.dpn;
+                                    cuspRun.FontFamily = ChartSetInfo.Font25Family;
                                     infoBlock.Inlines.Add(cuspRun);
                                     infoBlock.VerticalAlignment = VerticalAlignment.Bottom;
                                     infoBlock.TextAlignment = TextAlignment.Center;
-                                    infoBlock.Foreground = new SolidColorBrush(colorScheme.dlo[sortedKeys[ItemIndex] - 12 - 1]);
+                                    infoBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[sortedKeys[ItemIndex] - 12 - 1]);
                                     Grid.SetRow(infoBlock, 1);
                                     Grid.SetColumn(infoBlock, 2);
                                     cellGrid.Children.Add(infoBlock);
@@ -1210,8 +1210,8 @@ namespace SolvoTix
                                         if (rows.Length > 0)
                                         {
                                             textScale = Convert.ToDouble(rows[RetryCount]["FontSize"]) / 10.0 * fontScale;
-                                            fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
-                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                                            fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
+                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                                             if (ChartKind2 != 0 && ChartKind2 != 11)
                                             {
                                                 ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -1233,8 +1233,8 @@ namespace SolvoTix
                                         {
                                             labelBlock.TextAlignment = TextAlignment.Center;
                                         }
-                                        labelBlock.Foreground = new SolidColorBrush(colorScheme.dlo[currentSign - 1]);
-                                        labelBlock.FontFamily = ChartSetInfo.dpn;
+                                        labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[currentSign - 1]);
+                                        labelBlock.FontFamily = ChartSetInfo.Font25Family;
                                         labelBlock.FontSize = ScaledFontSize;
                                         Canvas.SetLeft(labelBlock, posX);
                                         Canvas.SetTop(labelBlock, posY);
@@ -1317,9 +1317,9 @@ namespace SolvoTix
                                         textScale = Convert.ToDouble(rows[RetryCount]["FontSize"]) / 10.0 * fontScale;
                                         if (ShowLabels || ShowDegrees)
                                         {
-                                            fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
+                                            fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
                                             fontSize *= 0.9;
-                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                                             ScaledFontSize = (int)(ScaledFontSize * 0.9);
                                             if (ChartKind2 != 0 && ChartKind2 != 11)
                                             {
@@ -1328,8 +1328,8 @@ namespace SolvoTix
                                         }
                                         else
                                         {
-                                            fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
-                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                                            fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
+                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                                             if (ChartKind2 != 0 && ChartKind2 != 11)
                                             {
                                                 ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -1347,11 +1347,11 @@ namespace SolvoTix
                                     run = new Run(text);
                                     run.FontSize = fontSize * 0.75;
                                     run.BaselineAlignment = BaselineAlignment.Center;
-                                    run.FontFamily = ChartSetInfo.dpn;
+                                    run.FontFamily = ChartSetInfo.Font25Family;
                                     labelBlock.Inlines.Add(run);
                                     run = new Run(Labels[EntryIndex]);
                                     run.FontSize = fontSize;
-                                    run.FontFamily = ChartSetInfo.dnu;
+                                    run.FontFamily = ChartSetInfo.Font10Family;
                                     labelBlock.Inlines.Add(run);
                                     if (ShowLabels || ShowDegrees)
                                     {
@@ -1371,7 +1371,7 @@ namespace SolvoTix
                                             {
                                                 markRun.FontSize = fontSize * 0.6;
                                             }
-                                            markRun.FontFamily = ChartSetInfo.dnu;
+                                            markRun.FontFamily = ChartSetInfo.Font10Family;
                                             infoBlock.Inlines.Add(markRun);
                                             if (EntryIndex < 10)
                                             {
@@ -1395,7 +1395,7 @@ namespace SolvoTix
                                             infoBlock.HorizontalAlignment = HorizontalAlignment.Left;
                                             infoBlock.VerticalAlignment = VerticalAlignment.Top;
                                             infoBlock.TextAlignment = TextAlignment.Center;
-                                            infoBlock.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                            infoBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                             Grid.SetRow(infoBlock, 0);
                                             Grid.SetColumn(infoBlock, 2);
                                             cellGrid.Children.Add(infoBlock);
@@ -1406,12 +1406,12 @@ namespace SolvoTix
                                             Formatter.FormatDegrees(AngleTimeUtils.FloorModulo(GlobalFunction.ActiveSet.PlanetDegree[EntryIndex], 30.0), out label);
                                             run = new Run(label);
                                             run.FontSize = ScaledFontSize * 0.6;
-                                            run.FontFamily = ChartSetInfo.dpn;
+                                            run.FontFamily = ChartSetInfo.Font25Family;
                                             infoBlock.Inlines.Add(run);
                                             infoBlock.HorizontalAlignment = HorizontalAlignment.Left;
                                             infoBlock.VerticalAlignment = VerticalAlignment.Bottom;
                                             infoBlock.TextAlignment = TextAlignment.Center;
-                                            infoBlock.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                            infoBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                             Grid.SetRow(infoBlock, 1);
                                             Grid.SetColumn(infoBlock, 2);
                                             cellGrid.Children.Add(infoBlock);
@@ -1419,7 +1419,7 @@ namespace SolvoTix
                                         labelBlock.TextAlignment = TextAlignment.Left;
                                         labelBlock.HorizontalAlignment = HorizontalAlignment.Left;
                                         labelBlock.VerticalAlignment = VerticalAlignment.Center;
-                                        labelBlock.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                        labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                         Grid.SetRow(labelBlock, 0);
                                         Grid.SetRowSpan(labelBlock, 2);
                                         Grid.SetColumn(labelBlock, 0);
@@ -1455,7 +1455,7 @@ namespace SolvoTix
                                         {
                                             labelBlock.TextAlignment = TextAlignment.Center;
                                         }
-                                        labelBlock.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                        labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                         Canvas.SetLeft(labelBlock, posX);
                                         Canvas.SetTop(labelBlock, posY);
                                         chartPanel.Children.Add(labelBlock);
@@ -1507,8 +1507,8 @@ namespace SolvoTix
                             if (rows.Length > 0)
                             {
                                 textScale = Convert.ToDouble(rows[RetryCount]["FontSize"]) / 10.0 * fontScale;
-                                fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
-                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                                fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
+                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                                 if (ChartKind2 != 0 && ChartKind2 != 11)
                                 {
                                     ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -1523,7 +1523,7 @@ namespace SolvoTix
                             ascendantBlock = new TextBlock();
                             ascendantBlock.Uid = HouseIndex.ToString();
                             ascendantBlock.Text = text;
-                            ascendantBlock.FontFamily = ChartSetInfo.dnu;
+                            ascendantBlock.FontFamily = ChartSetInfo.Font10Family;
                             ascendantBlock.FontSize = fontSize;
                             if (rows.Length > 0)
                             {
@@ -1533,7 +1533,7 @@ namespace SolvoTix
                             {
                                 ascendantBlock.TextAlignment = TextAlignment.Center;
                             }
-                            ascendantBlock.Foreground = new SolidColorBrush(colorScheme.dlo[0]);
+                            ascendantBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[0]);
                             Canvas.SetLeft(ascendantBlock, posX);
                             Canvas.SetTop(ascendantBlock, posY);
                             chartPanel.Children.Add(ascendantBlock);
@@ -1548,8 +1548,8 @@ namespace SolvoTix
                         if (rows.Length > 1)
                         {
                             textScale = Convert.ToDouble(rows[RetryCount]["FontSize"]) / 10.0 * fontScale;
-                            fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale;
-                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scale);
+                            fontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale;
+                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scale);
                             if (ChartKind2 != 0 && ChartKind2 != 11)
                             {
                                 ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -1564,7 +1564,7 @@ namespace SolvoTix
                         labelBlock.Uid = HouseIndex.ToString();
                         labelBlock.Text = text;
                         labelBlock.FontWeight = FontWeights.Bold;
-                        labelBlock.FontFamily = ChartSetInfo.dnu;
+                        labelBlock.FontFamily = ChartSetInfo.Font10Family;
                         labelBlock.FontSize = fontSize;
                         if (rows.Length > 0)
                         {
@@ -1574,7 +1574,7 @@ namespace SolvoTix
                         {
                             labelBlock.TextAlignment = TextAlignment.Center;
                         }
-                        labelBlock.Foreground = new SolidColorBrush(colorScheme.dlo[DirectionCode]);
+                        labelBlock.Foreground = new SolidColorBrush(colorScheme.Palette1[DirectionCode]);
                         Canvas.SetLeft(labelBlock, posX);
                         Canvas.SetTop(labelBlock, posY);
                         chartPanel.Children.Add(labelBlock);

@@ -118,13 +118,13 @@ namespace SolvoTix{
 			// The font size falls as AppState.ChartSizeValue grows. All three sizes are cast to
 			// int only after being multiplied by scale (the mean of scaleX and heightScale), so
 			// fractional scale steps still change the size.
-			double planetFontSize=ChartSetInfo.dnv-AppState.ChartSizeValue+sizeOffset;
-			ScaledFontSize=(int)ChartSetInfo.dnv;
+			double planetFontSize=ChartSetInfo.Font10Size-AppState.ChartSizeValue+sizeOffset;
+			ScaledFontSize=(int)ChartSetInfo.Font10Size;
 			if(ChartKind2!=0 && ChartKind2!=11){
-				ScaledFontSize=(int)(ChartSetInfo.dnv-3);
+				ScaledFontSize=(int)(ChartSetInfo.Font10Size-3);
 			}
 			ScaledFontSize+=sizeOffset;
-			double listFontSize=ChartSetInfo.dnm+sizeOffset;
+			double listFontSize=ChartSetInfo.Font7Size+sizeOffset;
 			ScaledFontSize=(int)(ScaledFontSize*scale);
 			planetFontSize=(int)(planetFontSize*scale);
 			listFontSize=(int)(listFontSize*scale);
@@ -143,20 +143,20 @@ namespace SolvoTix{
 								chartTitle=houseLabelList[HouseIndex];
 								block=new TextBlock();
 								run=new Run();
-								run.FontFamily=ChartSetInfo.dnx;
+								run.FontFamily=ChartSetInfo.Font11Family;
 								run.Text=Labels[HouseIndex];
 								run.FontSize=listFontSize;
-								run.Foreground=new SolidColorBrush(colorScheme.dlo[HouseIndex]);
+								run.Foreground=new SolidColorBrush(colorScheme.Palette1[HouseIndex]);
 								block.Inlines.Add(run);
 								run=new Run();
-								run.FontFamily=ChartSetInfo.dpn;
+								run.FontFamily=ChartSetInfo.Font25Family;
 								run.Text = " " + houseLabelList[HouseIndex];
 								if(ChartKind2!=0 && ChartKind2!=11){
 									run.FontSize=listFontSize-3*scale;
 								}else{
 									run.FontSize=listFontSize;
 								}
-								run.Foreground=new SolidColorBrush(colorScheme.dlo[HouseIndex]);
+								run.Foreground=new SolidColorBrush(colorScheme.Palette1[HouseIndex]);
 								block.Inlines.Add(run);
 								block.Uid=HouseIndex.ToString();
 								block.TextAlignment=TextAlignment.Center;
@@ -275,8 +275,8 @@ namespace SolvoTix{
 					block.Uid="tx" + HouseIndex.ToString();
 					block.Text=NumberLabels[currentSign-1].ToString();
 					block.TextAlignment=TextAlignment.Center;
-					block.Foreground=new SolidColorBrush(colorScheme.dlp[currentSign-1]);
-					block.FontFamily=ChartSetInfo.dpn;
+					block.Foreground=new SolidColorBrush(colorScheme.Palette2[currentSign-1]);
+					block.FontFamily=ChartSetInfo.Font25Family;
 					block.FontSize=ScaledFontSize;
 					Canvas.SetLeft(block,x);
 					Canvas.SetTop(block,y);
@@ -381,20 +381,20 @@ namespace SolvoTix{
 										degreeRun=new Run(text);
 										degreeRun.BaselineAlignment=BaselineAlignment.Center;
 										degreeRun.FontSize=ScaledFontSize*0.5;
-										degreeRun.FontFamily=ChartSetInfo.dpn;
+										degreeRun.FontFamily=ChartSetInfo.Font25Family;
 										block.Inlines.Add(degreeRun);
 										degreeSignRun=new Run("o");
 										degreeSignRun.BaselineAlignment=BaselineAlignment.TextTop;
 										degreeSignRun.FontSize=ScaledFontSize*0.5;
-										degreeSignRun.FontFamily=ChartSetInfo.dpn;
+										degreeSignRun.FontFamily=ChartSetInfo.Font25Family;
 										block.Inlines.Add(degreeSignRun);
 									}
 								}
 								block.Uid=HouseIndex.ToString();
-								block.FontFamily=ChartSetInfo.dnu;
+								block.FontFamily=ChartSetInfo.Font10Family;
 								block.FontSize=planetFontSize;
 								block.TextAlignment=TextAlignment.Center;
-								block.Foreground=new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+								block.Foreground=new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
 								Canvas.SetLeft(block,x);
 								Canvas.SetTop(block,y);
 								ChartCanvas.Children.Add(block);
@@ -429,11 +429,11 @@ namespace SolvoTix{
 						block.Uid=HouseIndex.ToString();
 						block.Text=label;
 						block.Uid=HouseIndex.ToString();
-						block.FontFamily=ChartSetInfo.dpn;
+						block.FontFamily=ChartSetInfo.Font25Family;
 						block.FontSize=ScaledFontSize;
 						block.FontWeight=FontWeights.Bold;
 						block.TextAlignment=TextAlignment.Center;
-						block.Foreground=new SolidColorBrush(colorScheme.dlo[DirectionCode]);
+						block.Foreground=new SolidColorBrush(colorScheme.Palette1[DirectionCode]);
 						Canvas.SetLeft(block,x);
 						Canvas.SetTop(block,y);
 						ChartCanvas.Children.Add(block);
@@ -484,10 +484,10 @@ namespace SolvoTix{
 									block=new TextBlock();
 									block.Uid=HouseIndex.ToString();
 									block.Text=label;
-									block.FontFamily=ChartSetInfo.dnu;
+									block.FontFamily=ChartSetInfo.Font10Family;
 									block.FontSize=planetFontSize;
 									block.TextAlignment=TextAlignment.Center;
-									block.Foreground=new SolidColorBrush(colorScheme.dlo[currentSign-1]);
+									block.Foreground=new SolidColorBrush(colorScheme.Palette1[currentSign-1]);
 									Canvas.SetLeft(block,x);
 									Canvas.SetTop(block,y);
 									ChartCanvas.Children.Add(block);
@@ -573,19 +573,19 @@ namespace SolvoTix{
 										degreeRun2=new Run(text);
 										degreeRun2.BaselineAlignment=BaselineAlignment.Center;
 										degreeRun2.FontSize=ScaledFontSize*0.5;
-										degreeRun2.FontFamily=ChartSetInfo.dpn;
+										degreeRun2.FontFamily=ChartSetInfo.Font25Family;
 										block.Inlines.Add(degreeRun2);
 										degreeSignRun2=new Run("o");
 										degreeSignRun2.BaselineAlignment=BaselineAlignment.TextTop;
 										degreeSignRun2.FontSize=ScaledFontSize*0.5;
-										degreeSignRun2.FontFamily=ChartSetInfo.dpn;
+										degreeSignRun2.FontFamily=ChartSetInfo.Font25Family;
 										block.Inlines.Add(degreeSignRun2);
 									}
 								}
-								block.FontFamily=ChartSetInfo.dnu;
+								block.FontFamily=ChartSetInfo.Font10Family;
 								block.FontSize=planetFontSize;
 								block.TextAlignment=TextAlignment.Center;
-								block.Foreground=new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+								block.Foreground=new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
 								Canvas.SetLeft(block,x);
 								Canvas.SetTop(block,y);
 								ChartCanvas.Children.Add(block);
@@ -623,11 +623,11 @@ namespace SolvoTix{
 							ascBlock=new TextBlock();
 							ascBlock.Uid=HouseIndex.ToString();
 							ascBlock.Text=label;
-							ascBlock.FontFamily=ChartSetInfo.dnu;
+							ascBlock.FontFamily=ChartSetInfo.Font10Family;
 							ascBlock.FontSize=planetFontSize;
 							ascBlock.FontWeight=FontWeights.Bold;
 							ascBlock.TextAlignment=TextAlignment.Center;
-							ascBlock.Foreground=new SolidColorBrush(colorScheme.dlo[0]);
+							ascBlock.Foreground=new SolidColorBrush(colorScheme.Palette1[0]);
 							Canvas.SetLeft(ascBlock,x);
 							Canvas.SetTop(ascBlock,y);
 							ChartCanvas.Children.Add(ascBlock);
@@ -646,10 +646,10 @@ namespace SolvoTix{
 						block.Uid=HouseIndex.ToString();
 						block.Text=label;
 						block.FontWeight=FontWeights.Bold;
-						block.FontFamily=ChartSetInfo.dnu;
+						block.FontFamily=ChartSetInfo.Font10Family;
 						block.FontSize=planetFontSize;
 						block.TextAlignment=TextAlignment.Center;
-						block.Foreground=new SolidColorBrush(colorScheme.dlo[DirectionCode]);
+						block.Foreground=new SolidColorBrush(colorScheme.Palette1[DirectionCode]);
 						Canvas.SetLeft(block,x);
 						Canvas.SetTop(block,y);
 						ChartCanvas.Children.Add(block);

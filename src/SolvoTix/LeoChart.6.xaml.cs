@@ -43,12 +43,12 @@ namespace SolvoTix
             double MaxScale = (ScaleWidth + ScaleHeight) / 2;
             // The sign font starts from dnv, minus ChartSizeValue, plus sizeOffset. It is scaled
             // below.
-            double SignFontSize = ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset;
-            ScaledFontSize = (int)ChartSetInfo.dnv;
+            double SignFontSize = ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset;
+            ScaledFontSize = (int)ChartSetInfo.Font10Size;
             // For ChartKind2 values other than 0 and 11, the base font is 5 points smaller before
             // the offset and scale are applied.
             if (ChartKind2 != 0 && ChartKind2 != 11)
-                ScaledFontSize = (int)(ChartSetInfo.dnv - 5);
+                ScaledFontSize = (int)(ChartSetInfo.Font10Size - 5);
             ScaledFontSize += sizeOffset;
             ScaledFontSize = (int)(ScaledFontSize * MaxScale);
             SignFontSize = (int)(SignFontSize * MaxScale);
@@ -93,8 +93,8 @@ namespace SolvoTix
                             if (drMain.Length > 0)
                             {
                                 TempRadius = (Convert.ToDouble(drMain[0]["FontSize"]) / 10) * MinScale;
-                                SignFontSize = (Convert.ToInt32(drMain[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * MaxScale;
-                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(drMain[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * MaxScale);
+                                SignFontSize = (Convert.ToInt32(drMain[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * MaxScale;
+                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(drMain[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * MaxScale);
                                 if ((ChartKind2 != 0 && ChartKind2 != 11))
                                 {
                                     // In this layout the Roman numeral and the degree are shrunk
@@ -111,18 +111,18 @@ namespace SolvoTix
 
                             Tbl = new TextBlock();
                             Tbl.Uid = "tx" + HouseIndex.ToString();
-                            Tbl.Foreground = new SolidColorBrush(colorScheme.dlp[(CurrentHouse - 1)]);
+                            Tbl.Foreground = new SolidColorBrush(colorScheme.Palette2[(CurrentHouse - 1)]);
 
                             runarudha = new Run();
                             runarudha.Text = IntToRoman[HouseIndex - 1] + " ";
-                            runarudha.FontFamily = ChartSetInfo.dpn;
+                            runarudha.FontFamily = ChartSetInfo.Font25Family;
                             runarudha.FontSize = ScaledFontSize;
                             Tbl.Inlines.Add(runarudha);
 
                             runarudha = new Run();
                             runarudha.Text = RasiNamesShort[HouseSignMap[RetryCount]];
                             runarudha.FontSize = SignFontSize;
-                            runarudha.FontFamily = ChartSetInfo.dnu;
+                            runarudha.FontFamily = ChartSetInfo.Font10Family;
                             Tbl.Inlines.Add(runarudha);
 
                             // The formatter is created on first use and reused on later calls.
@@ -136,7 +136,7 @@ namespace SolvoTix
                             Formatter.FormatDegreesMinutes(Longitudes[RetryCount], out TempPlanetFullDegree);
                             runarudha = new Run();
                             runarudha.Text = " " + TempPlanetFullDegree;
-                            runarudha.FontFamily = ChartSetInfo.dpn;
+                            runarudha.FontFamily = ChartSetInfo.Font25Family;
                             runarudha.FontSize = ScaledFontSize;
                             Tbl.Inlines.Add(runarudha);
 
@@ -178,8 +178,8 @@ namespace SolvoTix
                             if (drMain.Length > 0)
                             {
                                 TempRadius = Convert.ToDouble(drMain[0]["FontSize"]) / 10 * MinScale;
-                                SignFontSize = (Convert.ToInt32(drMain[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * MaxScale;
-                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(drMain[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * MaxScale);
+                                SignFontSize = (Convert.ToInt32(drMain[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * MaxScale;
+                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(drMain[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * MaxScale);
                                 if ((ChartKind2 != 0 && ChartKind2 != 11))
                                 {
                                     // This layout shrinks to 90% instead of 80%.
@@ -193,18 +193,18 @@ namespace SolvoTix
 
                             Tbl = new TextBlock();
                             Tbl.Uid = "tx" + HouseIndex.ToString();
-                            Tbl.Foreground = new SolidColorBrush(colorScheme.dlp[(CurrentHouse - 1)]);
+                            Tbl.Foreground = new SolidColorBrush(colorScheme.Palette2[(CurrentHouse - 1)]);
 
                             runarudha = new Run();
                             runarudha.Text = IntToRoman[HouseIndex-1] + " ";
-                            runarudha.FontFamily = ChartSetInfo.dpn;
+                            runarudha.FontFamily = ChartSetInfo.Font25Family;
                             runarudha.FontSize = ScaledFontSize;
                             Tbl.Inlines.Add(runarudha);
 
                             runarudha = new Run();
                             runarudha.Text = RasiNamesShort[HouseSignMap[RetryCount]];
                             runarudha.FontSize = SignFontSize;
-                            runarudha.FontFamily = ChartSetInfo.dnu;                            
+                            runarudha.FontFamily = ChartSetInfo.Font10Family;                            
                             Tbl.Inlines.Add(runarudha);
 
                             if (Formatter == null)
@@ -215,7 +215,7 @@ namespace SolvoTix
                             Formatter.FormatDegreesMinutes(Longitudes[RetryCount], out TempPlanetFullDegree);
                             runarudha = new Run();
                             runarudha.Text = " " + TempPlanetFullDegree;
-                            runarudha.FontFamily = ChartSetInfo.dpn;
+                            runarudha.FontFamily = ChartSetInfo.Font25Family;
                             runarudha.FontSize = ScaledFontSize;
                             Tbl.Inlines.Add(runarudha);
 
@@ -309,8 +309,8 @@ namespace SolvoTix
                 if (drMain.Length > 0)
                 {
                     TempRadius = Convert.ToDouble(drMain[0]["FontSize"]) / 10 * MinScale;
-                    SignFontSize = (Convert.ToInt32(drMain[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * MaxScale;
-                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(drMain[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * MaxScale);
+                    SignFontSize = (Convert.ToInt32(drMain[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * MaxScale;
+                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(drMain[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * MaxScale);
                     if ((ChartKind2 != 0 && ChartKind2 != 11))
                     {
                         ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -327,8 +327,8 @@ namespace SolvoTix
                 Tbl = new TextBlock();
                 Tbl.Uid = "tx" + HouseIndex.ToString();
                 Tbl.Text = NumberLabels[currentSign - 1].ToString();
-                Tbl.Foreground = new SolidColorBrush(colorScheme.dlp[currentSign - 1]);
-                Tbl.FontFamily = ChartSetInfo.dpn;
+                Tbl.Foreground = new SolidColorBrush(colorScheme.Palette2[currentSign - 1]);
+                Tbl.FontFamily = ChartSetInfo.Font25Family;
                 Tbl.FontSize = ScaledFontSize;
                 if (drMain.Length > 0)
                 {
@@ -435,8 +435,8 @@ namespace SolvoTix
                         if (drMain.Length > 0)
                         {
                             TempRadius = Convert.ToDouble(drMain[k2]["FontSize"]) / 10 * MinScale;
-                            SignFontSize = (Convert.ToInt32(drMain[k2]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * MaxScale;
-                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(drMain[k2]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * MaxScale);
+                            SignFontSize = (Convert.ToInt32(drMain[k2]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * MaxScale;
+                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(drMain[k2]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * MaxScale);
                             if ((ChartKind2 != 0 && ChartKind2 != 11))
                             {
                                 ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -453,7 +453,7 @@ namespace SolvoTix
                         Tbl = new TextBlock();
                         Tbl.Uid = HouseIndex.ToString();
                         Tbl.Text = Labels[EntryIndex];
-                        Tbl.FontFamily = ChartSetInfo.dnu;
+                        Tbl.FontFamily = ChartSetInfo.Font10Family;
                         Tbl.FontSize = SignFontSize;
                         if (drMain.Length > 0)
                         {
@@ -466,7 +466,7 @@ namespace SolvoTix
                         }
                         // Each planet keeps its own colour by entry index, while house numbers are
                         // coloured by sign.
-                        Tbl.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                        Tbl.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                         Canvas.SetLeft(Tbl, FLeft);
                         Canvas.SetTop(Tbl, FTop);
                         ChartCanvas.Children.Add(Tbl);

@@ -53,7 +53,7 @@ namespace SolvoTix
             {
                 if (HasBackground)
                 {
-                    ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.dln);
+                    ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.Color32);
                 }
             }
 
@@ -563,14 +563,14 @@ namespace SolvoTix
             // 1.0 give fonts at 1.5 times their size.
             intPOW = (intPIW + intPIH) / 2;
 
-            int intSFS = (int)(ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset);
-            ScaledFontSize = (int)ChartSetInfo.dnv;
+            int intSFS = (int)(ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset);
+            ScaledFontSize = (int)ChartSetInfo.Font10Size;
 
             // Chart kinds other than 0 and 11 use a smaller font: 5 points less here, and 80% of
             // the size inside the loop.
             if (ChartKind2 != 0 && ChartKind2 != 11)
             {
-                ScaledFontSize = (int)(ChartSetInfo.dnv - 5);
+                ScaledFontSize = (int)(ChartSetInfo.Font10Size - 5);
             }
             ScaledFontSize += sizeOffset;
 
@@ -614,8 +614,8 @@ namespace SolvoTix
                         // Font size is the row's FontSize plus the gap between the set's base size
                         // and the user size setting, then scaled. For example, (10 + 12 - 10 + 0)
                         // * 1.5 gives 18.
-                        intSFS = (int)((Convert.ToInt32(m_dlbChartPopMaster[0]["FontSize"]) + (int)(ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * intPOW);
-                        ScaledFontSize = (int)((Convert.ToInt32(m_dlbChartPopMaster[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * intPOW);
+                        intSFS = (int)((Convert.ToInt32(m_dlbChartPopMaster[0]["FontSize"]) + (int)(ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * intPOW);
+                        ScaledFontSize = (int)((Convert.ToInt32(m_dlbChartPopMaster[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * intPOW);
                         if (ChartKind2 != 0 && ChartKind2 != 11)
                         {
                             ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -635,8 +635,8 @@ namespace SolvoTix
                     TextBlock tbka = new TextBlock();
                     tbka.Uid = "tx" + HouseIndex.ToString();
                     tbka.Text = algShttt[HouseIndex];
-                    tbka.Foreground = new SolidColorBrush(colorScheme.dkr);
-                    tbka.FontFamily = ChartSetInfo.dnu;
+                    tbka.Foreground = new SolidColorBrush(colorScheme.Color10);
+                    tbka.FontFamily = ChartSetInfo.Font10Family;
                     tbka.FontSize = intSFS;
                     if (m_dlbChartPopMaster.Length > 0)
                     {
@@ -667,8 +667,8 @@ namespace SolvoTix
                         // RetryCount is 1 here, so the value label uses the second matching layout
                         // row. If only one row matches HouseNo and Population=2, indexing position
                         // 1 throws.
-                        intSFS = (int)((Convert.ToInt32(m_dlbChartPopMaster[RetryCount]["FontSize"]) + (int)(ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * intPOW);
-                        ScaledFontSize = (int)((Convert.ToInt32(m_dlbChartPopMaster[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * intPOW);
+                        intSFS = (int)((Convert.ToInt32(m_dlbChartPopMaster[RetryCount]["FontSize"]) + (int)(ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * intPOW);
+                        ScaledFontSize = (int)((Convert.ToInt32(m_dlbChartPopMaster[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * intPOW);
                         if (ChartKind2 != 0 && ChartKind2 != 11)
                         {
                             ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -685,8 +685,8 @@ namespace SolvoTix
                     TextBlock tbaNa = new TextBlock();
                     tbaNa.Uid = "tx" + HouseIndex.ToString();
                     tbaNa.Text = System.Convert.ToString(intNatPo[HouseIndex] + 1);
-                    tbaNa.Foreground = new SolidColorBrush(colorScheme.dkm);
-                    tbaNa.FontFamily = ChartSetInfo.dpn;
+                    tbaNa.Foreground = new SolidColorBrush(colorScheme.Color5);
+                    tbaNa.FontFamily = ChartSetInfo.Font25Family;
                     tbaNa.FontSize = ScaledFontSize;
                     if (m_dlbChartPopMaster.Length > 0)
                     {
@@ -715,8 +715,8 @@ namespace SolvoTix
 
                 if (m_dlbChartPopMaster.Length > 0)
                 {
-                    intSFS = (int)((Convert.ToInt32(m_dlbChartPopMaster[0]["FontSize"]) + (int)(ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * intPOW);
-                    ScaledFontSize = (int)((Convert.ToInt32(m_dlbChartPopMaster[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * intPOW);
+                    intSFS = (int)((Convert.ToInt32(m_dlbChartPopMaster[0]["FontSize"]) + (int)(ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * intPOW);
+                    ScaledFontSize = (int)((Convert.ToInt32(m_dlbChartPopMaster[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * intPOW);
                     if (ChartKind2 != 0 && ChartKind2 != 11)
                     {
                         ScaledFontSize = (int)(ScaledFontSize * 0.8);
@@ -735,8 +735,8 @@ namespace SolvoTix
                 TextBlock tbkA = new TextBlock();
                 tbkA.Uid = "tx" + HouseIndex.ToString();
                 tbkA.Text = strShttR;
-                tbkA.Foreground = new SolidColorBrush(colorScheme.dkr);
-                tbkA.FontFamily = ChartSetInfo.dnu;
+                tbkA.Foreground = new SolidColorBrush(colorScheme.Color10);
+                tbkA.FontFamily = ChartSetInfo.Font10Family;
                 tbkA.FontSize = intSFS;
                 if (m_dlbChartPopMaster.Length > 0)
                 {
@@ -876,7 +876,7 @@ namespace SolvoTix
             {
                 if (HasBackground)
                 {
-                    ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.dln);
+                    ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.Color32);
                 }
             }
 

@@ -111,13 +111,13 @@ namespace SolvoTix
             if (scaleY > scaleX)
                 scaleFactor = scaleY; // Factor Height
             scaleFactor = (scaleX + scaleY) / 2d;
-            double symbolFontSize = ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset;
-            ScaledFontSize = (int)ChartSetInfo.dnv;
+            double symbolFontSize = ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset;
+            ScaledFontSize = (int)ChartSetInfo.Font10Size;
             // Chart kinds other than 0 and 11 use a base font 5 points smaller before scaling.
             if (ChartKind2 != 0 & ChartKind2 != 11)
-                ScaledFontSize = (int)(ChartSetInfo.dnv - 5d);
+                ScaledFontSize = (int)(ChartSetInfo.Font10Size - 5d);
             ScaledFontSize = ScaledFontSize + sizeOffset;
-            double legendFontSize = ChartSetInfo.dnm + sizeOffset;
+            double legendFontSize = ChartSetInfo.Font7Size + sizeOffset;
             ScaledFontSize = (int)(ScaledFontSize * scaleFactor);
             symbolFontSize = (int)(symbolFontSize * scaleFactor);
             Grid cellGrid = new Grid();
@@ -149,26 +149,26 @@ namespace SolvoTix
                     // and height when the chart is stretched unevenly.
                     legendFontSize = (int)(legendFontSize * ratioMin);
                     HouseIndex = 0;
-                    // Entries 0..9 are listed, which is ten lines. Labels and colorScheme.dlo must
+                    // Entries 0..9 are listed, which is ten lines. Labels and colorScheme.Palette1 must
                     // have at least ten items.
                     while (HouseIndex < 10)
                     {
                         chartTitle = houseLabelList[HouseIndex];
                         label = new TextBlock();
                         System.Windows.Documents.Run legendRun = new System.Windows.Documents.Run();
-                        legendRun.FontFamily = ChartSetInfo.dnu;
+                        legendRun.FontFamily = ChartSetInfo.Font10Family;
                         legendRun.Text = Labels[HouseIndex];
                         legendRun.FontSize = legendFontSize;
-                        legendRun.Foreground = new SolidColorBrush(colorScheme.dlo[HouseIndex]);
+                        legendRun.Foreground = new SolidColorBrush(colorScheme.Palette1[HouseIndex]);
                         label.Inlines.Add(legendRun);
                         legendRun = new System.Windows.Documents.Run();
-                        legendRun.FontFamily = ChartSetInfo.dpn;
+                        legendRun.FontFamily = ChartSetInfo.Font25Family;
                         legendRun.Text = " " + houseLabelList[HouseIndex];
                         if (ChartKind2 != 0 & ChartKind2 != 11)
                             legendRun.FontSize = legendFontSize - 4d * ratioMin;
                         else
                             legendRun.FontSize = legendFontSize;
-                        legendRun.Foreground = new SolidColorBrush(colorScheme.dlo[HouseIndex]);
+                        legendRun.Foreground = new SolidColorBrush(colorScheme.Palette1[HouseIndex]);
                         label.Inlines.Add(legendRun);
                         label.Uid = HouseIndex.ToString();
                         label.TextAlignment = TextAlignment.Center;
@@ -280,8 +280,8 @@ namespace SolvoTix
                                     // The row's FontSize is added to the chart size offset, and
                                     // only then is the sum scaled. A table size of 10 with an
                                     // offset of 2 at scale 1.5 gives 18.
-                                    symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                    symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                     if (ChartKind2 != 0 & ChartKind2 != 11)
                                         ScaledFontSize = (int)(ScaledFontSize * 0.75);
                                     position = ComputeTextPosition(Convert.ToInt32(rows[0]["X"]), Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(), scaleFactor, measureText.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[0]["Width"]));
@@ -292,17 +292,17 @@ namespace SolvoTix
                                 label.Uid = "tx" + HouseIndex.ToString();
                                 // Colour and sign text use the same index, so a cusp's numeral and
                                 // its sign name are drawn in matching colours.
-                                label.Foreground = new SolidColorBrush(colorScheme.dlp[CuspSignIndexes[RetryCount]]);
+                                label.Foreground = new SolidColorBrush(colorScheme.Palette2[CuspSignIndexes[RetryCount]]);
                                 System.Windows.Documents.Run houseRun = new System.Windows.Documents.Run();
                                 // A space separates the numeral from the sign run that follows it.
                                 houseRun.Text = romanNumerals[HouseIndex - 1] + " ";
-                                houseRun.FontFamily = ChartSetInfo.dpn;
+                                houseRun.FontFamily = ChartSetInfo.Font25Family;
                                 houseRun.FontSize = ScaledFontSize;
                                 label.Inlines.Add(houseRun);
                                 houseRun = new System.Windows.Documents.Run();
                                 houseRun.Text = RasiNamesShort[CuspSignIndexes[RetryCount]];
                                 houseRun.FontSize = symbolFontSize;
-                                houseRun.FontFamily = ChartSetInfo.dnu;
+                                houseRun.FontFamily = ChartSetInfo.Font10Family;
                                 label.Inlines.Add(houseRun);
                                 if (Formatter == null)
                                     Formatter = new AngleTimeUtils();
@@ -311,7 +311,7 @@ namespace SolvoTix
                                 Formatter.FormatDegreesMinutes(CuspDegrees[RetryCount], out degreeText);
                                 houseRun = new System.Windows.Documents.Run();
                                 houseRun.Text = " " + degreeText;
-                                houseRun.FontFamily = ChartSetInfo.dpn;
+                                houseRun.FontFamily = ChartSetInfo.Font25Family;
                                 houseRun.FontSize = ScaledFontSize;
                                 label.Inlines.Add(houseRun);
                                 if (rows.Length > 0)
@@ -330,8 +330,8 @@ namespace SolvoTix
                                 posY = 0;
                                 if (rows.Length > 0)
                                 {
-                                    symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                    symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                     if (ChartKind2 != 0 & ChartKind2 != 11)
                                         ScaledFontSize = (int)(ScaledFontSize * 0.75);
                                     position = ComputeTextPosition(Convert.ToInt32(rows[0]["X"]), Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(), scaleFactor, measureText.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[0]["Width"]));
@@ -340,23 +340,23 @@ namespace SolvoTix
                                 }
                                 label = new TextBlock();
                                 label.Uid = "tx" + HouseIndex.ToString();
-                                label.Foreground = new SolidColorBrush(colorScheme.dlp[HouseSignMap[RetryCount]]);
+                                label.Foreground = new SolidColorBrush(colorScheme.Palette2[HouseSignMap[RetryCount]]);
                                 System.Windows.Documents.Run houseRun = new System.Windows.Documents.Run();
                                 houseRun.Text = romanNumerals[HouseIndex - 1] + " ";
-                                houseRun.FontFamily = ChartSetInfo.dpn;
+                                houseRun.FontFamily = ChartSetInfo.Font25Family;
                                 houseRun.FontSize = ScaledFontSize;
                                 label.Inlines.Add(houseRun);
                                 houseRun = new System.Windows.Documents.Run();
                                 houseRun.Text = RasiNamesShort[HouseSignMap[RetryCount]];
                                 houseRun.FontSize = symbolFontSize;
-                                houseRun.FontFamily = ChartSetInfo.dnu;
+                                houseRun.FontFamily = ChartSetInfo.Font10Family;
                                 label.Inlines.Add(houseRun);
                                 if (Formatter == null)
                                     Formatter = new AngleTimeUtils();
                                 Formatter.FormatDegreesMinutes(Longitudes[RetryCount], out degreeText);
                                 houseRun = new System.Windows.Documents.Run();
                                 houseRun.Text = " " + degreeText;
-                                houseRun.FontFamily = ChartSetInfo.dpn;
+                                houseRun.FontFamily = ChartSetInfo.Font25Family;
                                 houseRun.FontSize = ScaledFontSize;
                                 label.Inlines.Add(houseRun);
                                 if (rows.Length > 0)
@@ -380,8 +380,8 @@ namespace SolvoTix
                                 posY = 0;
                                 if (rows.Length > 0)
                                 {
-                                    symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                    symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                     if (ChartKind2 != 0 & ChartKind2 != 11)
                                         ScaledFontSize = (int)(ScaledFontSize * 0.75);
                                     position = ComputeTextPosition(Convert.ToInt32(rows[0]["X"]), Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(), scaleFactor, measureText.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[0]["Width"]));
@@ -392,23 +392,23 @@ namespace SolvoTix
                                 label.Uid = "tx" + HouseIndex.ToString();
                                 // For types 2 and 3, the colour follows the box, CurrentHouse - 1,
                                 // while the sign text follows the cusp.
-                                label.Foreground = new SolidColorBrush(colorScheme.dlp[CurrentHouse - 1]);
+                                label.Foreground = new SolidColorBrush(colorScheme.Palette2[CurrentHouse - 1]);
                                 System.Windows.Documents.Run houseRun = new System.Windows.Documents.Run();
                                 houseRun.Text = romanNumerals[HouseIndex - 1] + " ";
-                                houseRun.FontFamily = ChartSetInfo.dpn;
+                                houseRun.FontFamily = ChartSetInfo.Font25Family;
                                 houseRun.FontSize = ScaledFontSize;
                                 label.Inlines.Add(houseRun);
                                 houseRun = new System.Windows.Documents.Run();
                                 houseRun.Text = RasiNamesShort[CuspSignIndexes[RetryCount]];
                                 houseRun.FontSize = symbolFontSize;
-                                houseRun.FontFamily = ChartSetInfo.dnu;
+                                houseRun.FontFamily = ChartSetInfo.Font10Family;
                                 label.Inlines.Add(houseRun);
                                 if (Formatter == null)
                                     Formatter = new AngleTimeUtils();
                                 Formatter.FormatDegreesMinutes(CuspDegrees[RetryCount], out degreeText);
                                 houseRun = new System.Windows.Documents.Run();
                                 houseRun.Text = " " + degreeText;
-                                houseRun.FontFamily = ChartSetInfo.dpn;
+                                houseRun.FontFamily = ChartSetInfo.Font25Family;
                                 houseRun.FontSize = ScaledFontSize;
                                 label.Inlines.Add(houseRun);
                                 if (rows.Length > 0)
@@ -427,8 +427,8 @@ namespace SolvoTix
                                 posY = 0;
                                 if (rows.Length > 0)
                                 {
-                                    symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                    symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                     if (ChartKind2 != 0 & ChartKind2 != 11)
                                         ScaledFontSize = (int)(ScaledFontSize * 0.75);
                                     position = ComputeTextPosition(Convert.ToInt32(rows[0]["X"]), Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(), scaleFactor, measureText.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[0]["Width"]));
@@ -437,23 +437,23 @@ namespace SolvoTix
                                 }
                                 label = new TextBlock();
                                 label.Uid = "tx" + HouseIndex.ToString();
-                                label.Foreground = new SolidColorBrush(colorScheme.dlp[CurrentHouse - 1]);
+                                label.Foreground = new SolidColorBrush(colorScheme.Palette2[CurrentHouse - 1]);
                                 System.Windows.Documents.Run houseRun = new System.Windows.Documents.Run();
                                 houseRun.Text = romanNumerals[HouseIndex - 1] + " ";
-                                houseRun.FontFamily = ChartSetInfo.dpn;
+                                houseRun.FontFamily = ChartSetInfo.Font25Family;
                                 houseRun.FontSize = ScaledFontSize;
                                 label.Inlines.Add(houseRun);
                                 houseRun = new System.Windows.Documents.Run();
                                 houseRun.Text = RasiNamesShort[HouseSignMap[RetryCount]];
                                 houseRun.FontSize = symbolFontSize;
-                                houseRun.FontFamily = ChartSetInfo.dnu;
+                                houseRun.FontFamily = ChartSetInfo.Font10Family;
                                 label.Inlines.Add(houseRun);
                                 if (Formatter == null)
                                     Formatter = new AngleTimeUtils();
                                 Formatter.FormatDegreesMinutes(Longitudes[RetryCount], out degreeText);
                                 houseRun = new System.Windows.Documents.Run();
                                 houseRun.Text = " " + degreeText;
-                                houseRun.FontFamily = ChartSetInfo.dpn;
+                                houseRun.FontFamily = ChartSetInfo.Font25Family;
                                 houseRun.FontSize = ScaledFontSize;
                                 label.Inlines.Add(houseRun);
                                 if (rows.Length > 0)
@@ -545,11 +545,11 @@ namespace SolvoTix
                     {
                         if (ShowLabels | ShowDegrees)
                         {
-                            symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                            symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
                             // When retro, combust or degree marks sit beside the planet, every
                             // font is reduced to 90 % so the wider group fits its box.
                             symbolFontSize = symbolFontSize * 0.9d;
-                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                             ScaledFontSize = (int)(ScaledFontSize * 0.9d);
                             // After the 90 % step, kinds other than 0 and 11 shrink a further 80
                             // %. For example, 20 becomes 18 and then 14.
@@ -558,8 +558,8 @@ namespace SolvoTix
                         }
                         else
                         {
-                            symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                            symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                             if (ChartKind2 != 0 & ChartKind2 != 11)
                                 ScaledFontSize = (int)(ScaledFontSize * 0.8);
                         }
@@ -574,8 +574,8 @@ namespace SolvoTix
                     label = new TextBlock();
                     label.Uid = "tx" + HouseIndex.ToString();
                     label.Text = NumberLabels[currentSign - 1].ToString();
-                    label.Foreground = new SolidColorBrush(colorScheme.dlp[currentSign - 1]);
-                    label.FontFamily = ChartSetInfo.dpn;
+                    label.Foreground = new SolidColorBrush(colorScheme.Palette2[currentSign - 1]);
+                    label.FontFamily = ChartSetInfo.Font25Family;
                     label.FontSize = ScaledFontSize;
                     if (rows.Length > 0)
                         ApplyTextLayout(rows[0]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[0]["Width"]), Convert.ToDouble(rows[0]["Height"]), Convert.ToInt32(rows[0]["Angle"]), ref label);
@@ -630,17 +630,17 @@ namespace SolvoTix
                                 {
                                     if (ShowLabels | ShowDegrees)
                                     {
-                                        symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                        symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
                                         symbolFontSize = symbolFontSize * 0.9d;
-                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                         ScaledFontSize = (int)(ScaledFontSize * 0.9d);
                                         if (ChartKind2 != 0 & ChartKind2 != 11)
                                             ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                     }
                                     else
                                     {
-                                        symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                        symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                        ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                         if (ChartKind2 != 0 & ChartKind2 != 11)
                                             ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                     }
@@ -661,19 +661,19 @@ namespace SolvoTix
                                 {
                                     planetRun.FontSize = symbolFontSize * 0.75;
                                     planetRun.BaselineAlignment = BaselineAlignment.Center;
-                                    planetRun.FontFamily = ChartSetInfo.dpn;
+                                    planetRun.FontFamily = ChartSetInfo.Font25Family;
                                     label.Inlines.Add(planetRun);
                                 }
                                 planetRun = new System.Windows.Documents.Run(Labels[EntryIndex]);
                                 planetRun.FontSize = symbolFontSize;
-                                planetRun.FontFamily = ChartSetInfo.dnu;
+                                planetRun.FontFamily = ChartSetInfo.Font10Family;
                                 label.Inlines.Add(planetRun);
                                 if (ShowLabels | ShowDegrees)
                                 {
                                     label.TextAlignment = TextAlignment.Left;
                                     label.HorizontalAlignment = HorizontalAlignment.Left;
                                     label.VerticalAlignment = VerticalAlignment.Center;
-                                    label.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                    label.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                     Grid.SetRow(label, 0);
                                     Grid.SetRowSpan(label, 2);
                                     Grid.SetColumn(label, 0);
@@ -688,7 +688,7 @@ namespace SolvoTix
                                             statusRun.FontSize = symbolFontSize * 0.7;
                                         else
                                             statusRun.FontSize = symbolFontSize * 0.6;
-                                        statusRun.FontFamily = ChartSetInfo.dnu;
+                                        statusRun.FontFamily = ChartSetInfo.Font10Family;
                                         sideLabel.Inlines.Add(statusRun);
                                         // Only entries 1..9 have exaltation and debilitation
                                         // signs. Index 0 of both tables holds 0, so no sign code
@@ -719,7 +719,7 @@ namespace SolvoTix
                                         sideLabel.VerticalAlignment = VerticalAlignment.Top;
                                         sideLabel.HorizontalAlignment = HorizontalAlignment.Left;
                                         sideLabel.TextAlignment = TextAlignment.Center;
-                                        sideLabel.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                        sideLabel.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                         Grid.SetRow(sideLabel, 0);
                                         Grid.SetColumn(sideLabel, 2);
                                         cellGrid.Children.Add(sideLabel);
@@ -730,12 +730,12 @@ namespace SolvoTix
                                         Formatter.FormatDegrees(AngleTimeUtils.FloorModulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[EntryIndex], 30.0d), out measureText);
                                         planetRun = new System.Windows.Documents.Run(measureText);
                                         planetRun.FontSize = ScaledFontSize * 0.6d;
-                                        planetRun.FontFamily = ChartSetInfo.dpn;
+                                        planetRun.FontFamily = ChartSetInfo.Font25Family;
                                         sideLabel.Inlines.Add(planetRun);
                                         sideLabel.HorizontalAlignment = HorizontalAlignment.Left;
                                         sideLabel.VerticalAlignment = VerticalAlignment.Bottom;
                                         sideLabel.TextAlignment = TextAlignment.Center;
-                                        sideLabel.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                        sideLabel.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                         Grid.SetRow(sideLabel, 1);
                                         Grid.SetColumn(sideLabel, 2);
                                         cellGrid.Children.Add(sideLabel);
@@ -768,7 +768,7 @@ namespace SolvoTix
                                         ApplyTextLayout(rows[RetryCount]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]), Convert.ToDouble(rows[RetryCount]["Height"]), Convert.ToInt32(rows[RetryCount]["Angle"]), ref label);
                                     else
                                         label.TextAlignment = TextAlignment.Center;
-                                    label.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                    label.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                     Canvas.SetLeft(label, posX);
                                     Canvas.SetTop(label, posY);
                                     ChartCanvas.Children.Add(label);
@@ -803,8 +803,8 @@ namespace SolvoTix
                         // layout below still uses rows[1].
                         if (rows.Length > 1)
                         {
-                            symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                            symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                             if (ChartKind2 != 0 & ChartKind2 != 11)
                                 ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                             position = ComputeTextPosition(Convert.ToInt32(rows[RetryCount]["X"]), Convert.ToInt32(rows[RetryCount]["Y"]), rows[RetryCount]["Align"].ToString(), scaleFactor, measureText.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]));
@@ -815,7 +815,7 @@ namespace SolvoTix
                         label.Uid = HouseIndex.ToString(); // Rashi No (0 is Aries 11 is Pisces)
                         label.Text = labelText;
                         label.Uid = HouseIndex.ToString();
-                        label.FontFamily = ChartSetInfo.dpn;
+                        label.FontFamily = ChartSetInfo.Font25Family;
                         label.FontSize = ScaledFontSize;
                         label.FontWeight = FontWeights.Bold;
                         if (rows.Length > 0)
@@ -824,7 +824,7 @@ namespace SolvoTix
                             label.TextAlignment = TextAlignment.Center;
                         // The number in these modes always uses colour slot 3, while type 6
                         // colours it by DirectionCode.
-                        label.Foreground = new SolidColorBrush(colorScheme.dlo[3]);
+                        label.Foreground = new SolidColorBrush(colorScheme.Palette1[3]);
                         Canvas.SetLeft(label, posX);
                         Canvas.SetTop(label, posY);
                         ChartCanvas.Children.Add(label);
@@ -880,17 +880,17 @@ namespace SolvoTix
                                     {
                                         if (ShowLabels | ShowDegrees)
                                         {
-                                            symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                            symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
                                             symbolFontSize = symbolFontSize * 0.9d;
-                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                             ScaledFontSize = (int)(ScaledFontSize * 0.9d);
                                             if (ChartKind2 != 0 & ChartKind2 != 11)
                                                 ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                         }
                                         else
                                         {
-                                            symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                            symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                             if (ChartKind2 != 0 & ChartKind2 != 11)
                                                 ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                         }
@@ -905,11 +905,11 @@ namespace SolvoTix
                                     System.Windows.Documents.Run planetRun = new System.Windows.Documents.Run(labelText);
                                     planetRun.FontSize = symbolFontSize * 0.75;
                                     planetRun.BaselineAlignment = BaselineAlignment.Center;
-                                    planetRun.FontFamily = ChartSetInfo.dpn;
+                                    planetRun.FontFamily = ChartSetInfo.Font25Family;
                                     label.Inlines.Add(planetRun);
                                     planetRun = new System.Windows.Documents.Run(Labels[EntryIndex]);
                                     planetRun.FontSize = symbolFontSize;
-                                    planetRun.FontFamily = ChartSetInfo.dnu;
+                                    planetRun.FontFamily = ChartSetInfo.Font10Family;
                                     label.Inlines.Add(planetRun);
                                     if (ShowLabels | ShowDegrees)
                                     {
@@ -921,7 +921,7 @@ namespace SolvoTix
                                                 statusRun.FontSize = symbolFontSize * 0.7;
                                             else
                                                 statusRun.FontSize = symbolFontSize * 0.6;
-                                            statusRun.FontFamily = ChartSetInfo.dnu;
+                                            statusRun.FontFamily = ChartSetInfo.Font10Family;
                                             sideLabel.Inlines.Add(statusRun);
                                             if (EntryIndex < 10)
                                             {
@@ -946,7 +946,7 @@ namespace SolvoTix
                                             sideLabel.HorizontalAlignment = HorizontalAlignment.Left;
                                             sideLabel.VerticalAlignment = VerticalAlignment.Top;
                                             sideLabel.TextAlignment = TextAlignment.Center;
-                                            sideLabel.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                            sideLabel.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                             Grid.SetRow(sideLabel, 0);
                                             Grid.SetColumn(sideLabel, 2);
                                             cellGrid.Children.Add(sideLabel);
@@ -958,12 +958,12 @@ namespace SolvoTix
                                             planetRun = new System.Windows.Documents.Run(measureText);
                                             planetRun.BaselineAlignment = BaselineAlignment.Bottom;
                                             planetRun.FontSize = ScaledFontSize * 0.6d;
-                                            planetRun.FontFamily = ChartSetInfo.dpn;
+                                            planetRun.FontFamily = ChartSetInfo.Font25Family;
                                             sideLabel.Inlines.Add(planetRun);
                                             sideLabel.HorizontalAlignment = HorizontalAlignment.Left;
                                             sideLabel.VerticalAlignment = VerticalAlignment.Bottom;
                                             sideLabel.TextAlignment = TextAlignment.Center;
-                                            sideLabel.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                            sideLabel.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                             Grid.SetRow(sideLabel, 1);
                                             Grid.SetColumn(sideLabel, 2);
                                             cellGrid.Children.Add(sideLabel);
@@ -972,7 +972,7 @@ namespace SolvoTix
                                         label.TextAlignment = TextAlignment.Left;
                                         label.HorizontalAlignment = HorizontalAlignment.Left;
                                         label.VerticalAlignment = VerticalAlignment.Center;
-                                        label.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                        label.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                         Grid.SetRow(label, 0);
                                         Grid.SetRowSpan(label, 2);
                                         Grid.SetColumn(label, 0);
@@ -999,7 +999,7 @@ namespace SolvoTix
                                             ApplyTextLayout(rows[RetryCount]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]), Convert.ToDouble(rows[RetryCount]["Height"]), Convert.ToInt32(rows[RetryCount]["Angle"]), ref label);
                                         else
                                             label.TextAlignment = TextAlignment.Center;
-                                        label.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                        label.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                         Canvas.SetLeft(label, posX);
                                         Canvas.SetTop(label, posY);
                                         ChartCanvas.Children.Add(label);
@@ -1029,8 +1029,8 @@ namespace SolvoTix
                             posY = 0;
                             if (rows.Length > 1)
                             {
-                                symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                 if (ChartKind2 != 0 & ChartKind2 != 11)
                                     ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                 position = ComputeTextPosition(Convert.ToInt32(rows[RetryCount]["X"]), Convert.ToInt32(rows[RetryCount]["Y"]), rows[RetryCount]["Align"].ToString(), scaleFactor, measureText.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]));
@@ -1041,14 +1041,14 @@ namespace SolvoTix
                             label.Uid = HouseIndex.ToString(); // Rashi No (0 is Aries 11 is Pisces)
                             label.Text = labelText;
                             label.Uid = HouseIndex.ToString();
-                            label.FontFamily = ChartSetInfo.dpn;
+                            label.FontFamily = ChartSetInfo.Font25Family;
                             label.FontSize = ScaledFontSize;
                             label.FontWeight = FontWeights.Bold;
                             if (rows.Length > 0)
                                 ApplyTextLayout(rows[RetryCount]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]), Convert.ToDouble(rows[RetryCount]["Height"]), Convert.ToInt32(rows[RetryCount]["Angle"]), ref label);
                             else
                                 label.TextAlignment = TextAlignment.Center;
-                            label.Foreground = new SolidColorBrush(colorScheme.dlo[DirectionCode]);
+                            label.Foreground = new SolidColorBrush(colorScheme.Palette1[DirectionCode]);
                             Canvas.SetLeft(label, posX);
                             Canvas.SetTop(label, posY);
                             ChartCanvas.Children.Add(label);
@@ -1079,7 +1079,7 @@ namespace SolvoTix
                             posY = 0;
                             if (rows.Length > 0)
                             {
-                                symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                symbolFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
                                 position = ComputeTextPosition(Convert.ToInt32(rows[0]["X"]), Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(), scaleFactor, measureText.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[0]["Width"]));
                                 posX = Convert.ToInt32(position[0]);
                                 posY = Convert.ToInt32(position[1]);
@@ -1093,8 +1093,8 @@ namespace SolvoTix
                                 ApplyTextLayout(rows[0]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[0]["Width"]), Convert.ToDouble(rows[0]["Height"]), Convert.ToInt32(rows[0]["Angle"]), ref label);
                             else
                                 label.TextAlignment = TextAlignment.Center;
-                            label.Foreground = new SolidColorBrush(colorScheme.dlp[DirectionCode]);
-                            label.FontFamily = ChartSetInfo.dnu;
+                            label.Foreground = new SolidColorBrush(colorScheme.Palette2[DirectionCode]);
+                            label.FontFamily = ChartSetInfo.Font10Family;
                             label.FontSize = symbolFontSize;
                             Canvas.SetLeft(label, posX);
                             Canvas.SetTop(label, posY);
@@ -1258,8 +1258,8 @@ namespace SolvoTix
                                         posY = 0;
                                         if (rows.Length > 0)
                                         {
-                                            symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                            symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                             if (ChartKind2 != 0 & ChartKind2 != 11)
                                                 ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                             position = ComputeTextPosition(Convert.ToInt32(rows[RetryCount]["X"]), Convert.ToInt32(rows[RetryCount]["Y"]), rows[RetryCount]["Align"].ToString(), scaleFactor, measureText.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]));
@@ -1274,7 +1274,7 @@ namespace SolvoTix
                                         label.Uid = HouseIndex.ToString(); // Rashi No (0 is Aries 11 is Pisces)
                                         System.Windows.Documents.Run degreeRun = new System.Windows.Documents.Run(measureText);
                                         degreeRun.FontSize = symbolFontSize;
-                                        degreeRun.FontFamily = ChartSetInfo.dnu;
+                                        degreeRun.FontFamily = ChartSetInfo.Font10Family;
                                         label.Inlines.Add(degreeRun);
                                         sideLabel = new TextBlock();
                                         // The degree shown is the value sorted above. For planets
@@ -1283,18 +1283,18 @@ namespace SolvoTix
                                         Formatter.FormatDegrees(sortedDegrees[ItemIndex], out measureText);
                                         degreeRun = new System.Windows.Documents.Run(measureText);
                                         degreeRun.FontSize = ScaledFontSize * 0.6d;
-                                        degreeRun.FontFamily = ChartSetInfo.dpn;
+                                        degreeRun.FontFamily = ChartSetInfo.Font25Family;
                                         sideLabel.Inlines.Add(degreeRun);
                                         sideLabel.VerticalAlignment = VerticalAlignment.Bottom;
                                         sideLabel.TextAlignment = TextAlignment.Center;
-                                        sideLabel.Foreground = new SolidColorBrush(colorScheme.dlo[sortedKeys[ItemIndex]]);
+                                        sideLabel.Foreground = new SolidColorBrush(colorScheme.Palette1[sortedKeys[ItemIndex]]);
                                         Grid.SetRow(sideLabel, 1);
                                         Grid.SetColumn(sideLabel, 2);
                                         cellGrid.Children.Add(sideLabel);
                                         label.TextAlignment = TextAlignment.Left;
                                         label.HorizontalAlignment = HorizontalAlignment.Left;
                                         label.VerticalAlignment = VerticalAlignment.Center;
-                                        label.Foreground = new SolidColorBrush(colorScheme.dlo[sortedKeys[ItemIndex]]);
+                                        label.Foreground = new SolidColorBrush(colorScheme.Palette1[sortedKeys[ItemIndex]]);
                                         Grid.SetRow(label, 0);
                                         Grid.SetRowSpan(label, 2);
                                         Grid.SetColumn(label, 0);
@@ -1325,8 +1325,8 @@ namespace SolvoTix
                                         posY = 0;
                                         if (rows.Length > 0)
                                         {
-                                            symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                            symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                            ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                             if (ChartKind2 != 0 & ChartKind2 != 11)
                                                 ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                             position = ComputeTextPosition(Convert.ToInt32(rows[RetryCount]["X"]), Convert.ToInt32(rows[RetryCount]["Y"]), rows[RetryCount]["Align"].ToString(), scaleFactor, measureText.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]));
@@ -1339,12 +1339,12 @@ namespace SolvoTix
                                         label.Uid = "tx" + HouseIndex.ToString();
                                         System.Windows.Documents.Run degreeRun = new System.Windows.Documents.Run(labelText);
                                         degreeRun.FontSize = ScaledFontSize;
-                                        degreeRun.FontFamily = ChartSetInfo.dpn;
+                                        degreeRun.FontFamily = ChartSetInfo.Font25Family;
                                         label.Inlines.Add(degreeRun);
                                         label.TextAlignment = TextAlignment.Center;
                                         // Cusp labels are coloured by the same zero-based cusp
                                         // index, not by the planet colour slot.
-                                        label.Foreground = new SolidColorBrush(colorScheme.dlo[sortedKeys[ItemIndex] - 12 - 1]);
+                                        label.Foreground = new SolidColorBrush(colorScheme.Palette1[sortedKeys[ItemIndex] - 12 - 1]);
                                         Grid.SetRow(label, 0);
                                         Grid.SetRowSpan(label, 2);
                                         Grid.SetColumn(label, 0);
@@ -1353,11 +1353,11 @@ namespace SolvoTix
                                         Formatter.FormatDegrees(sortedDegrees[ItemIndex], out measureText);
                                         degreeRun = new System.Windows.Documents.Run(measureText);
                                         degreeRun.FontSize = ScaledFontSize * 0.6d;
-                                        degreeRun.FontFamily = ChartSetInfo.dpn;
+                                        degreeRun.FontFamily = ChartSetInfo.Font25Family;
                                         sideLabel.Inlines.Add(degreeRun);
                                         sideLabel.VerticalAlignment = VerticalAlignment.Bottom;
                                         sideLabel.TextAlignment = TextAlignment.Center;
-                                        sideLabel.Foreground = new SolidColorBrush(colorScheme.dlo[sortedKeys[ItemIndex] - 12 - 1]);
+                                        sideLabel.Foreground = new SolidColorBrush(colorScheme.Palette1[sortedKeys[ItemIndex] - 12 - 1]);
                                         Grid.SetRow(sideLabel, 1);
                                         Grid.SetColumn(sideLabel, 2);
                                         cellGrid.Children.Add(sideLabel);
@@ -1419,17 +1419,17 @@ namespace SolvoTix
                                             {
                                                 if (ShowLabels | ShowDegrees)
                                                 {
-                                                    symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                                    symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
                                                     symbolFontSize = symbolFontSize * 0.9d;
-                                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                                     ScaledFontSize = (int)(ScaledFontSize * 0.9d);
                                                     if (ChartKind2 != 0 & ChartKind2 != 11)
                                                         ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                                 }
                                                 else
                                                 {
-                                                    symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                                    symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                                     if (ChartKind2 != 0 & ChartKind2 != 11)
                                                         ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                                 }
@@ -1448,8 +1448,8 @@ namespace SolvoTix
                                                 label.TextAlignment = TextAlignment.Center;
                                             // The colour comes from currentSign - 1, so
                                             // currentSign must not be 0 when this is drawn.
-                                            label.Foreground = new SolidColorBrush(colorScheme.dlo[currentSign - 1]);
-                                            label.FontFamily = ChartSetInfo.dpn;
+                                            label.Foreground = new SolidColorBrush(colorScheme.Palette1[currentSign - 1]);
+                                            label.FontFamily = ChartSetInfo.Font25Family;
                                             label.FontSize = ScaledFontSize;
                                             Canvas.SetLeft(label, posX);
                                             Canvas.SetTop(label, posY);
@@ -1514,17 +1514,17 @@ namespace SolvoTix
                                         {
                                             if (ShowLabels | ShowDegrees)
                                             {
-                                                symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                                symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
                                                 symbolFontSize = symbolFontSize * 0.9d;
-                                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                                 ScaledFontSize = (int)(ScaledFontSize * 0.9d);
                                                 if (ChartKind2 != 0 & ChartKind2 != 11)
                                                     ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                             }
                                             else
                                             {
-                                                symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                                symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                                 if (ChartKind2 != 0 & ChartKind2 != 11)
                                                     ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                             }
@@ -1539,11 +1539,11 @@ namespace SolvoTix
                                         System.Windows.Documents.Run planetRun = new System.Windows.Documents.Run(labelText);
                                         planetRun.FontSize = symbolFontSize * 0.75;
                                         planetRun.BaselineAlignment = BaselineAlignment.Center;
-                                        planetRun.FontFamily = ChartSetInfo.dpn;
+                                        planetRun.FontFamily = ChartSetInfo.Font25Family;
                                         label.Inlines.Add(planetRun);
                                         planetRun = new System.Windows.Documents.Run(Labels[EntryIndex]);
                                         planetRun.FontSize = symbolFontSize;
-                                        planetRun.FontFamily = ChartSetInfo.dnu;
+                                        planetRun.FontFamily = ChartSetInfo.Font10Family;
                                         label.Inlines.Add(planetRun);
                                         if (ShowLabels | ShowDegrees)
                                         {
@@ -1555,7 +1555,7 @@ namespace SolvoTix
                                                     statusRun.FontSize = symbolFontSize * 0.7;
                                                 else
                                                     statusRun.FontSize = symbolFontSize * 0.6;
-                                                statusRun.FontFamily = ChartSetInfo.dnu;
+                                                statusRun.FontFamily = ChartSetInfo.Font10Family;
                                                 sideLabel.Inlines.Add(statusRun);
                                                 if (EntryIndex < 10)
                                                 {
@@ -1580,7 +1580,7 @@ namespace SolvoTix
                                                 sideLabel.HorizontalAlignment = HorizontalAlignment.Left;
                                                 sideLabel.VerticalAlignment = VerticalAlignment.Top;
                                                 sideLabel.TextAlignment = TextAlignment.Center;
-                                                sideLabel.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                                sideLabel.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                                 Grid.SetRow(sideLabel, 0);
                                                 Grid.SetColumn(sideLabel, 2);
                                                 cellGrid.Children.Add(sideLabel);
@@ -1591,12 +1591,12 @@ namespace SolvoTix
                                                 Formatter.FormatDegrees(AngleTimeUtils.FloorModulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[EntryIndex], 30.0d), out measureText);
                                                 planetRun = new System.Windows.Documents.Run(measureText);
                                                 planetRun.FontSize = ScaledFontSize * 0.6d;
-                                                planetRun.FontFamily = ChartSetInfo.dpn;
+                                                planetRun.FontFamily = ChartSetInfo.Font25Family;
                                                 sideLabel.Inlines.Add(planetRun);
                                                 sideLabel.HorizontalAlignment = HorizontalAlignment.Left;
                                                 sideLabel.VerticalAlignment = VerticalAlignment.Bottom;
                                                 sideLabel.TextAlignment = TextAlignment.Center;
-                                                sideLabel.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                                sideLabel.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                                 Grid.SetRow(sideLabel, 1);
                                                 Grid.SetColumn(sideLabel, 2);
                                                 cellGrid.Children.Add(sideLabel);
@@ -1604,7 +1604,7 @@ namespace SolvoTix
                                             label.TextAlignment = TextAlignment.Left;
                                             label.HorizontalAlignment = HorizontalAlignment.Left;
                                             label.VerticalAlignment = VerticalAlignment.Center;
-                                            label.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                            label.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                             Grid.SetRow(label, 0);
                                             Grid.SetRowSpan(label, 2);
                                             Grid.SetColumn(label, 0);
@@ -1630,7 +1630,7 @@ namespace SolvoTix
                                                 ApplyTextLayout(rows[RetryCount]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]), Convert.ToDouble(rows[RetryCount]["Height"]), Convert.ToInt32(rows[RetryCount]["Angle"]), ref label);
                                             else
                                                 label.TextAlignment = TextAlignment.Center;
-                                            label.Foreground = new SolidColorBrush(colorScheme.dlo[EntryIndex]);
+                                            label.Foreground = new SolidColorBrush(colorScheme.Palette1[EntryIndex]);
                                             Canvas.SetLeft(label, posX);
                                             Canvas.SetTop(label, posY);
                                             ChartCanvas.Children.Add(label);
@@ -1669,8 +1669,8 @@ namespace SolvoTix
                                 posY = 0;
                                 if (rows.Length > 0)
                                 {
-                                    symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                    symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                    ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                     if (ChartKind2 != 0 & ChartKind2 != 11)
                                         ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                     position = ComputeTextPosition(Convert.ToInt32(rows[RetryCount]["X"]), Convert.ToInt32(rows[RetryCount]["Y"]), rows[RetryCount]["Align"].ToString(), scaleFactor, measureText.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]));
@@ -1685,13 +1685,13 @@ namespace SolvoTix
                                 TextBlock lagnaLabel = new TextBlock();
                                 lagnaLabel.Uid = HouseIndex.ToString(); // Rashi No (0 is Aries 11 is Pisces)
                                 lagnaLabel.Text = labelText;
-                                lagnaLabel.FontFamily = ChartSetInfo.dnu;
+                                lagnaLabel.FontFamily = ChartSetInfo.Font10Family;
                                 lagnaLabel.FontSize = symbolFontSize;
                                 if (rows.Length > 0)
                                     ApplyTextLayout(rows[RetryCount]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]), Convert.ToDouble(rows[RetryCount]["Height"]), Convert.ToInt32(rows[RetryCount]["Angle"]), ref lagnaLabel);
                                 else
                                     lagnaLabel.TextAlignment = TextAlignment.Center;
-                                lagnaLabel.Foreground = new SolidColorBrush(colorScheme.dlo[0]);
+                                lagnaLabel.Foreground = new SolidColorBrush(colorScheme.Palette1[0]);
                                 Canvas.SetLeft(lagnaLabel, posX);
                                 Canvas.SetTop(lagnaLabel, posY);
                                 ChartCanvas.Children.Add(lagnaLabel);
@@ -1706,8 +1706,8 @@ namespace SolvoTix
                             // is 0 or 1 depending on whether the lagna label was drawn.
                             if (rows.Length > 1)
                             {
-                                symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
-                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.dnv - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
+                                symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
+                                ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor);
                                 if (ChartKind2 != 0 & ChartKind2 != 11)
                                     ScaledFontSize = (int)(ScaledFontSize * 0.8d);
                                 position = ComputeTextPosition(Convert.ToInt32(rows[RetryCount]["X"]), Convert.ToInt32(rows[RetryCount]["Y"]), rows[RetryCount]["Align"].ToString(), scaleFactor, measureText.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]));
@@ -1720,13 +1720,13 @@ namespace SolvoTix
                             label.Uid = HouseIndex.ToString(); // Rashi No (0 is Aries 11 is Pisces)
                             label.Text = labelText;
                             label.FontWeight = FontWeights.Bold;
-                            label.FontFamily = ChartSetInfo.dnu;
+                            label.FontFamily = ChartSetInfo.Font10Family;
                             label.FontSize = symbolFontSize;
                             if (rows.Length > 0)
                                 ApplyTextLayout(rows[RetryCount]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]), Convert.ToDouble(rows[RetryCount]["Height"]), Convert.ToInt32(rows[RetryCount]["Angle"]), ref label);
                             else
                                 label.TextAlignment = TextAlignment.Center;
-                            label.Foreground = new SolidColorBrush(colorScheme.dlo[DirectionCode]);
+                            label.Foreground = new SolidColorBrush(colorScheme.Palette1[DirectionCode]);
                             Canvas.SetLeft(label, posX);
                             Canvas.SetTop(label, posY);
                             ChartCanvas.Children.Add(label);

@@ -342,11 +342,11 @@ namespace SolvoTix
             // smaller, e.g. a dpf of 14 gives 11.
             if ((this.language == 0) || (this.language == 11))
             {
-                fontSize = checked((int)this.styles.dpf);
+                fontSize = checked((int)this.styles.Font22Size);
             }
             else
             {
-                fontSize = checked((int)(this.styles.dpf - 3d));
+                fontSize = checked((int)(this.styles.Font22Size - 3d));
             }
             int lastIndex = default(int);
             Run run = default(Run);
@@ -364,52 +364,52 @@ namespace SolvoTix
                 caption = this.headerNames[i];
                 caption += " ";
                 run = new Run();
-                run.FontFamily = this.styles.dpe;
+                run.FontFamily = this.styles.Font22Family;
                 run.Text = caption;
-                run.FontSize = this.styles.dpf;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkk);
+                run.FontSize = this.styles.Font22Size;
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color3);
                 text.Inlines.Add(run);
                 caption = this.dashaValues[6].ToString() + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dpn;
+                run.FontFamily = this.styles.Font25Family;
                 run.Text = caption;
                 run.FontSize = (double)fontSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkk);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color3);
                 text.Inlines.Add(run);
                 caption = this.dashaLabels[1] + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dpe;
+                run.FontFamily = this.styles.Font22Family;
                 run.Text = caption;
-                run.FontSize = this.styles.dpf;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkk);
+                run.FontSize = this.styles.Font22Size;
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color3);
                 text.Inlines.Add(run);
                 caption = this.dashaValues[7].ToString() + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dpn;
+                run.FontFamily = this.styles.Font25Family;
                 run.Text = caption;
                 run.FontSize = (double)fontSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkk);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color3);
                 text.Inlines.Add(run);
                 caption = this.dashaLabels[2] + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dpe;
+                run.FontFamily = this.styles.Font22Family;
                 run.Text = caption;
-                run.FontSize = this.styles.dpf;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkk);
+                run.FontSize = this.styles.Font22Size;
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color3);
                 text.Inlines.Add(run);
                 caption = this.dashaValues[8].ToString() + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dpn;
+                run.FontFamily = this.styles.Font25Family;
                 run.Text = caption;
                 run.FontSize = (double)fontSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkk);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color3);
                 text.Inlines.Add(run);
                 caption = this.dashaLabels[3];
                 run = new Run();
-                run.FontFamily = this.styles.dpe;
+                run.FontFamily = this.styles.Font22Family;
                 run.Text = caption;
-                run.FontSize = this.styles.dpf;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkk);
+                run.FontSize = this.styles.Font22Size;
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color3);
                 text.Inlines.Add(run);
             }
             else
@@ -435,10 +435,10 @@ namespace SolvoTix
                 }
 
                 run = new Run();
-                run.FontFamily = this.styles.dpe;
+                run.FontFamily = this.styles.Font22Family;
                 run.Text = caption;
-                run.FontSize = this.styles.dpf;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkk);
+                run.FontSize = this.styles.Font22Size;
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color3);
                 text.Inlines.Add(run);
             }
             this.contentGrid.RowDefinitions.Add(new RowDefinition());
@@ -459,7 +459,7 @@ namespace SolvoTix
             // The splitter is placed at the bottom of the caption row and acts as a thin divider
             // line under it.
             splitter.Height = 0.5;
-            splitter.Background = new SolidColorBrush(AppState.ChartFontSetDisplay.dlm);
+            splitter.Background = new SolidColorBrush(AppState.ChartFontSetDisplay.Color31);
             splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
             splitter.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(splitter, row);
@@ -485,13 +485,13 @@ namespace SolvoTix
                 this.contentGrid.RowDefinitions.Add(new RowDefinition());
                 row++;
                 text = new TextBlock();
-                text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkk);
+                text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color3);
                 cell = new Border();
                 cell.PreviewMouseLeftButtonUp += this.OnCellMouseUp;
                 cell.Cursor = Cursors.Hand;
                 cell.Tag = checked(row + 1);
                 text.FontSize = (double)fontSize;
-                text.FontFamily = this.styles.dpn;
+                text.FontFamily = this.styles.Font25Family;
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 Grid.SetColumnSpan(cell, 2);
@@ -502,13 +502,13 @@ namespace SolvoTix
                 this.contentGrid.RowDefinitions.Add(new RowDefinition());
                 row++;
                 text = new TextBlock();
-                text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkk);
+                text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color3);
                 cell = new Border();
                 cell.PreviewMouseLeftButtonUp += this.OnCellMouseUp;
                 cell.Cursor = Cursors.Hand;
                 cell.Tag = checked(row + 1);
                 text.FontSize = (double)fontSize;
-                text.FontFamily = this.styles.dpn;
+                text.FontFamily = this.styles.Font25Family;
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 Grid.SetColumnSpan(cell, 2);
@@ -524,13 +524,13 @@ namespace SolvoTix
                 row++;
                 text = new TextBlock();
                 text.HorizontalAlignment = HorizontalAlignment.Center;
-                text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkk);
+                text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color3);
                 cell = new Border();
                 cell.PreviewMouseLeftButtonUp += this.OnCellMouseUp;
                 cell.Cursor = Cursors.Hand;
                 cell.Tag = checked(row + 1);
                 text.FontSize = (double)fontSize;
-                text.FontFamily = this.styles.dpn;
+                text.FontFamily = this.styles.Font25Family;
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 Grid.SetColumnSpan(cell, 2);
@@ -541,9 +541,9 @@ namespace SolvoTix
                 row++;
                 text = new TextBlock();
                 text.HorizontalAlignment = HorizontalAlignment.Center;
-                text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkk);
+                text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color3);
                 text.FontSize = (double)fontSize;
-                text.FontFamily = this.styles.dpn;
+                text.FontFamily = this.styles.Font25Family;
                 cell = new Border();
                 cell.PreviewMouseLeftButtonUp += this.OnCellMouseUp;
                 cell.Cursor = Cursors.Hand;
@@ -558,7 +558,7 @@ namespace SolvoTix
             }
             splitter = new GridSplitter();
             splitter.Height = 0.5;
-            splitter.Background = new SolidColorBrush(AppState.ChartFontSetDisplay.dlm);
+            splitter.Background = new SolidColorBrush(AppState.ChartFontSetDisplay.Color31);
             splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
             splitter.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(splitter, row);
@@ -570,11 +570,11 @@ namespace SolvoTix
             index = 1;
             if ((this.language == 0) || (this.language == 11))
             {
-                fontSize = checked((int)this.styles.dpi);
+                fontSize = checked((int)this.styles.Font23Size);
             }
             else
             {
-                fontSize = checked((int)(this.styles.dpi - 3d));
+                fontSize = checked((int)(this.styles.Font23Size - 3d));
             }
             // Ruler indexes sit at odd positions 21..43, next to the date at the following even
             // position, so dashaValues[i] pairs with dates[index].
@@ -588,9 +588,9 @@ namespace SolvoTix
                     text.HorizontalAlignment = HorizontalAlignment.Left;
                     text.VerticalAlignment = VerticalAlignment.Center;
                     text.Margin = new Thickness(this.leftMargin, 0, this.rightMargin, 0);
-                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkm);
-                    text.FontSize = this.styles.dpc;
-                    text.FontFamily = this.styles.dpb;
+                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color5);
+                    text.FontSize = this.styles.Font21Size;
+                    text.FontFamily = this.styles.Font21Family;
                     cell = new Border();
                     cell.PreviewMouseLeftButtonUp += this.OnCellMouseUp;
                     cell.Cursor = Cursors.Hand;
@@ -615,9 +615,9 @@ namespace SolvoTix
                     text.HorizontalAlignment = HorizontalAlignment.Right;
                     text.VerticalAlignment = VerticalAlignment.Center;
                     text.Margin = new Thickness(this.leftMargin, 0, this.rightMargin, 0);
-                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkr);
+                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
                     text.FontSize = (double)fontSize;
-                    text.FontFamily = this.styles.dpn;
+                    text.FontFamily = this.styles.Font25Family;
                     cell = new Border();
                     cell.PreviewMouseLeftButtonUp += this.OnCellMouseUp;
                     cell.Cursor = Cursors.Hand;
@@ -636,9 +636,9 @@ namespace SolvoTix
                     text.HorizontalAlignment = HorizontalAlignment.Left;
                     text.VerticalAlignment = VerticalAlignment.Center;
                     text.Margin = new Thickness(this.leftMargin, 0, this.rightMargin, 0);
-                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkm);
-                    text.FontSize = this.styles.dpc;
-                    text.FontFamily = this.styles.dpb;
+                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color5);
+                    text.FontSize = this.styles.Font21Size;
+                    text.FontFamily = this.styles.Font21Family;
                     cell = new Border();
                     cell.PreviewMouseLeftButtonUp += this.OnCellMouseUp;
                     cell.Cursor = Cursors.Hand;
@@ -659,9 +659,9 @@ namespace SolvoTix
                     text.HorizontalAlignment = HorizontalAlignment.Right;
                     text.VerticalAlignment = VerticalAlignment.Center;
                     text.Margin = new Thickness(this.leftMargin, 0, this.rightMargin, 0);
-                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.dkr);
+                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
                     text.FontSize = (double)fontSize;
-                    text.FontFamily = this.styles.dpn;
+                    text.FontFamily = this.styles.Font25Family;
                     cell = new Border();
                     cell.PreviewMouseLeftButtonUp += this.OnCellMouseUp;
                     cell.Cursor = Cursors.Hand;
@@ -773,52 +773,52 @@ namespace SolvoTix
                 caption = this.headerNames[i];
                 caption += " ";
                 run = new Run();
-                run.FontFamily = this.styles.dno;
+                run.FontFamily = this.styles.Font8Family;
                 run.Text = caption;
                 run.FontSize = (double)this.smallFontSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkk);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
                 text.Inlines.Add(run);
                 caption = this.dashaValues[6].ToString() + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dpn;
+                run.FontFamily = this.styles.Font25Family;
                 run.Text = caption;
                 run.FontSize = (double)this.largeFontSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkk);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
                 text.Inlines.Add(run);
                 caption = this.dashaLabels[1] + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dno;
+                run.FontFamily = this.styles.Font8Family;
                 run.Text = caption;
                 run.FontSize = (double)this.smallFontSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkk);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
                 text.Inlines.Add(run);
                 caption = this.dashaValues[7].ToString() + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dpn;
+                run.FontFamily = this.styles.Font25Family;
                 run.Text = caption;
                 run.FontSize = (double)this.largeFontSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkk);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
                 text.Inlines.Add(run);
                 caption = this.dashaLabels[2] + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dno;
+                run.FontFamily = this.styles.Font8Family;
                 run.Text = caption;
                 run.FontSize = (double)this.smallFontSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkk);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
                 text.Inlines.Add(run);
                 caption = this.dashaValues[8].ToString() + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dpn;
+                run.FontFamily = this.styles.Font25Family;
                 run.Text = caption;
                 run.FontSize = (double)this.largeFontSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkk);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
                 text.Inlines.Add(run);
                 caption = this.dashaLabels[3];
                 run = new Run();
-                run.FontFamily = this.styles.dno;
+                run.FontFamily = this.styles.Font8Family;
                 run.Text = caption;
                 run.FontSize = (double)this.smallFontSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkk);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
                 text.Inlines.Add(run);
             }
             else
@@ -842,10 +842,10 @@ namespace SolvoTix
                 }
 
                 run = new Run();
-                run.FontFamily = this.styles.dno;
+                run.FontFamily = this.styles.Font8Family;
                 run.Text = caption;
                 run.FontSize = (double)this.smallFontSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkk);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
                 text.Inlines.Add(run);
             }
             this.contentGrid.RowDefinitions.Add(new RowDefinition());
@@ -872,26 +872,26 @@ namespace SolvoTix
                 row++;
                 text = new TextBlock();
                 text.FontSize = (double)this.largeFontSize;
-                text.FontFamily = this.styles.dpn;
+                text.FontFamily = this.styles.Font25Family;
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 Grid.SetColumnSpan(text, 2);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkk);
+                text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
                 text.Text = this.dates[0];
                 this.contentGrid.Children.Add(text);
                 this.contentGrid.RowDefinitions.Add(new RowDefinition());
                 row++;
                 text = new TextBlock();
                 text.FontSize = (double)this.largeFontSize;
-                text.FontFamily = this.styles.dpn;
+                text.FontFamily = this.styles.Font25Family;
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 Grid.SetColumnSpan(text, 2);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkk);
+                text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
                 text.Text = this.dates[lastIndex];
                 text.Margin = new Thickness(0, 0, 0, 2);
                 this.contentGrid.Children.Add(text);
@@ -903,9 +903,9 @@ namespace SolvoTix
                 text = new TextBlock();
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkk);
+                text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
                 text.FontSize = (double)this.largeFontSize;
-                text.FontFamily = this.styles.dpn;
+                text.FontFamily = this.styles.Font25Family;
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 Grid.SetColumnSpan(text, 2);
@@ -917,8 +917,8 @@ namespace SolvoTix
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
                 text.FontSize = (double)this.largeFontSize;
-                text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkk);
-                text.FontFamily = this.styles.dpn;
+                text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
+                text.FontFamily = this.styles.Font25Family;
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 Grid.SetColumnSpan(text, 2);
@@ -939,9 +939,9 @@ namespace SolvoTix
                     text.HorizontalAlignment = HorizontalAlignment.Left;
                     text.VerticalAlignment = VerticalAlignment.Center;
                     text.Margin = new Thickness(this.leftMargin, 0, this.rightMargin, 2);
-                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkm);
+                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color5);
                     text.FontSize = (double)this.smallFontSize;
-                    text.FontFamily = this.styles.dmz;
+                    text.FontFamily = this.styles.Font3Family;
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 0);
                     text.Text = this.rowNames[(int)this.dashaValues[i]];
@@ -950,9 +950,9 @@ namespace SolvoTix
                     text.HorizontalAlignment = HorizontalAlignment.Right;
                     text.Margin = new Thickness(this.leftMargin, 0, this.rightMargin, 2);
                     text.VerticalAlignment = VerticalAlignment.Center;
-                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkr);
+                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color10);
                     text.FontSize = (double)this.largeFontSize;
-                    text.FontFamily = this.styles.dpn;
+                    text.FontFamily = this.styles.Font25Family;
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 1);
                     text.Text = this.dates[index];
@@ -966,9 +966,9 @@ namespace SolvoTix
                     text.HorizontalAlignment = HorizontalAlignment.Left;
                     text.VerticalAlignment = VerticalAlignment.Center;
                     text.Margin = new Thickness(this.leftMargin, 0, this.rightMargin, 2);
-                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkm);
+                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color5);
                     text.FontSize = (double)this.smallFontSize;
-                    text.FontFamily = this.styles.dmz;
+                    text.FontFamily = this.styles.Font3Family;
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 0);
                     text.Text = this.rowNames[(int)this.dashaValues[i]];
@@ -977,9 +977,9 @@ namespace SolvoTix
                     text.HorizontalAlignment = HorizontalAlignment.Right;
                     text.Margin = new Thickness(this.leftMargin, 0, this.rightMargin, 2);
                     text.VerticalAlignment = VerticalAlignment.Center;
-                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkr);
+                    text.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color10);
                     text.FontSize = (double)this.largeFontSize;
-                    text.FontFamily = this.styles.dpn;
+                    text.FontFamily = this.styles.Font25Family;
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 1);
                     text.Text = this.dates[index] + " " + this.times[index];
@@ -999,7 +999,7 @@ namespace SolvoTix
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
                 line.CornerRadius = new CornerRadius(3);
-                line.BorderBrush = new SolidColorBrush(AppState.ChartFontSetPrint.dlm);
+                line.BorderBrush = new SolidColorBrush(AppState.ChartFontSetPrint.Color31);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, lineRows[i]);
@@ -1138,7 +1138,7 @@ namespace SolvoTix
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(AppState.ChartFontSetPrint.dlq);
+                line.BorderBrush = new SolidColorBrush(AppState.ChartFontSetPrint.Color33);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, startRow);
@@ -1167,7 +1167,7 @@ namespace SolvoTix
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.BorderBrush = new SolidColorBrush(AppState.ChartFontSetPrint.dlq);
+                line.BorderBrush = new SolidColorBrush(AppState.ChartFontSetPrint.Color33);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, row);
@@ -1195,7 +1195,7 @@ namespace SolvoTix
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(AppState.ChartFontSetDisplay.dlq);
+                line.BorderBrush = new SolidColorBrush(AppState.ChartFontSetDisplay.Color33);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, startRow);
@@ -1222,7 +1222,7 @@ namespace SolvoTix
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.BorderBrush = new SolidColorBrush(AppState.ChartFontSetDisplay.dlq);
+                line.BorderBrush = new SolidColorBrush(AppState.ChartFontSetDisplay.Color33);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, row);
@@ -1356,52 +1356,52 @@ namespace SolvoTix
                 caption = this.headerNames[i];
                 caption += " ";
                 run = new Run();
-                run.FontFamily = this.styles.dph;
+                run.FontFamily = this.styles.Font23Family;
                 run.Text = caption;
                 run.FontSize = (double)textSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkr);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color10);
                 target.Inlines.Add(run);
                 caption = this.dashaValues[6].ToString() + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dpn;
+                run.FontFamily = this.styles.Font25Family;
                 run.Text = caption;
                 run.FontSize = (double)numberSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkr);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color10);
                 target.Inlines.Add(run);
                 caption = labels[1] + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dph;
+                run.FontFamily = this.styles.Font23Family;
                 run.Text = caption;
                 run.FontSize = (double)textSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkr);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color10);
                 target.Inlines.Add(run);
                 caption = this.dashaValues[7].ToString() + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dpn;
+                run.FontFamily = this.styles.Font25Family;
                 run.Text = caption;
                 run.FontSize = (double)numberSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkr);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color10);
                 target.Inlines.Add(run);
                 caption = labels[2] + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dph;
+                run.FontFamily = this.styles.Font23Family;
                 run.Text = caption;
                 run.FontSize = (double)textSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkr);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color10);
                 target.Inlines.Add(run);
                 caption = this.dashaValues[8].ToString() + " ";
                 run = new Run();
-                run.FontFamily = this.styles.dpn;
+                run.FontFamily = this.styles.Font25Family;
                 run.Text = caption;
                 run.FontSize = (double)numberSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkr);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color10);
                 target.Inlines.Add(run);
                 caption = labels[3];
                 run = new Run();
-                run.FontFamily = this.styles.dph;
+                run.FontFamily = this.styles.Font23Family;
                 run.Text = caption;
                 run.FontSize = (double)textSize;
-                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.dkr);
+                run.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color10);
                 target.Inlines.Add(run);
             }
             return target;

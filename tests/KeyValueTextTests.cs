@@ -1,0 +1,10 @@
+using Xunit;
+
+public class KeyValueTextTests
+{
+    [Fact]
+    public void PlaceholderUntilTheFirstRealTest()
+    {
+        Assert.NotNull(typeof(KeyValueText));
+    }
+}
