@@ -369,7 +369,7 @@ public static class Extensions2
         {
             case ResearchGenderEnum.Male:
             case ResearchGenderEnum.Female:
-            case ResearchGenderEnum.Other: return new[] { gender.ToString() };
+            case ResearchGenderEnum.Both: return new[] { gender.ToString() };
             default:
                 var arr = Enum.GetNames(typeof(ResearchGenderEnum));
                 // Any other value returns every declared name except the last one.

@@ -50,15 +50,15 @@ public sealed class InputBoxDialog
         promptLabel.Name = "lblPrompt";
         // Colours come from the shared AppState theme, so the dialog follows whatever theme is
         // loaded when it is built.
-        promptLabel.Background = new SolidColorBrush(AppState.ColorTheme.Color4);
-        promptLabel.Foreground = new SolidColorBrush(AppState.ColorTheme.Color5);
+        promptLabel.Background = new SolidColorBrush(AppState.ChartColorSetValue.Color4);
+        promptLabel.Foreground = new SolidColorBrush(AppState.ChartColorSetValue.Color5);
         promptLabel.FontFamily = new FontFamily("Microsoft Sans Serif");
         promptLabel.Margin = new Thickness(0, 0, 1, 1);
         promptLabel.FontSize = 11;
         promptLabel.BorderThickness = new Thickness(0);
         okButton.Name = "btnOK";
-        okButton.Background = new SolidColorBrush(AppState.ColorTheme.Color14);
-        okButton.Foreground = new SolidColorBrush(AppState.ColorTheme.Color15);
+        okButton.Background = new SolidColorBrush(AppState.ChartColorSetValue.Color14);
+        okButton.Foreground = new SolidColorBrush(AppState.ChartColorSetValue.Color15);
         okButton.Margin = new Thickness(1, 0, 0, 1);
         okButton.FontSize = 11;
         okButton.Width = 64;
@@ -66,8 +66,8 @@ public sealed class InputBoxDialog
         okButton.Content = "OK";
         okButton.Click += OnOkClick;
         cancelButton.Name = "btnCancel";
-        cancelButton.Background = new SolidColorBrush(AppState.ColorTheme.Color14);
-        cancelButton.Foreground = new SolidColorBrush(AppState.ColorTheme.Color15);
+        cancelButton.Background = new SolidColorBrush(AppState.ChartColorSetValue.Color14);
+        cancelButton.Foreground = new SolidColorBrush(AppState.ChartColorSetValue.Color15);
         cancelButton.Margin = new Thickness(1, 1, 0, 1);
         cancelButton.FontSize = 11;
         cancelButton.Width = okButton.Width;
@@ -75,8 +75,8 @@ public sealed class InputBoxDialog
         cancelButton.Content = "Cancel";
         cancelButton.Click += OnCancelClick;
         inputTextBox.Name = "txtInput";
-        inputTextBox.Foreground = new SolidColorBrush(AppState.ColorTheme.Color10);
-        inputTextBox.Background = new SolidColorBrush(AppState.ColorTheme.Color9);
+        inputTextBox.Foreground = new SolidColorBrush(AppState.ChartColorSetValue.Color10);
+        inputTextBox.Background = new SolidColorBrush(AppState.ChartColorSetValue.Color9);
         inputTextBox.Margin = new Thickness(0, 1, 0, 0);
         inputTextBox.VerticalContentAlignment = VerticalAlignment.Center;
         inputTextBox.FontSize = 11;
@@ -113,7 +113,7 @@ public sealed class InputBoxDialog
         viewbox.Stretch = Stretch.Fill;
         viewbox.Child = layoutGrid;
         viewbox.StretchDirection = StretchDirection.Both;
-        dialogWindow.Background = new SolidColorBrush(AppState.ColorTheme.Color1);
+        dialogWindow.Background = new SolidColorBrush(AppState.ChartColorSetValue.Color1);
         // The window is a third of the primary screen width and 1/5.5 of its height, e.g.
         // 1920x1080 gives 640 by about 196.
         dialogWindow.Width = SystemParameters.PrimaryScreenWidth / 3;

@@ -19,18 +19,18 @@ public sealed class ThemeFactory
 
     internal static Style CalendarStyle()
     {
-        // Builds a fresh Style and brushes on every call, so later changes to AppState.ColorTheme
+        // Builds a fresh Style and brushes on every call, so later changes to AppState.ChartColorSetValue
         // only show in styles built after them.
         Style style = new Style(typeof(System.Windows.Controls.Calendar));
-        style.Setters.Add(new Setter(Control.ForegroundProperty, new SolidColorBrush(AppState.ColorTheme.Color10)));
-        style.Setters.Add(new Setter(Control.BackgroundProperty, new SolidColorBrush(AppState.ColorTheme.Color9)));
+        style.Setters.Add(new Setter(Control.ForegroundProperty, new SolidColorBrush(AppState.ChartColorSetValue.Color10)));
+        style.Setters.Add(new Setter(Control.BackgroundProperty, new SolidColorBrush(AppState.ChartColorSetValue.Color9)));
         return style;
     }
     internal static Style ControlStyle()
     {
         Style style = new Style(typeof(Control));
-        style.Setters.Add(new Setter(Control.ForegroundProperty, new SolidColorBrush(AppState.ColorTheme.Color15)));
-        style.Setters.Add(new Setter(Control.BackgroundProperty, new SolidColorBrush(AppState.ColorTheme.Color14)));
+        style.Setters.Add(new Setter(Control.ForegroundProperty, new SolidColorBrush(AppState.ChartColorSetValue.Color15)));
+        style.Setters.Add(new Setter(Control.BackgroundProperty, new SolidColorBrush(AppState.ChartColorSetValue.Color14)));
         return style;
     }
     internal static string[] ShortFilterNames()

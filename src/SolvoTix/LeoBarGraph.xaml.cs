@@ -788,14 +788,14 @@ namespace SolvoTix
         /// </summary>
         private void InitialiseBrushes()
         {
-            titleText.Foreground = new SolidColorBrush(AppState.ColorTheme.Color3);
-            LineBrush = new SolidColorBrush(AppState.ColorTheme.Color34);
-            BarBrush = new SolidColorBrush(AppState.ColorTheme.Color33);
-            AxisBrush = new SolidColorBrush(AppState.ColorTheme.Color5);
-            GridBrush = new SolidColorBrush(AppState.ColorTheme.Color35);
-            SeriesBrush = new SolidColorBrush(AppState.ColorTheme.Color36);
-            DefaultBrush = new SolidColorBrush(AppState.ColorTheme.Color36);
-            HighlightBrush = new SolidColorBrush(AppState.ColorTheme.Color37);
+            titleText.Foreground = new SolidColorBrush(AppState.ChartColorSetValue.Color3);
+            LineBrush = new SolidColorBrush(AppState.ChartColorSetValue.Color34);
+            BarBrush = new SolidColorBrush(AppState.ChartColorSetValue.Color33);
+            AxisBrush = new SolidColorBrush(AppState.ChartColorSetValue.Color5);
+            GridBrush = new SolidColorBrush(AppState.ChartColorSetValue.Color35);
+            SeriesBrush = new SolidColorBrush(AppState.ChartColorSetValue.Color36);
+            DefaultBrush = new SolidColorBrush(AppState.ChartColorSetValue.Color36);
+            HighlightBrush = new SolidColorBrush(AppState.ChartColorSetValue.Color37);
         }
 
         public int GetDisplayMode()
