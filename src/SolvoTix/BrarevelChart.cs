@@ -11,7 +11,7 @@ namespace SolvoTix
     /// <summary>
     /// BrarevelChart.xaml 的交互逻辑
     /// </summary>
-    public sealed partial class BrarevelChart : UserControl
+    public sealed partial class LeoChart : UserControl
     {
         private void DrawChart(string categoryName, string chartName, double left, double top, double width, double height, double chartValue)
         {

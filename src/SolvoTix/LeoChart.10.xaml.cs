@@ -102,7 +102,7 @@ namespace SolvoTix
             // EntryCount is the highest planet index gathered per house, so indexes 1..EntryCount
             // (or 0..EntryCount) are counted. The package type is checked first and wins over
             // modes 81 and 82.
-            if (LeoCalc.GlobalFunction.gPackageType == PackageType.Astro)
+            if (LeoCalc.GlobalFunction.gPackageType == LeoCalc.PackageType.Astro)
             {
                 EntryCount = 10;
             }

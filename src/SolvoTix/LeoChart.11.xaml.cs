@@ -29,7 +29,7 @@ namespace SolvoTix
             // The fill color comes from the shared print font settings, not from the design rows.
             if (HasBackground)
             {
-                ca.Background = new SolidColorBrush(AppState.ChartFontSetPrint.BackColor);
+                ca.Background = new SolidColorBrush(AppState.ChartFontSetPrint.Color32);
             }
 
             // This fills AppState.DesignTableLegacy, and every row read below comes from that

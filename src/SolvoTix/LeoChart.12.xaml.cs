@@ -66,13 +66,13 @@ namespace SolvoTix
             sizeScale = (sizeScale + 0.7) / 2;
             // This is only a starting value. Wherever a layout row is found, textFontSize is
             // recomputed from that row's FontSize.
-            double textFontSize = this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset;
-            this.ScaledFontSize = (int)this.ChartSetInfo.BaseFontSize;
+            double textFontSize = this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset;
+            this.ScaledFontSize = (int)this.ChartSetInfo.Font10Size;
             // ChartKind2 values other than 0 and 11 get a smaller font. The same rule is applied
             // again later as a 0.8 factor.
             if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
             {
-                this.ScaledFontSize = (int)(this.ChartSetInfo.BaseFontSize - 5);
+                this.ScaledFontSize = (int)(this.ChartSetInfo.Font10Size - 5);
             }
             this.ScaledFontSize += this.sizeOffset;
             this.ScaledFontSize = (int)(this.ScaledFontSize * sizeScale);
@@ -210,8 +210,8 @@ namespace SolvoTix
                         // FontSize in the table is in tenths for positioning, so a FontSize of 12
                         // with fontScale 1.5 gives a fontFactor of 1.8.
                         fontFactor = Convert.ToDouble(rows[0]["FontSize"]) / 10d * fontScale;
-                        textFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
-                        this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
+                        textFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
+                        this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
                         if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
                         {
                             this.ScaledFontSize = (int)(this.ScaledFontSize * 0.8);
@@ -235,8 +235,8 @@ namespace SolvoTix
                     {
                         textBlock.TextAlignment = TextAlignment.Center;
                     }
-                    textBlock.Foreground = new SolidColorBrush(this.colorScheme.SignColors[this.currentSign - 1]);
-                    textBlock.FontFamily = this.ChartSetInfo.SignFont;
+                    textBlock.Foreground = new SolidColorBrush(this.colorScheme.Palette2[this.currentSign - 1]);
+                    textBlock.FontFamily = this.ChartSetInfo.Font25Family;
                     textBlock.FontSize = this.ScaledFontSize;
                     Canvas.SetLeft(textBlock, posX);
                     Canvas.SetTop(textBlock, posY);
@@ -284,8 +284,8 @@ namespace SolvoTix
                                     // many rows as there are entries in the house. Otherwise it
                                     // throws IndexOutOfRangeException.
                                     fontFactor = Convert.ToDouble(rows[this.RetryCount]["FontSize"]) / 10d * fontScale;
-                                    textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
-                                    this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
+                                    textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
+                                    this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
                                     if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
                                     {
                                         this.ScaledFontSize = (int)(this.ScaledFontSize * 0.8);
@@ -303,11 +303,11 @@ namespace SolvoTix
                                 // vertically centred against the label run.
                                 run.FontSize = this.ScaledFontSize - 3;
                                 run.BaselineAlignment = BaselineAlignment.Center;
-                                run.FontFamily = this.ChartSetInfo.SignFont;
+                                run.FontFamily = this.ChartSetInfo.Font25Family;
                                 textBlock.Inlines.Add(run);
                                 run = new Run(this.Labels[this.EntryIndex]);
                                 run.FontSize = textFontSize;
-                                run.FontFamily = this.ChartSetInfo.PlanetFont;
+                                run.FontFamily = this.ChartSetInfo.Font10Family;
                                 textBlock.Inlines.Add(run);
                                 if (rows.Length > 0)
                                 {
@@ -317,7 +317,7 @@ namespace SolvoTix
                                 {
                                     textBlock.TextAlignment = TextAlignment.Center;
                                 }
-                                textBlock.Foreground = new SolidColorBrush(this.colorScheme.PlanetColors[this.EntryIndex]);
+                                textBlock.Foreground = new SolidColorBrush(this.colorScheme.Palette1[this.EntryIndex]);
                                 Canvas.SetLeft(textBlock, posX);
                                 Canvas.SetTop(textBlock, posY);
                                 layer.Children.Add(textBlock);
@@ -375,8 +375,8 @@ namespace SolvoTix
                                 if (rows.Length > 0)
                                 {
                                     fontFactor = Convert.ToDouble(rows[this.RetryCount]["FontSize"]) / 10d * fontScale;
-                                    textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
-                                    this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
+                                    textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
+                                    this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
                                     if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
                                     {
                                         this.ScaledFontSize = (int)(this.ScaledFontSize * 0.8);
@@ -392,11 +392,11 @@ namespace SolvoTix
                                 Run run = new Run(text);
                                 run.FontSize = this.ScaledFontSize - 3;
                                 run.BaselineAlignment = BaselineAlignment.Center;
-                                run.FontFamily = this.ChartSetInfo.SignFont;
+                                run.FontFamily = this.ChartSetInfo.Font25Family;
                                 textBlock.Inlines.Add(run);
                                 run = new Run(this.Labels[this.EntryIndex]);
                                 run.FontSize = textFontSize;
-                                run.FontFamily = this.ChartSetInfo.PlanetFont;
+                                run.FontFamily = this.ChartSetInfo.Font10Family;
                                 textBlock.Inlines.Add(run);
                                 if (rows.Length > 0)
                                 {
@@ -406,7 +406,7 @@ namespace SolvoTix
                                 {
                                     textBlock.TextAlignment = TextAlignment.Center;
                                 }
-                                textBlock.Foreground = new SolidColorBrush(this.colorScheme.PlanetColors[this.EntryIndex]);
+                                textBlock.Foreground = new SolidColorBrush(this.colorScheme.Palette1[this.EntryIndex]);
                                 Canvas.SetLeft(textBlock, posX);
                                 Canvas.SetTop(textBlock, posY);
                                 layer.Children.Add(textBlock);
@@ -444,7 +444,7 @@ namespace SolvoTix
                         if (rows.Length > 0)
                         {
                             fontFactor = Convert.ToDouble(rows[this.RetryCount]["FontSize"]) / 10d * fontScale;
-                            textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
+                            textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
                             position = this.ComputeTextPosition(Convert.ToInt32(rows[this.RetryCount]["X"]), Convert.ToInt32(rows[this.RetryCount]["Y"]), rows[this.RetryCount]["Align"].ToString(), fontFactor, label.Length, this.OriginX, this.OriginY, scaleX, scaleY, Convert.ToDouble(rows[this.RetryCount]["Width"]));
                             posX = Convert.ToInt32(position[0]);
                             posY = Convert.ToInt32(position[1]);
@@ -462,8 +462,8 @@ namespace SolvoTix
                         {
                             textBlock.TextAlignment = TextAlignment.Center;
                         }
-                        textBlock.Foreground = new SolidColorBrush(this.colorScheme.SignColors[this.DirectionCode]);
-                        textBlock.FontFamily = this.ChartSetInfo.PlanetFont;
+                        textBlock.Foreground = new SolidColorBrush(this.colorScheme.Palette2[this.DirectionCode]);
+                        textBlock.FontFamily = this.ChartSetInfo.Font10Family;
                         textBlock.FontSize = textFontSize;
                         Canvas.SetLeft(textBlock, posX);
                         Canvas.SetTop(textBlock, posY);
@@ -522,8 +522,8 @@ namespace SolvoTix
                                     if (rows.Length > 0)
                                     {
                                         fontFactor = Convert.ToDouble(rows[this.RetryCount]["FontSize"]) / 10d * fontScale;
-                                        textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
-                                        this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
+                                        textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
+                                        this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
                                         if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
                                         {
                                             this.ScaledFontSize = (int)(this.ScaledFontSize * 0.8);
@@ -547,8 +547,8 @@ namespace SolvoTix
                                     }
                                     // The sign label colour comes from PlanetColors at currentSign
                                     // - 1, not from SignColors.
-                                    textBlock.Foreground = new SolidColorBrush(this.colorScheme.PlanetColors[this.currentSign - 1]);
-                                    textBlock.FontFamily = this.ChartSetInfo.SignFont;
+                                    textBlock.Foreground = new SolidColorBrush(this.colorScheme.Palette1[this.currentSign - 1]);
+                                    textBlock.FontFamily = this.ChartSetInfo.Font25Family;
                                     textBlock.FontSize = this.ScaledFontSize;
                                     Canvas.SetLeft(textBlock, posX);
                                     Canvas.SetTop(textBlock, posY);
@@ -612,8 +612,8 @@ namespace SolvoTix
                                 if (rows.Length > 0)
                                 {
                                     fontFactor = Convert.ToDouble(rows[this.RetryCount]["FontSize"]) / 10d * fontScale;
-                                    textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
-                                    this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
+                                    textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
+                                    this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
                                     if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
                                     {
                                         this.ScaledFontSize = (int)(this.ScaledFontSize * 0.8);
@@ -629,11 +629,11 @@ namespace SolvoTix
                                 Run run = new Run(text);
                                 run.FontSize = this.ScaledFontSize - 3;
                                 run.BaselineAlignment = BaselineAlignment.Center;
-                                run.FontFamily = this.ChartSetInfo.SignFont;
+                                run.FontFamily = this.ChartSetInfo.Font25Family;
                                 textBlock.Inlines.Add(run);
                                 run = new Run(this.Labels[this.EntryIndex]);
                                 run.FontSize = textFontSize;
-                                run.FontFamily = this.ChartSetInfo.PlanetFont;
+                                run.FontFamily = this.ChartSetInfo.Font10Family;
                                 textBlock.Inlines.Add(run);
                                 if (rows.Length > 0)
                                 {
@@ -643,7 +643,7 @@ namespace SolvoTix
                                 {
                                     textBlock.TextAlignment = TextAlignment.Center;
                                 }
-                                textBlock.Foreground = new SolidColorBrush(this.colorScheme.PlanetColors[this.EntryIndex]);
+                                textBlock.Foreground = new SolidColorBrush(this.colorScheme.Palette1[this.EntryIndex]);
                                 Canvas.SetLeft(textBlock, posX);
                                 Canvas.SetTop(textBlock, posY);
                                 layer.Children.Add(textBlock);
@@ -684,8 +684,8 @@ namespace SolvoTix
                             if (rows.Length > 0)
                             {
                                 fontFactor = Convert.ToDouble(rows[this.RetryCount]["FontSize"]) / 10d * fontScale;
-                                textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
-                                this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
+                                textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
+                                this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
                                 if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
                                 {
                                     this.ScaledFontSize = (int)(this.ScaledFontSize * 0.8);
@@ -701,7 +701,7 @@ namespace SolvoTix
                             TextBlock numberBlock = new TextBlock();
                             numberBlock.Uid = this.HouseIndex.ToString();
                             numberBlock.Text = text;
-                            numberBlock.FontFamily = this.ChartSetInfo.PlanetFont;
+                            numberBlock.FontFamily = this.ChartSetInfo.Font10Family;
                             numberBlock.FontSize = textFontSize;
                             if (rows.Length > 0)
                             {
@@ -711,7 +711,7 @@ namespace SolvoTix
                             {
                                 numberBlock.TextAlignment = TextAlignment.Center;
                             }
-                            numberBlock.Foreground = new SolidColorBrush(this.colorScheme.PlanetColors[0]);
+                            numberBlock.Foreground = new SolidColorBrush(this.colorScheme.Palette1[0]);
                             Canvas.SetLeft(numberBlock, posX);
                             Canvas.SetTop(numberBlock, posY);
                             layer.Children.Add(numberBlock);
@@ -728,8 +728,8 @@ namespace SolvoTix
                         if (rows.Length > 0)
                         {
                             fontFactor = Convert.ToDouble(rows[this.RetryCount]["FontSize"]) / 10d * fontScale;
-                            textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
-                            this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
+                            textFontSize = (Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale;
+                            this.ScaledFontSize = (Convert.ToInt32((Convert.ToInt32(rows[this.RetryCount]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * sizeScale));
                             if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
                             {
                                 this.ScaledFontSize = (int)(this.ScaledFontSize * 0.8);
@@ -744,7 +744,7 @@ namespace SolvoTix
                         textBlock.Uid = this.HouseIndex.ToString();
                         textBlock.Text = text;
                         textBlock.FontWeight = FontWeights.Bold;
-                        textBlock.FontFamily = this.ChartSetInfo.PlanetFont;
+                        textBlock.FontFamily = this.ChartSetInfo.Font10Family;
                         textBlock.FontSize = textFontSize;
                         if (rows.Length > 0)
                         {
@@ -754,7 +754,7 @@ namespace SolvoTix
                         {
                             textBlock.TextAlignment = TextAlignment.Center;
                         }
-                        textBlock.Foreground = new SolidColorBrush(this.colorScheme.PlanetColors[this.DirectionCode]);
+                        textBlock.Foreground = new SolidColorBrush(this.colorScheme.Palette1[this.DirectionCode]);
                         Canvas.SetLeft(textBlock, posX);
                         Canvas.SetTop(textBlock, posY);
                         layer.Children.Add(textBlock);

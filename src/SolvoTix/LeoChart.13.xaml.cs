@@ -450,7 +450,7 @@ namespace SolvoTix
             ChartCanvas.Height = innerHeight;
             ChartCanvas.Children.Clear();
             // The inner chart is sized to the scaled inner rectangle. It is set up fully before
-            // nbz is called and before it is added to the canvas.
+            // DrawChart is called and before it is added to the canvas.
             MundaneChart chart = new MundaneChart();
             chart.SetPackageType(PackageType);
             chart.SetLanguage(ChartKind2);
@@ -459,7 +459,7 @@ namespace SolvoTix
             chart.SetHeight(innerHeight);
             // The chart draws its background state to match this control's HasBackground.
             chart.IsDrawn = HasBackground;
-            chart.nbz();
+            chart.DrawChart();
             ChartCanvas.Children.Add(chart);
         }
 

@@ -341,12 +341,12 @@ using System.Windows.Shapes;
             // Font sizes use the mean of the two axis scales. For example, scaleX 2 and scaleY 1
             // give a scale of 1.5.
             double scale = (scaleX + scaleY) / 2d;
-            this.ScaledFontSize = (int)this.ChartSetInfo.BaseFontSize;
+            this.ScaledFontSize = (int)this.ChartSetInfo.Font10Size;
             // Chart kinds other than 0 and 11 start from a base font size that is 5 points
             // smaller.
             if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
             {
-                this.ScaledFontSize = (int)(this.ChartSetInfo.BaseFontSize - 5.0);
+                this.ScaledFontSize = (int)(this.ChartSetInfo.Font10Size - 5.0);
             }
             this.ScaledFontSize += this.sizeOffset;
             // For example, a base of 20 with sizeOffset 2 and scale 1.5 gives (int)33.0 = 33.
@@ -389,7 +389,7 @@ using System.Windows.Shapes;
                             // Row font size plus the base-size adjustment, scaled. For example,
                             // FontSize 12, BaseFontSize 20, ChartSizeValue 18, sizeOffset 0 and
                             // scale 1.5 give (12 + 2) × 1.5 = 21.
-                            this.ScaledFontSize = Convert.ToInt32((Convert.ToInt32(array[iLoop]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * scale);
+                            this.ScaledFontSize = Convert.ToInt32((Convert.ToInt32(array[iLoop]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * scale);
                             if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
                             {
                                 // The same kinds that got the smaller base font are also shrunk to
@@ -405,8 +405,8 @@ using System.Windows.Shapes;
                         }
                         System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
                         textBlock.Text = values[iLoop];
-                        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(this.colorScheme.ForeColor);
-                        textBlock.FontFamily = this.ChartSetInfo.ChartFont;
+                        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(this.colorScheme.Color5);
+                        textBlock.FontFamily = this.ChartSetInfo.Font25Family;
                         textBlock.FontSize = (double)this.ScaledFontSize;
                         if (array.Length > 0)
                         {
@@ -438,7 +438,7 @@ using System.Windows.Shapes;
             position[0] = (double)x * scaleX;
             // Lifts the text by half of the scaled font adjustment. For example, y 100 with scaleY
             // 1, an adjustment of 2 and scale 1.5 gives 100 − 1.5 = 98.5.
-            position[1] = (double)y * scaleY - (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset) / 2.0 * scale;
+            position[1] = (double)y * scaleY - (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset) / 2.0 * scale;
             return position;
         }
         private void ApplyTextLayout(string align, double scaleX, double scaleY, double width, double height, int angle, ref System.Windows.Controls.TextBlock textBlock)
@@ -513,6 +513,13 @@ using System.Windows.Shapes;
         /// The flag makes repeated calls do nothing, so the canvases are built only once.
         /// ChartCanvas is added last, so it draws above the border and overlay canvases.
         /// </summary>
+        private bool initialized;
+
+        // The tree is built in code, so no element of a markup file is connected.
+        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
+        {
+        }
+
         public void InitializeComponent()
         {
             if (this.initialized)

@@ -492,7 +492,7 @@ namespace SolvoTix
                 if (OverlayCanvas.Children[index].GetType() != typeof(Canvas))
                 {
                     OverlayCanvas.Children.RemoveAt(index);
-                    index = 0;
+                    index = -1;
                 }
             }
             OverlayCanvas.Background = null;
@@ -732,13 +732,13 @@ namespace SolvoTix
                     }
                     else
                     {
-                        // Any other object name is passed on with its scaled coordinates and the
-                        // font size.
-                        key(designTable.Rows[row]["ObjectName"].ToString(), x1, y1, x2, y2, fontSize);
+                        // Any other object name is a nested Miscellaneous design, drawn with its
+                        // scaled coordinates and the font size.
+                        DrawChart(designTable.Rows[row]["ObjectName"].ToString(), "Miscellaneous", x1, y1, x2, y2, fontSize);
                     }
                 }
                 // This runs once after all rows, using row 0's PopulationName.
-                kex(fontSize, designTable.Rows[0]["PopulationName"].ToString());
+                DrawPopulation(fontSize, designTable.Rows[0]["PopulationName"].ToString());
             }
         }
         #endregion

@@ -32,7 +32,7 @@ namespace SolvoTix
             string sss = ""; string ext = ""; string cont = ""; cont = AppState.GetChalitBorderType(style);
             // A "Rect" border on a chart with a background gets the print font set's background
             // colour. Other border types leave ChartCanvas transparent.
-            if ((cont == "Rect") && HasBackground) { ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.BackgroundColor); }
+            if ((cont == "Rect") && HasBackground) { ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.Color32); }
             sss = "select distinct BorderName from StyleMaster where Style Like '" + (AppState.ChartStyleName ?? "").Replace("'", "''") + "' and DisplayFlag>=" + AppState.DisplayFlagLevel;
             borderName = (Convert.ToString(DBModule.GetExecuteScalar(sss, "LeoMaster", true)));
             // Only a ".png" suffix sets ext. A border name without it leaves ext empty, so no
@@ -53,7 +53,7 @@ namespace SolvoTix
             // Black-prefixed colour schemes take the border from the BWChart folder instead of the
             // colour folder. The border is painted as the background of BorderCanvas, not as a
             // child, so ChartCanvas is cleared here without losing it.
-            if (ext != "") { if (borderName != "None") { nuri = AppState.InstallDirectory + "\\Database\\Images\\Charts\\ChartsBorder\\" + borderName + ".png"; if (ColorScheme.StartsWith("Black")) { nuri = AppState.InstallDirectory + "\\Database\\Images\\Charts\\BWChart\\ChartsBorder\\" + borderName + ".png"; } ChartCanvas.Children.Clear(); ImageBrush imgb = new ImageBrush(); imgb.ImageSource = new BitmapImage(new Uri(nuri)); BorderCanvas.Background = imgb; } }
+            if (ext != "") { if (borderName != "None") { chartLabel = AppState.InstallDirectory + "\\Database\\Images\\Charts\\ChartsBorder\\" + borderName + ".png"; if (ColorScheme.StartsWith("Black")) { chartLabel = AppState.InstallDirectory + "\\Database\\Images\\Charts\\BWChart\\ChartsBorder\\" + borderName + ".png"; } ChartCanvas.Children.Clear(); ImageBrush imgb = new ImageBrush(); imgb.ImageSource = new BitmapImage(new Uri(chartLabel)); BorderCanvas.Background = imgb; } }
             else { SetCaption(borderName); }
             sss = "Select * from BorderDesign where BorderName like '" + borderName.Replace("'", "''") + "'";
             DataTable dtd = DBModule.GetDataTable(sss, "ChartMaster", false);

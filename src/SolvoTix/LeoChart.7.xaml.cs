@@ -55,14 +55,14 @@ namespace SolvoTix
 			// averageScale ends up as the mean of the two scales, for example (0.8 + 1.2) / 2 =
 			// 1.0. Font sizes stay in proportion when the chart is stretched unevenly.
 			averageScale = (scaleX + scaleY) / 2.0d;
-			double labelFontSize = this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset;
-			this.ScaledFontSize = (int)this.ChartSetInfo.BaseFontSize;
+			double labelFontSize = this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset;
+			this.ScaledFontSize = (int)this.ChartSetInfo.Font10Size;
 			if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
 			{
-				this.ScaledFontSize = (int)(this.ChartSetInfo.BaseFontSize - 5.0d);
+				this.ScaledFontSize = (int)(this.ChartSetInfo.Font10Size - 5.0d);
 			}
 			this.ScaledFontSize += this.sizeOffset;
-			double secondaryFontSize = this.ChartSetInfo.SecondaryFontSize + this.sizeOffset;
+			double secondaryFontSize = this.ChartSetInfo.Font7Size + this.sizeOffset;
 			this.ScaledFontSize = (int)(this.ScaledFontSize * averageScale);
 			labelFontSize = (int)(labelFontSize * averageScale);
 			secondaryFontSize = (int)(secondaryFontSize * averageScale);
@@ -144,8 +144,8 @@ namespace SolvoTix
 					// Font size = (row FontSize + BaseFontSize − ChartSizeValue + sizeOffset) ×
 					// averageScale. For example, (10 + 14 − 2 + 0) × 1.0 = 22. Charts with
 					// ChartKind2 other than 0 and 11 are then shrunk to 80%.
-					labelFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * averageScale;
-					this.ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * averageScale);
+					labelFontSize = (Convert.ToInt32(rows[0]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * averageScale;
+					this.ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * averageScale);
 					if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
 					{
 						this.ScaledFontSize = (int)(this.ScaledFontSize * 0.8);
@@ -167,8 +167,8 @@ namespace SolvoTix
 				{
 					label.TextAlignment = TextAlignment.Center;
 				}
-				label.Foreground = new SolidColorBrush(this.colorScheme.NumberColors[this.currentSign - 1]);
-				label.FontFamily = this.ChartSetInfo.NumberFontFamily;
+				label.Foreground = new SolidColorBrush(this.colorScheme.Palette2[this.currentSign - 1]);
+				label.FontFamily = this.ChartSetInfo.Font25Family;
 				label.FontSize = this.ScaledFontSize;
 				Canvas.SetLeft(label, posX);
 				Canvas.SetTop(label, posY);
@@ -269,8 +269,8 @@ namespace SolvoTix
 							// + 1 rows. Choosing Population ≥ BaseCount is what keeps enough slots
 							// for every body in the house.
 							textScale = Convert.ToDouble(rows[rowIndex]["FontSize"]) / 10.0d * fontScale;
-							labelFontSize = (Convert.ToInt32(rows[rowIndex]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * averageScale;
-							this.ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[rowIndex]["FontSize"]) + (this.ChartSetInfo.BaseFontSize - AppState.ChartSizeValue + this.sizeOffset)) * averageScale);
+							labelFontSize = (Convert.ToInt32(rows[rowIndex]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * averageScale;
+							this.ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[rowIndex]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * averageScale);
 							if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
 							{
 								this.ScaledFontSize = (int)(this.ScaledFontSize * 0.8);
@@ -287,7 +287,7 @@ namespace SolvoTix
 						label.Uid = this.HouseIndex.ToString();
 						label.Text = this.Labels[this.EntryIndex];
 						label.Uid = this.HouseIndex.ToString();
-						label.FontFamily = this.ChartSetInfo.LabelFontFamily;
+						label.FontFamily = this.ChartSetInfo.Font10Family;
 						label.FontSize = labelFontSize;
 						if (rows.Length > 0)
 						{
@@ -299,7 +299,7 @@ namespace SolvoTix
 						}
 						// The body's colour comes from LabelColors by entry number. The sign
 						// number takes its colour from NumberColors by sign.
-						label.Foreground = new SolidColorBrush(this.colorScheme.LabelColors[this.EntryIndex]);
+						label.Foreground = new SolidColorBrush(this.colorScheme.Palette1[this.EntryIndex]);
 						Canvas.SetLeft(label, posX);
 						Canvas.SetTop(label, posY);
 						layer.Children.Add(label);
@@ -362,7 +362,7 @@ namespace SolvoTix
 			borderType = AppState.GetSudarshanBorderType();
 			if (borderType == "Rect" && this.HasBackground == true)
 			{
-				this.ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.BackgroundColor);
+				this.ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.Color32);
 			}
 			query = "select distinct BorderName from StyleMaster where Style Like '" + EscapeSqlText(AppState.ChartStyleName) + "' and DisplayFlag>=" + AppState.DisplayFlagLevel;
 			this.borderName = Convert.ToString(DBModule.GetExecuteScalar(query, "LeoMaster", true));
@@ -449,15 +449,6 @@ namespace SolvoTix
 			// size for a given border whatever size it is displayed at.
 			double textHeight = Convert.ToDouble(borderTable.Rows[0]["InnerH"]) * (this.referenceHeight / tmpBorderH);
 			this.DrawChartObjects2(this.innerWidth, this.innerHeight, textHeight);
-		}
-
-		/// <summary>
-		/// Single quotes are doubled, so names with an apostrophe stay inside the SQL literal. '%'
-		/// and '_' are still LIKE wildcards.
-		/// </summary>
-		private static string EscapeSqlText(object value)
-		{
-			return Convert.ToString(value).Replace("'", "''");
 		}
 
 		private void DrawChartObjects2(double width, double height, double textHeight)
@@ -725,8 +716,8 @@ namespace SolvoTix
 					}
 					else
 					{
-						// Any unrecognised ObjectName is drawn as text.
-						this.DrawTextObject(designTable.Rows[i]["ObjectName"].ToString(), x1, y1, x2, y2, textHeight);
+						// Any unrecognised ObjectName is a nested Miscellaneous design.
+						this.DrawChart(designTable.Rows[i]["ObjectName"].ToString(), "Miscellaneous", x1, y1, x2, y2, textHeight);
 					}
 				}
 				// The population layout name is taken from the first design row only.

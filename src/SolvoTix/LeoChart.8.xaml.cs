@@ -23,11 +23,6 @@ namespace SolvoTix
     /// </summary>
     public sealed partial class LeoChart : System.Windows.Controls.UserControl
     {
-        private static string EscapeSqlText(object value)
-        {
-            return Convert.ToString(value).Replace("'", "''");
-        }
-
         internal void LoadBorderLayout()
         {
             ChartCanvas.Background = null;

@@ -242,7 +242,7 @@ namespace SolvoTix {
             pdBorderType = "";
             pdBorderType = AppState.GetBorderTypeForChart(pedamFileName, ChartKind, ChartMode, IsMirrored);
             if (pdBorderType == "Rect" && HasBackground) {
-                ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.CanvasColor);
+                ChartCanvas.Background = new SolidColorBrush(AppState.ChartFontSetPrint.Color32);
             }
 
             // Where the Charts are coming from? From Database setting or from Settings "Style" table?
@@ -448,25 +448,25 @@ namespace SolvoTix {
         private Brush GetColorBrush(string sColor) {
             Brush lineColor = new SolidColorBrush(System.Windows.Media.Colors.Black);
             if (sColor == "ChartLineColor1") {
-                lineColor = new SolidColorBrush(colorScheme.ChartLineColor1);
+                lineColor = new SolidColorBrush(colorScheme.Color38);
             } else if (sColor == "ChartLineColor2") {
-                lineColor = new SolidColorBrush(colorScheme.ChartLineColor2);
+                lineColor = new SolidColorBrush(colorScheme.Color39);
             } else if (sColor == "ChartLineColor3") {
-                lineColor = new SolidColorBrush(colorScheme.ChartLineColor3);
+                lineColor = new SolidColorBrush(colorScheme.Color40);
             } else if (sColor == "ChartLineColor4") {
-                lineColor = new SolidColorBrush(colorScheme.ChartLineColor4);
+                lineColor = new SolidColorBrush(colorScheme.Color41);
             } else if (sColor == "ChartLineColor5") {
-                lineColor = new SolidColorBrush(colorScheme.ChartLineColor5);
+                lineColor = new SolidColorBrush(colorScheme.Color42);
             } else if (sColor == "ChartFillColor1") {
-                lineColor = new SolidColorBrush(colorScheme.ChartFillColor1);
+                lineColor = new SolidColorBrush(colorScheme.Color43);
             } else if (sColor == "ChartFillColor2") {
-                lineColor = new SolidColorBrush(colorScheme.ChartFillColor2);
+                lineColor = new SolidColorBrush(colorScheme.Color44);
             } else if (sColor == "ChartFillColor3") {
-                lineColor = new SolidColorBrush(colorScheme.ChartFillColor3);
+                lineColor = new SolidColorBrush(colorScheme.Color45);
             } else if (sColor == "ChartFillColor4") {
-                lineColor = new SolidColorBrush(colorScheme.ChartFillColor4);
+                lineColor = new SolidColorBrush(colorScheme.Color46);
             } else if (sColor == "ChartBackColor") {
-                lineColor = new SolidColorBrush(colorScheme.ChartBackColor);
+                lineColor = new SolidColorBrush(colorScheme.Color47);
             }
 
             return lineColor;

@@ -402,9 +402,9 @@ namespace SolvoTix
 			// That gives 12 × 2 + 4 × 1 = 28, so every mansion is drawn exactly once.
 			TextBlock textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			// Each label sits in a panel one cell wide and one sub-row tall. Its Canvas position
 			// therefore picks the cell column and the sub-row within it.
 			StackPanel stackPanel = new StackPanel();
@@ -425,9 +425,9 @@ namespace SolvoTix
 			label = label + "-" + names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -445,9 +445,9 @@ namespace SolvoTix
 			label = names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -469,9 +469,9 @@ namespace SolvoTix
 			label = label + "-" + names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -490,9 +490,9 @@ namespace SolvoTix
 			label = label + "-" + names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -513,9 +513,9 @@ namespace SolvoTix
 			label = label + "-" + names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -531,9 +531,9 @@ namespace SolvoTix
 			label = names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -552,9 +552,9 @@ namespace SolvoTix
 			label = label + "-" + names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -573,9 +573,9 @@ namespace SolvoTix
 			label = label + "-" + names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -594,9 +594,9 @@ namespace SolvoTix
 			label = label + "-" + names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -612,9 +612,9 @@ namespace SolvoTix
 			label = names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -633,9 +633,9 @@ namespace SolvoTix
 			label = label + "-" + names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -654,9 +654,9 @@ namespace SolvoTix
 			label = label + "-" + names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -675,9 +675,9 @@ namespace SolvoTix
 			label = label + "-" + names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -693,9 +693,9 @@ namespace SolvoTix
 			label = names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -714,9 +714,9 @@ namespace SolvoTix
 			label = label + "-" + names[(int)index];
 			textBlock = new TextBlock();
 			textBlock.Text = label;
-			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.TextColor);
-			textBlock.FontSize = this.styles.FontSize;
-			textBlock.FontFamily = this.styles.FontFamily;
+			textBlock.Foreground = new SolidColorBrush(AppState.ChartFontSetDisplay.Color10);
+			textBlock.FontSize = this.styles.Font10Size;
+			textBlock.FontFamily = this.styles.Font10Family;
 			stackPanel = new StackPanel();
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -769,7 +769,7 @@ namespace SolvoTix
 					// plotted lines from the grid, which has an empty Uid.
 					line = new Line
 					{
-						Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.PlanetColors[4]),
+						Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.Palette1[4]),
 						StrokeThickness = 1.0,
 						X1 = x1,
 						Y1 = y1,
@@ -782,7 +782,7 @@ namespace SolvoTix
 					y2 = Conversions.ToDouble(rows[0].ItemArray[3].ToString().Split(new char[] { '#' })[1].Split(new char[] { ',' })[1]);
 					line = new Line
 					{
-						Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.PlanetColors[4]),
+						Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.Palette1[4]),
 						StrokeThickness = 1.0,
 						X1 = x1,
 						Y1 = y1,
@@ -795,7 +795,7 @@ namespace SolvoTix
 					y2 = Conversions.ToDouble(rows[0].ItemArray[3].ToString().Split(new char[] { '#' })[2].Split(new char[] { ',' })[1]);
 					line = new Line
 					{
-						Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.PlanetColors[4]),
+						Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.Palette1[4]),
 						StrokeThickness = 1.0,
 						X1 = x1,
 						Y1 = y1,
@@ -814,7 +814,7 @@ namespace SolvoTix
 					y2 = Conversions.ToDouble(rows[0].ItemArray[3].ToString().Split(new char[] { '#' })[2].Split(new char[] { ',' })[1]);
 					line = new Line
 					{
-						Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.PlanetColors[3]),
+						Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.Palette1[3]),
 						StrokeThickness = 1.0,
 						X1 = x1,
 						Y1 = y1,
@@ -839,7 +839,7 @@ namespace SolvoTix
 				}
 				line = new Line
 				{
-					Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.PlanetColors[9]),
+					Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.Palette1[9]),
 					StrokeThickness = 1.0,
 					X1 = x1,
 					Y1 = y1,
@@ -863,7 +863,7 @@ namespace SolvoTix
 				}
 				line = new Line
 				{
-					Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.PlanetColors[9]),
+					Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.Palette1[9]),
 					StrokeThickness = 1.0,
 					X1 = x1,
 					Y1 = y1,
@@ -887,7 +887,7 @@ namespace SolvoTix
 				}
 				line = new Line
 				{
-					Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.PlanetColors[9]),
+					Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.Palette1[9]),
 					StrokeThickness = 1.0,
 					X1 = x1,
 					Y1 = y1,
@@ -911,7 +911,7 @@ namespace SolvoTix
 				}
 				line = new Line
 				{
-					Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.PlanetColors[9]),
+					Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.Palette1[9]),
 					StrokeThickness = 1.0,
 					X1 = x1,
 					Y1 = y1,
@@ -935,7 +935,7 @@ namespace SolvoTix
 				}
 				line = new Line
 				{
-					Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.PlanetColors[9]),
+					Stroke = new SolidColorBrush(AppState.ChartFontSetDisplay.Palette1[9]),
 					StrokeThickness = 1.0,
 					X1 = x1,
 					Y1 = y1,
