@@ -13,7 +13,6 @@ using System.Runtime.InteropServices;
 using Microsoft.VisualBasic;
 using CityDB;
 using System.Text;
-using PdfSharp.Drawing;
 
 /// <summary>
 /// Static holder for the printing module's shared settings and state. Nearly every member is a

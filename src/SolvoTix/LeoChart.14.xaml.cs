@@ -1,7 +1,6 @@
 namespace SolvoTix
 {
 using LeoCalc;
-using leocity.cs;
 using System;
 using System.Data;
 using System.Windows;

@@ -20,7 +20,6 @@ using System.Management;
 using System.Windows.Media.Effects;
 using System.Windows.Ink;
 using LeoCalc;
-using Leo_SaveLoad;
 using System.Xml.Linq;
 using Microsoft.VisualBasic;
 using App = System.Windows.Application; // Work-Around with conflict named Microsoft.VisualBasic

@@ -1,5 +1,12 @@
 // Stand-in for LeoCalc.GlobalFunction of the outside library LeoCalc, which can't be had:
 // the global options, the active person sets, the database folder and the question lookups.
+//
+// Tables and columns read here (database LeoMaster):
+//   HMaster: Sno_Cat (int, category number), Sno_Ques (int, question number within the
+//            category), Category (text), Question (text), House (text list), Planet (text list),
+//            LanguageCode (int, as AppState.GetLanguageCodeByName gives it).
+//   GetCategoryFromHMaster: select distinct Sno_Cat, Category from HMaster where LanguageCode=@p1 order by Sno_Cat
+//   GetQuestionsFromHMaster: select * from HMaster where Sno_Cat=@p1 and LanguageCode=@p2 order by Sno_Ques
 using System;
 using System.Collections;
 using System.Data;
@@ -45,10 +52,47 @@ namespace LeoCalc
         public static byte OptAshtottariMode;
         public static byte OptCalanderMode;
 
-        public static void GetCategoryFromHMaster(ref ArrayList categories, byte languageCode) { }
-        public static void GetQuestionsFromHMaster(int categoryNumber, ref DataTable questions, byte languageCode) { }
-        public static int GetTCorListIndex(char code) { return 0; }
-        public static double GetTCorValFromIndex(int index) { return 0; }
+        // The time-correction letters an order record carries, and the hours each adds to
+        // standard time: S standard, D daylight saving (summer) time, W war time.
+        private static readonly char[] TCorLetters = { 'S', 'D', 'W' };
+        private static readonly double[] TCorHours = { 0, 1, 1 };
+
+        // Adds the category names of the language, in category-number order.
+        public static void GetCategoryFromHMaster(ref ArrayList categories, byte languageCode)
+        {
+            DataTable table = DBModule.GetDataTable("select distinct Sno_Cat, Category from HMaster where LanguageCode=@p1 order by Sno_Cat", new[] { "@p1" }, new object[] { languageCode }, "LeoMaster");
+            foreach (DataRow row in table.Rows)
+            {
+                categories.Add(row["Category"].ToString());
+            }
+        }
+
+        // Adds the category's questions of the language, in question-number order, filling the
+        // columns the caller's table has.
+        public static void GetQuestionsFromHMaster(int categoryNumber, ref DataTable questions, byte languageCode)
+        {
+            DataTable table = DBModule.GetDataTable("select * from HMaster where Sno_Cat=@p1 and LanguageCode=@p2 order by Sno_Ques", new[] { "@p1", "@p2" }, new object[] { categoryNumber, languageCode }, "LeoMaster");
+            foreach (DataRow row in table.Rows)
+            {
+                DataRow question = questions.NewRow();
+                foreach (DataColumn column in questions.Columns)
+                {
+                    question[column] = row[column.ColumnName];
+                }
+                questions.Rows.Add(question);
+            }
+        }
+
+        // -1 for a letter not in the list.
+        public static int GetTCorListIndex(char code)
+        {
+            return Array.IndexOf(TCorLetters, code);
+        }
+
+        public static double GetTCorValFromIndex(int index)
+        {
+            return TCorHours[index];
+        }
 
         // Would decode the library's hidden strings: nothing is decoded here.
         public static string DecompressEngString(byte[] data) { throw new NotSupportedException(); }

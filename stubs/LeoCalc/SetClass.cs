@@ -22,7 +22,7 @@ namespace LeoCalc
         public int GroupId;
         public string GroupName;
         public string GroupPathArray;
-        public string VarshCity;
+        public string VarshCity = "";
         public bool PlanetDegreeCalcFlag;
         public double[] PlanetDegree = new double[13];
         public double[] PlanetSpeed = new double[13];
@@ -35,10 +35,59 @@ namespace LeoCalc
         public double[] ForcePlanetLongitude = new double[13];
         public double[] ForceDistance = new double[13];
 
-        public void CopyLocalCityToVarshCity() { }
-        public void CopyInputVars(ref SetClass source) { }
-        public void CopyAstroOptions(ref SetClass source) { }
-        public void CopyCalculations(ref SetClass source) { }
-        public void CopyHoraryData(ref SetClass source) { }
+        public void CopyLocalCityToVarshCity()
+        {
+            VarshCity = City;
+        }
+
+        // The person and the place.
+        public void CopyInputVars(ref SetClass source)
+        {
+            Name = source.Name;
+            Sex = source.Sex;
+            DOB = source.DOB;
+            TOB = source.TOB;
+            City = source.City;
+            State = source.State;
+            District = source.District;
+            CountryCode = source.CountryCode;
+            Country = source.Country;
+            Latitude = source.Latitude;
+            Longitude = source.Longitude;
+            Zone = source.Zone;
+            TCorString = source.TCorString;
+            CountryTimeCorr = source.CountryTimeCorr;
+            TCor = source.TCor;
+            GroupId = source.GroupId;
+            GroupName = source.GroupName;
+            GroupPathArray = source.GroupPathArray;
+            VarshCity = source.VarshCity;
+        }
+
+        public void CopyAstroOptions(ref SetClass source)
+        {
+            OptPredictionYear = source.OptPredictionYear;
+        }
+
+        // Copies of the arrays, so later calculations on the source leave this set as it was.
+        public void CopyCalculations(ref SetClass source)
+        {
+            PlanetDegreeCalcFlag = source.PlanetDegreeCalcFlag;
+            PlanetDegree = (double[])source.PlanetDegree.Clone();
+            PlanetSpeed = (double[])source.PlanetSpeed.Clone();
+            Retro = (byte[])source.Retro.Clone();
+            Combust = (byte[])source.Combust.Clone();
+            ForceX = (double[])source.ForceX.Clone();
+            ForceY = (double[])source.ForceY.Clone();
+            ForceZ = (double[])source.ForceZ.Clone();
+            ForcePlanetLatitude = (double[])source.ForcePlanetLatitude.Clone();
+            ForcePlanetLongitude = (double[])source.ForcePlanetLongitude.Clone();
+            ForceDistance = (double[])source.ForceDistance.Clone();
+        }
+
+        // The stand-in holds no horary data: nothing to copy.
+        public void CopyHoraryData(ref SetClass source)
+        {
+        }
     }
 }
