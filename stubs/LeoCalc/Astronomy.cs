@@ -140,7 +140,7 @@ namespace LeoCalc
         /// <summary>Signed degrees of a place angle: south and west are negative.</summary>
         internal static double Angle(LatLongType value)
         {
-            double degrees = value.Degree + value.Minute / 60.0;
+            double degrees = value.Degree + value.Minute / 60.0 + value.Second / 3600.0;
             char direction = char.ToUpperInvariant(value.Direction);
             return direction == 'S' || direction == 'W' ? -degrees : degrees;
         }

@@ -7,8 +7,9 @@
 // Layout of values (45 slots), as the dasha table reads it: [6..8] balance at birth in years,
 // months, days and [14] its lord; [15..18] the lords of levels 1..4 running at the reference date;
 // [20] the start of the listed periods and [20 + 2k] the end of period k, [19 + 2k] its lord
-// (k = 1..count). Dates are OLE Automation dates (days since 30/12/1899, time as the fraction),
-// clamped to the birth; unused date slots hold -9.999999999E+09. count = number of periods listed.
+// (k = 1..count). Dates are Julian days in the person's local time (as DtType.NumToDateType and
+// TmType.NumToTimeType read them), clamped to the birth; unused date slots hold -9.999999999E+09.
+// count = number of periods listed.
 using System;
 using System.Collections.Generic;
 
@@ -90,11 +91,11 @@ namespace LeoCalc
             list = shown;
             count = Math.Min(list.Count, 12);
             for (int k = 0; k <= 12; k++) values[20 + 2 * k] = NoDate;
-            values[20] = Oa(Math.Max(list[0].Start, birth));
+            values[20] = Local(Math.Max(list[0].Start, birth));
             for (int k = 1; k <= count; k++)
             {
                 values[19 + 2 * k] = list[k - 1].Lord;
-                values[20 + 2 * k] = Oa(Math.Max(list[k - 1].Start + list[k - 1].Days, birth));
+                values[20 + 2 * k] = Local(Math.Max(list[k - 1].Start + list[k - 1].Days, birth));
             }
         }
 
@@ -176,11 +177,11 @@ namespace LeoCalc
             return new[] { y, m, Math.Floor(((years - y) * 12.0 - m) * 30.0) };
         }
 
-        /// <summary>OLE Automation date in the active set's local time.</summary>
-        static double Oa(double jd)
+        /// <summary>Julian day in the active set's local time.</summary>
+        static double Local(double jd)
         {
             SetClass set = GlobalFunction.ActiveSet;
-            return jd + (Astronomy.Angle(set.Zone) / 15.0 + set.TCor) / 24.0 - 2415018.5;
+            return jd + (Astronomy.Angle(set.Zone) / 15.0 + set.TCor) / 24.0;
         }
 
         static double Mod(double a, double b)

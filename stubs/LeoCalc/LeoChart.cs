@@ -13,7 +13,8 @@ namespace LeoCalc
         /// houseCodes[0] is the ascendant's sign and [1..12] the bodies' signs (1..12) in the chart
         /// the mode asks for: modes 1..60 the division of that number (others the birth chart), 81
         /// the arudha padas of houses 1..12, 82 the ten upagrahas. planetPositions holds the birth
-        /// chart signs, and horaryHouses[1..12] the sign of each house cusp.
+        /// chart signs, and horaryHouses[1..12] the sign of each house cusp. Mode 65 gives the chart of
+        /// the year GlobalFunction.LKVarshYear: each body moved on one sign for each year of age.
         /// </summary>
         public void ShowChart(byte mode, ref byte[] houseCodes, ref byte[] planetPositions, ref byte[] horaryHouses)
         {
@@ -37,6 +38,11 @@ namespace LeoCalc
                     int lordSign = planetPositions[SignLord[sign]];
                     houseCodes[h] = (byte)((2 * lordSign - sign + 24 - 1) % 12 + 1);
                 }
+            }
+            else if (mode == 65)
+            {
+                int age = GlobalFunction.LKVarshYear - GlobalFunction.ActiveSet.DOB.Year;
+                for (int i = 1; i <= 12; i++) houseCodes[i] = (byte)(((planetPositions[i] - 1 + age) % 12 + 12) % 12 + 1);
             }
             else if (mode == 82)
             {
