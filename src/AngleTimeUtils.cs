@@ -331,8 +331,9 @@ internal sealed class AngleTimeUtils
 
 
     /// <summary>
-    /// Returns a new DtType, and the input is not changed. Only one month step is applied, so Jan
-    /// 30 + 5 gives Feb 4. Calling this resets the shared February length to result.Year.
+    /// Returns a new DtType, and the input is not changed. Months and years step until the day
+    /// fits, so 30 Jan 2025 + 40 gives 11 Mar 2025. Calling this resets the shared February length
+    /// to result.Year.
     /// </summary>
     public DtType AddDaysToDate(DtType date, int days)
     {//current date, days to add
@@ -341,11 +342,12 @@ internal sealed class AngleTimeUtils
 
         result.Day += days;
         UpdateFebruaryDays(result.Year);
-        int monthDays = DaysInMonth[result.Month];
-        if (result.Day > monthDays)
-        { result.Month += 1; result.Day -= monthDays; }
-        if (result.Month > 12)
-        { result.Month = 1; result.Year += 1; }
+        while (result.Day > DaysInMonth[result.Month])
+        {
+            result.Day -= DaysInMonth[result.Month]; result.Month += 1;
+            if (result.Month > 12)
+            { result.Month = 1; result.Year += 1; UpdateFebruaryDays(result.Year); }
+        }
         return result;
     }
 
@@ -366,13 +368,14 @@ internal sealed class AngleTimeUtils
 
         UpdateFebruaryDays(year);
 
-        // The loop runs until day fits the current month. February's length is the one set for the
-        // year folded above.
+        // The loop runs until day fits the current month, stepping the month back while day stays
+        // below 1. February's length is the one set for the year folded above.
         while (day > DaysInMonth[month] | day < 1)
         {
             if (day <= 0)
             {
                 day = DaysInMonth[month] + day;
+                if (day <= 0) { month -= 1; if (month <= 0) { month += 12; year -= 1; } }
                 continue;
             }
 

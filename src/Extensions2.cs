@@ -351,12 +351,12 @@ public static class Extensions2
         DayOfWeek fdow = culture.DateTimeFormat.FirstDayOfWeek;
         DateTime d = _date.Date;
         bool changeMonth = false;
-        // The backward walk never leaves the month of _date; a date already on the first day of
-        // the week is returned unchanged.
+        // The walk stops on the week's first day. When it runs into the month before, the 1st of
+        // _date's month is returned instead, so the result never leaves that month.
         while (d.DayOfWeek != fdow && d.Month == _date.Month)
         {
             d = d.AddDays(-1);
-            changeMonth = true;
+            changeMonth = d.Month != _date.Month;
         }
         if (!changeMonth) return d;
         return d.AddDays(1);
