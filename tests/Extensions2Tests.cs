@@ -1,0 +1,25 @@
+using System;
+using System.Globalization;
+using Xunit;
+
+public class Extensions2Tests
+{
+    static CultureInfo WeeksFromMonday()
+    {
+        CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        culture.DateTimeFormat.FirstDayOfWeek = DayOfWeek.Monday;
+        return culture;
+    }
+
+    [Fact]
+    public void StartOfWeekInsideTheMonthIsTheWeeksFirstDay()
+    {
+        Assert.Equal(new DateTime(2025, 1, 13), Extensions2.StartOfWeekForCulture(new DateTime(2025, 1, 15, 10, 30, 0), WeeksFromMonday()));
+    }
+
+    [Fact]
+    public void StartOfWeekBeganLastMonthGivesTheFirstOfTheMonth()
+    {
+        Assert.Equal(new DateTime(2025, 1, 1), Extensions2.StartOfWeekForCulture(new DateTime(2025, 1, 3), WeeksFromMonday()));
+    }
+}
