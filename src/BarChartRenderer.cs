@@ -15,7 +15,7 @@ internal sealed partial class BarChartRenderer : ChartBase
     /// </summary>
     public void RenderBars(ChartRenderer renderer)
     {
-        int seriesCount = this.fto().Count;
+        int seriesCount = this.GetSeries().Count;
         double barWidth;
 
         switch (GetRenderMode())
@@ -25,9 +25,9 @@ internal sealed partial class BarChartRenderer : ChartBase
                 // width scaled by opacity.
                 if (seriesCount == 1)
                 {
-                    foreach (SeriesStyle series in this.fto())
+                    foreach (SeriesStyle series in this.GetSeries())
                     {
-                        barWidth = renderer.fus() * series.GetOpacity();
+                        barWidth = renderer.GetXStep() * series.GetOpacity();
                         for (int index = 0; index < series.GetPolyline().Points.Count; index++)
                         {
                             this.DrawColumn(series.GetPolyline().Points[index], renderer, series, barWidth, 0);
@@ -37,7 +37,7 @@ internal sealed partial class BarChartRenderer : ChartBase
                 else
                 {
                     int seriesIndex = 0;
-                    foreach (SeriesStyle series in this.fto())
+                    foreach (SeriesStyle series in this.GetSeries())
                     {
                         for (int index = 0; index < series.GetPolyline().Points.Count; index++)
                         {
@@ -52,9 +52,9 @@ internal sealed partial class BarChartRenderer : ChartBase
                 if (seriesCount > 1)
                 {
                     int step = 0;
-                    foreach (SeriesStyle series in this.fto())
+                    foreach (SeriesStyle series in this.GetSeries())
                     {
-                        barWidth = renderer.fus() * series.GetOpacity();
+                        barWidth = renderer.GetXStep() * series.GetOpacity();
                         // Each later series is halved (1, 1/2, 1/4…), so earlier wider columns
                         // stay visible behind later ones.
                         barWidth /= Math.Pow(2, step);
@@ -72,10 +72,10 @@ internal sealed partial class BarChartRenderer : ChartBase
                     System.Collections.Generic.List<System.Windows.Point> previous = new System.Collections.Generic.List<System.Windows.Point>();
                     // Sized from the first series. Every series must have at least as many points,
                     // or indexing runs past the array.
-                    double[] baselines = new double[this.fto()[0].GetPolyline().Points.Count];
-                    foreach (SeriesStyle series in this.fto())
+                    double[] baselines = new double[this.GetSeries()[0].GetPolyline().Points.Count];
+                    foreach (SeriesStyle series in this.GetSeries())
                     {
-                        barWidth = renderer.fus() * series.GetOpacity();
+                        barWidth = renderer.GetXStep() * series.GetOpacity();
                         for (int index = 0; index < series.GetPolyline().Points.Count; index++)
                         {
                             if (previous.Count > 0)
@@ -94,9 +94,9 @@ internal sealed partial class BarChartRenderer : ChartBase
             case RenderMode.BarGrouped:
                 if (seriesCount == 1)
                 {
-                    foreach (SeriesStyle series in this.fto())
+                    foreach (SeriesStyle series in this.GetSeries())
                     {
-                        barWidth = renderer.fuu() * series.GetOpacity();
+                        barWidth = renderer.GetYStep() * series.GetOpacity();
                         for (int index = 0; index < series.GetPolyline().Points.Count; index++)
                         {
                             this.DrawBar(series.GetPolyline().Points[index], renderer, series, barWidth, 0);
@@ -106,7 +106,7 @@ internal sealed partial class BarChartRenderer : ChartBase
                 else
                 {
                     int seriesIndex = 0;
-                    foreach (SeriesStyle series in this.fto())
+                    foreach (SeriesStyle series in this.GetSeries())
                     {
                         for (int index = 0; index < series.GetPolyline().Points.Count; index++)
                         {
@@ -120,9 +120,9 @@ internal sealed partial class BarChartRenderer : ChartBase
                 if (seriesCount > 1)
                 {
                     int step = 0;
-                    foreach (SeriesStyle series in this.fto())
+                    foreach (SeriesStyle series in this.GetSeries())
                     {
-                        barWidth = renderer.fuu() * series.GetOpacity();
+                        barWidth = renderer.GetYStep() * series.GetOpacity();
                         // Same halving per series as the overlapped column case, applied to bar
                         // thickness.
                         barWidth /= Math.Pow(2, step);
@@ -138,10 +138,10 @@ internal sealed partial class BarChartRenderer : ChartBase
                 if (seriesCount > 1)
                 {
                     System.Collections.Generic.List<System.Windows.Point> previous = new System.Collections.Generic.List<System.Windows.Point>();
-                    double[] baselines = new double[this.fto()[0].GetPolyline().Points.Count];
-                    foreach (SeriesStyle series in this.fto())
+                    double[] baselines = new double[this.GetSeries()[0].GetPolyline().Points.Count];
+                    foreach (SeriesStyle series in this.GetSeries())
                     {
-                        barWidth = renderer.fuu() * series.GetOpacity();
+                        barWidth = renderer.GetYStep() * series.GetOpacity();
                         for (int index = 0; index < series.GetPolyline().Points.Count; index++)
                         {
                             if (previous.Count > 0)
@@ -168,11 +168,11 @@ internal sealed partial class BarChartRenderer : ChartBase
         polygon.Fill = series.GetFillBrush();
         polygon.Stroke = series.GetStrokeBrush();
         polygon.StrokeThickness = series.GetStrokeThickness2();
-        double center = point.X - (0.5 * renderer.fus());
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(center - width / 2, baseline))));
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(center + width / 2, baseline))));
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(center + width / 2, baseline + point.Y))));
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(center - width / 2, baseline + point.Y))));
+        double center = point.X - (0.5 * renderer.GetXStep());
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(center - width / 2, baseline))));
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(center + width / 2, baseline))));
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(center + width / 2, baseline + point.Y))));
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(center - width / 2, baseline + point.Y))));
         tooltipText = string.Format("{0:f2}", point.Y);
         System.Windows.Controls.ToolTip toolTip = new System.Windows.Controls.ToolTip();
         toolTip.Content = tooltipText;
@@ -181,7 +181,7 @@ internal sealed partial class BarChartRenderer : ChartBase
         // A zero delay makes the value tooltip appear immediately on hover.
         System.Windows.Controls.ToolTipService.SetInitialShowDelay(toolTip, 0);
         polygon.ToolTip = toolTip;
-        renderer.fsz().Children.Add(polygon);
+        renderer.GetDrawCanvas().Children.Add(polygon);
     }
     /// <summary>
     /// Example: unit 10, two series, opacity 0.8. The group is 7 and each slot 3.5. The bar is 2.8
@@ -193,15 +193,15 @@ internal sealed partial class BarChartRenderer : ChartBase
         polygon.Fill = series.GetFillBrush();
         polygon.Stroke = series.GetStrokeBrush();
         polygon.StrokeThickness = series.GetStrokeThickness2();
-        double groupWidth = 0.7 * renderer.fus();
+        double groupWidth = 0.7 * renderer.GetXStep();
         double slotWidth = groupWidth / seriesCount;
         double barWidth = series.GetOpacity() * slotWidth;
         double padding = (slotWidth - barWidth) / 2;
-        double center = point.X - (0.5 * renderer.fus());
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(center - groupWidth / 2 + padding + seriesIndex * slotWidth, 0))));
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(center - groupWidth / 2 + padding + seriesIndex * slotWidth + barWidth, 0))));
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(center - groupWidth / 2 + padding + seriesIndex * slotWidth + barWidth, point.Y))));
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(center - groupWidth / 2 + padding + seriesIndex * slotWidth, point.Y))));
+        double center = point.X - (0.5 * renderer.GetXStep());
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(center - groupWidth / 2 + padding + seriesIndex * slotWidth, 0))));
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(center - groupWidth / 2 + padding + seriesIndex * slotWidth + barWidth, 0))));
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(center - groupWidth / 2 + padding + seriesIndex * slotWidth + barWidth, point.Y))));
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(center - groupWidth / 2 + padding + seriesIndex * slotWidth, point.Y))));
 
         tooltipText = string.Format("{0:f2}", point.Y);
         System.Windows.Controls.ToolTip toolTip = new System.Windows.Controls.ToolTip();
@@ -210,7 +210,7 @@ internal sealed partial class BarChartRenderer : ChartBase
         toolTip.Foreground = System.Windows.Media.Brushes.Maroon;
         System.Windows.Controls.ToolTipService.SetInitialShowDelay(toolTip, 0);
         polygon.ToolTip = toolTip;
-        renderer.fsz().Children.Add(polygon);
+        renderer.GetDrawCanvas().Children.Add(polygon);
     }
     /// <summary>
     /// The horizontal counterpart of DrawColumn, running from baseline to baseline+X. No tooltip is
@@ -222,12 +222,12 @@ internal sealed partial class BarChartRenderer : ChartBase
         polygon.Fill = series.GetFillBrush();
         polygon.Stroke = series.GetStrokeBrush();
         polygon.StrokeThickness = series.GetStrokeThickness2();
-        double center = point.Y - (0.5 * renderer.fuu());
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(baseline, center - width / 2))));
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(baseline, center + width / 2))));
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(baseline + point.X, center + width / 2))));
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(baseline + point.X, center - width / 2))));
-        renderer.fsz().Children.Add(polygon);
+        double center = point.Y - (0.5 * renderer.GetYStep());
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(baseline, center - width / 2))));
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(baseline, center + width / 2))));
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(baseline + point.X, center + width / 2))));
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(baseline + point.X, center - width / 2))));
+        renderer.GetDrawCanvas().Children.Add(polygon);
     }
     /// <summary>
     /// The same slot arithmetic as DrawGroupedColumn, laid out along Y. No tooltip is attached.
@@ -238,15 +238,32 @@ internal sealed partial class BarChartRenderer : ChartBase
         polygon.Fill = series.GetFillBrush();
         polygon.Stroke = series.GetStrokeBrush();
         polygon.StrokeThickness = series.GetStrokeThickness2();
-        double groupWidth = 0.7 * renderer.fuu();
+        double groupWidth = 0.7 * renderer.GetYStep();
         double slotWidth = groupWidth / seriesCount;
         double barWidth = series.GetOpacity() * slotWidth;
         double padding = (slotWidth - barWidth) / 2;
-        double center = point.Y - (0.5 * renderer.fuu());
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(0, center - groupWidth / 2 + padding + seriesIndex * slotWidth))));
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(0, center - groupWidth / 2 + padding + seriesIndex * slotWidth + barWidth))));
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(point.X, center - groupWidth / 2 + padding + seriesIndex * slotWidth + barWidth))));
-        polygon.Points.Add(renderer.ftl((new System.Windows.Point(point.X, center - groupWidth / 2 + padding + seriesIndex * slotWidth))));
-        renderer.fsz().Children.Add(polygon);
+        double center = point.Y - (0.5 * renderer.GetYStep());
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(0, center - groupWidth / 2 + padding + seriesIndex * slotWidth))));
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(0, center - groupWidth / 2 + padding + seriesIndex * slotWidth + barWidth))));
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(point.X, center - groupWidth / 2 + padding + seriesIndex * slotWidth + barWidth))));
+        polygon.Points.Add(renderer.TransDlgPos((new System.Windows.Point(point.X, center - groupWidth / 2 + padding + seriesIndex * slotWidth))));
+        renderer.GetDrawCanvas().Children.Add(polygon);
+    }
+
+    /// <summary>
+    /// Normal and Vertical (the screen and print controls) draw grouped columns; Horizontal draws
+    /// grouped bars, with the value on X and the category on Y.
+    /// </summary>
+    public enum RenderMode
+    {
+        ColumnGrouped,
+        ColumnOverlapped,
+        ColumnStacked,
+        BarGrouped,
+        BarOverlapped,
+        BarStacked,
+        Normal = ColumnGrouped,
+        Vertical = ColumnGrouped,
+        Horizontal = BarGrouped
     }
 }

@@ -1795,4 +1795,17 @@ public sealed partial class ChartRenderer : ChartBase2
             txtTitle.Margin = new Thickness(this.leftOffset + 2, 2, 2, 2);
         }
     }
+
+    /// <summary>
+    /// Line pattern of the grid and the axes. Standard and Grid, the names the two bar-graph
+    /// controls use, both draw solid lines.
+    /// </summary>
+    public enum AxisStyle
+    {
+        Standard,
+        Dash,
+        Dot,
+        DashAndDot,
+        Grid = Standard
+    }
 }

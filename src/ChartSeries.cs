@@ -127,4 +127,16 @@ public partial class ChartSeries
     private string name = "Default Name";
 
     private global::PointMarker annotation;
+
+    /// <summary>
+    /// Solid, the unset value, keeps the plain stroke.
+    /// </summary>
+    public enum LineStyle
+    {
+        Solid,
+        Dash,
+        Dot,
+        DashDot,
+        Hidden
+    }
 }

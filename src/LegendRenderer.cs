@@ -57,15 +57,15 @@ internal sealed partial class LegendRenderer
 	public void DrawLegend(global::System.Windows.Controls.Canvas parent, global::ChartBase chart)
 	{
 		global::System.Windows.Controls.TextBlock textBlock = new global::System.Windows.Controls.TextBlock();
-		if (chart.fto().Count < 1 || !this.GetDrawEnabled())
+		if (chart.GetSeries().Count < 1 || !this.GetDrawEnabled())
 		{
 			return;
 		}
 		else
 		{
 			int num = 0;
-			string[] array = new string[chart.fto().Count];
-			foreach (global::ChartSeries series in chart.fto())
+			string[] array = new string[chart.GetSeries().Count];
+			foreach (global::ChartSeries series in chart.GetSeries())
 			{
 				array[num] = series.GetName();
 				num++;
@@ -88,7 +88,7 @@ internal sealed partial class LegendRenderer
 			num2 += 50.0;
 			this.canvas.Width = num2 + 5.0;
 			// Each series gets a 17-unit row, so 3 series give a box 51 high.
-			double num3 = 17 * chart.fto().Count;
+			double num3 = 17 * chart.GetSeries().Count;
 			double num4 = 6.0;
 			double num5 = 0.0;
 			// Uses the height of the last measured name for every row.
@@ -105,7 +105,7 @@ internal sealed partial class LegendRenderer
 			}
 			global::System.Windows.Controls.Panel.SetZIndex(this.GetCanvas(), 10);
 			num = 1;
-			foreach (global::ChartSeries series2 in chart.fto())
+			foreach (global::ChartSeries series2 in chart.GetSeries())
 			{
 				global::System.Windows.Shapes.Line line = new global::System.Windows.Shapes.Line();
 				this.ApplyLineStyle(line, series2);
@@ -226,4 +226,16 @@ internal sealed partial class LegendRenderer
 	private bool attachToCanvas;
 	
 	private global::LegendRenderer.LegendPlacement placement;
+
+	public enum LegendPlacement
+	{
+		gridLeftCenter,
+		gridTopRight,
+		gridTopCenter,
+		gridBottomRight,
+		gridBottomCenter,
+		gridBottomStart,
+		gridBottomEnd,
+		gridRightBottom
+	}
 }

@@ -124,23 +124,23 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
-            chart.fuk("");
-            chart.ftc(0);
-            chart.fte(barCount);
-            chart.ftg(0);
-            chart.fti(8);
-            chart.fut(1);
-            chart.fuv(1);
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
-            chart.fvm(titleText, headerText, footerText, categoryLabels, 24, fontSet.Font8Family, fontSet.Font25Family);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
+            chart.SetTitle("");
+            chart.SetXMin(0);
+            chart.SetXMax(barCount);
+            chart.SetYMin(0);
+            chart.SetYMax(8);
+            chart.SetXStep(1);
+            chart.SetYStep(1);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
+            chart.RenderCategoryAxesCompact(titleText, headerText, footerText, categoryLabels, 24, fontSet.Font8Family, fontSet.Font25Family);
 
-            barRenderer.fto().Clear();
+            barRenderer.GetSeries().Clear();
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -157,7 +157,7 @@ namespace SolvoTix
                     // each point sits in the middle of its slot.
                     series.GetPolyline().Points.Add(new Point(i + 1, ashtakootValues[i]));
                 }
-                barRenderer.fto().Add(series);
+                barRenderer.GetSeries().Add(series);
                 barRenderer.RenderBars(chart);
 
                 for (int i = 0; i < barCount; i++)
@@ -166,7 +166,7 @@ namespace SolvoTix
                     series.SetOpacity(0.2);
                     series.GetPolyline().Points.Add(new Point(i + 1, i + 1));
                 }
-                barRenderer.fto().Add(series);
+                barRenderer.GetSeries().Add(series);
                 barRenderer.RenderBars(chart);
             }
             else if (chartType == 2)
@@ -176,8 +176,8 @@ namespace SolvoTix
                     series.SetFillBrush(HighlightBrush);
                     series.GetPolyline().Points.Add(new Point(i + 0.5, barValues[i]));
                 }
-                barRenderer.fto().Add(series);
-                barRenderer.ftq(chart);
+                barRenderer.GetSeries().Add(series);
+                barRenderer.RenderSteps(chart);
             }
         }
 
@@ -199,8 +199,8 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
 
             // Graph_Title indexes graphOptionNames and monthNames, so LoadResourceStrings must
             // already have run through SetResourceKey or SetSettingsKey.
@@ -208,20 +208,20 @@ namespace SolvoTix
             titleText.FontFamily = fontSet.Font9Family;
             titleText.FontSize = fontSet.Font9Size;
 
-            chart.ftc(0);
-            chart.fte(barCount);
-            chart.ftg(0);
-            chart.fti(100);
-            chart.fut(1);
-            chart.fuv(10);
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, nDrawFont, 24, fontSet.Font25Family);
+            chart.SetXMin(0);
+            chart.SetXMax(barCount);
+            chart.SetYMin(0);
+            chart.SetYMax(100);
+            chart.SetXStep(1);
+            chart.SetYStep(10);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
+            chart.RenderCategoryAxes(titleText, headerText, footerText, categoryLabels, nDrawFont, 24, fontSet.Font25Family);
 
-            barRenderer.fto().Clear();
+            barRenderer.GetSeries().Clear();
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -234,7 +234,7 @@ namespace SolvoTix
                 {
                     series.GetPolyline().Points.Add(new Point(i + 1, barValues[i]));
                 }
-                barRenderer.fto().Add(series);
+                barRenderer.GetSeries().Add(series);
                 barRenderer.RenderBars(chart);
             }
             else if (chartType == 2)
@@ -244,8 +244,8 @@ namespace SolvoTix
                     series.SetFillBrush(HighlightBrush);
                     series.GetPolyline().Points.Add(new Point(i + 0.5, barValues[i]));
                 }
-                barRenderer.fto().Add(series);
-                barRenderer.ftq(chart);
+                barRenderer.GetSeries().Add(series);
+                barRenderer.RenderSteps(chart);
             }
         }
 
@@ -296,23 +296,23 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
-            chart.fuk(Graph_Title());
-            chart.ftc(0);
-            chart.fte(barCount);
-            chart.ftg(minValue);
-            chart.fti(maxValue);
-            chart.fut(1);
-            chart.fuv(tickInterval);
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
-            chart.fvm(titleText, headerText, footerText, categoryLabels, 24, fontSet.Font8Family, fontSet.Font25Family);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
+            chart.SetTitle(Graph_Title());
+            chart.SetXMin(0);
+            chart.SetXMax(barCount);
+            chart.SetYMin(minValue);
+            chart.SetYMax(maxValue);
+            chart.SetXStep(1);
+            chart.SetYStep(tickInterval);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
+            chart.RenderCategoryAxesCompact(titleText, headerText, footerText, categoryLabels, 24, fontSet.Font8Family, fontSet.Font25Family);
 
-            barRenderer.fto().Clear();
+            barRenderer.GetSeries().Clear();
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -345,9 +345,9 @@ namespace SolvoTix
                 {
                     thirdSeries.GetPolyline().Points.Add(new Point(i + 1, GetThirdIntValues()[i + 1]));
                 }
-                barRenderer.fto().Add(series);
-                barRenderer.fto().Add(secondSeries);
-                barRenderer.fto().Add(thirdSeries);
+                barRenderer.GetSeries().Add(series);
+                barRenderer.GetSeries().Add(secondSeries);
+                barRenderer.GetSeries().Add(thirdSeries);
                 barRenderer.RenderBars(chart);
             }
             else if (chartType == 2)
@@ -357,8 +357,8 @@ namespace SolvoTix
                     series.SetFillBrush(HighlightBrush);
                     series.GetPolyline().Points.Add(new Point(i + 0.5, plotValues[i]));
                 }
-                barRenderer.fto().Add(series);
-                barRenderer.ftq(chart);
+                barRenderer.GetSeries().Add(series);
+                barRenderer.RenderSteps(chart);
             }
         }
 
@@ -379,27 +379,27 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
 
             titleText.Text = Graph_Title();
             titleText.FontFamily = fontSet.Font8Family;
             titleText.FontSize = fontSet.Font8Size;
 
-            chart.ftc(0);
-            chart.fte(barCount);
-            chart.ftg(minValue);
-            chart.fti(maxValue);
-            chart.fut(1);
-            chart.fuv(tickInterval);
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.Font8Family, 24, fontSet.Font25Family);
+            chart.SetXMin(0);
+            chart.SetXMax(barCount);
+            chart.SetYMin(minValue);
+            chart.SetYMax(maxValue);
+            chart.SetXStep(1);
+            chart.SetYStep(tickInterval);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
+            chart.RenderCategoryAxes(titleText, headerText, footerText, categoryLabels, fontSet.Font8Family, 24, fontSet.Font25Family);
 
-            barRenderer.fto().Clear();
+            barRenderer.GetSeries().Clear();
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -421,8 +421,8 @@ namespace SolvoTix
                 {
                     secondSeries.GetPolyline().Points.Add(new Point(i + 1, matrixPlotValues[1][i]));
                 }
-                barRenderer.fto().Add(series);
-                barRenderer.fto().Add(secondSeries);
+                barRenderer.GetSeries().Add(series);
+                barRenderer.GetSeries().Add(secondSeries);
                 barRenderer.RenderBars(chart);
             }
             else if (chartType == 2)
@@ -432,8 +432,8 @@ namespace SolvoTix
                     series.SetFillBrush(HighlightBrush);
                     series.GetPolyline().Points.Add(new Point(i + 0.5, plotValues[i]));
                 }
-                barRenderer.fto().Add(series);
-                barRenderer.ftq(chart);
+                barRenderer.GetSeries().Add(series);
+                barRenderer.RenderSteps(chart);
             }
         }
 
@@ -454,23 +454,23 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
-            chart.fuk(Graph_Title());
-            chart.ftc(0);
-            chart.fte(barCount);
-            chart.ftg(minValue);
-            chart.fti(maxValue);
-            chart.fut(1);
-            chart.fuv(tickInterval);
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
-            chart.fvm(titleText, headerText, footerText, categoryLabels, 24, fontSet.Font8Family, fontSet.Font25Family);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
+            chart.SetTitle(Graph_Title());
+            chart.SetXMin(0);
+            chart.SetXMax(barCount);
+            chart.SetYMin(minValue);
+            chart.SetYMax(maxValue);
+            chart.SetXStep(1);
+            chart.SetYStep(tickInterval);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
+            chart.RenderCategoryAxesCompact(titleText, headerText, footerText, categoryLabels, 24, fontSet.Font8Family, fontSet.Font25Family);
 
-            barRenderer.fto().Clear();
+            barRenderer.GetSeries().Clear();
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -483,7 +483,7 @@ namespace SolvoTix
                 {
                     series.GetPolyline().Points.Add(new Point(i + 1, plotValues[i]));
                 }
-                barRenderer.fto().Add(series);
+                barRenderer.GetSeries().Add(series);
                 barRenderer.RenderBars(chart);
             }
             else if (chartType == 2)
@@ -493,8 +493,8 @@ namespace SolvoTix
                     series.SetFillBrush(HighlightBrush);
                     series.GetPolyline().Points.Add(new Point(i + 0.5, plotValues[i]));
                 }
-                barRenderer.fto().Add(series);
-                barRenderer.ftq(chart);
+                barRenderer.GetSeries().Add(series);
+                barRenderer.RenderSteps(chart);
             }
         }
 
@@ -1191,31 +1191,31 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
-            chart.fuk(Graph_Title_NadiAmsa());
-            chart.ftc(0);
-            chart.fte(barCount);
-            chart.ftg(0);
-            chart.fti(100);
-            chart.fut(1);
-            chart.fuv(10);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
+            chart.SetTitle(Graph_Title_NadiAmsa());
+            chart.SetXMin(0);
+            chart.SetXMax(barCount);
+            chart.SetYMin(0);
+            chart.SetYMax(100);
+            chart.SetXStep(1);
+            chart.SetYStep(10);
 
             headerText.Text = "Date";
             footerText.Text = "Percentage";
 
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
 
             footerText.Visibility = Visibility.Visible;
             headerText.Visibility = Visibility.Visible;
 
-            chart.fvm(titleText, headerText, footerText, categoryLabels, astrographLabelSize, fontSet.Font8Family, fontSet.Font25Family);
+            chart.RenderCategoryAxesCompact(titleText, headerText, footerText, categoryLabels, astrographLabelSize, fontSet.Font8Family, fontSet.Font25Family);
 
-            barRenderer.fto().Clear();
+            barRenderer.GetSeries().Clear();
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -1226,7 +1226,7 @@ namespace SolvoTix
             {
                 series.GetPolyline().Points.Add(new Point(i + 1, firstValues[i]));
             }
-            barRenderer.fto().Add(series);
+            barRenderer.GetSeries().Add(series);
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -1237,7 +1237,7 @@ namespace SolvoTix
             {
                 series.GetPolyline().Points.Add(new Point(i + 1 + 0.1, secondValues[i]));
             }
-            barRenderer.fto().Add(series);
+            barRenderer.GetSeries().Add(series);
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -1248,7 +1248,7 @@ namespace SolvoTix
             {
                 series.GetPolyline().Points.Add(new Point(i + 1 + 0.2, thirdValues[i]));
             }
-            barRenderer.fto().Add(series);
+            barRenderer.GetSeries().Add(series);
 
             barRenderer.RenderBars(chart);
         }
@@ -1417,27 +1417,27 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
 
             titleText.Text = graphTitle;
             titleText.FontFamily = fontSet.Font25Family;
             titleText.FontSize = fontSet.Font9Size;
 
-            chart.ftc(0);
-            chart.fte(pointTotal);
-            chart.ftg(0);
-            chart.fti(yMax);
-            chart.fut(lineThickness);
-            chart.fuv(gridStep);
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.Font8Family, 24, fontSet.Font25Family);
+            chart.SetXMin(0);
+            chart.SetXMax(pointTotal);
+            chart.SetYMin(0);
+            chart.SetYMax(yMax);
+            chart.SetXStep(lineThickness);
+            chart.SetYStep(gridStep);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
+            chart.RenderCategoryAxes(titleText, headerText, footerText, categoryLabels, fontSet.Font8Family, 24, fontSet.Font25Family);
 
-            barRenderer.fto().Clear();
+            barRenderer.GetSeries().Clear();
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -1456,7 +1456,7 @@ namespace SolvoTix
                         series.SetOpacity(0.85);
                         series.GetPolyline().Points.Add(new Point(i + 1, seriesMatrix[seriesIndex][i]));
                     }
-                    barRenderer.fto().Add(series);
+                    barRenderer.GetSeries().Add(series);
                 }
                 barRenderer.RenderBars(chart);
             }
@@ -1469,8 +1469,8 @@ namespace SolvoTix
                     // plotted.
                     series.GetPolyline().Points.Add(new Point(i + 0.5, seriesMatrix[i][0]));
                 }
-                barRenderer.fto().Add(series);
-                barRenderer.ftq(chart);
+                barRenderer.GetSeries().Add(series);
+                barRenderer.RenderSteps(chart);
             }
         }
 
@@ -1491,27 +1491,27 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
 
             titleText.Text = graphTitle;
             titleText.FontFamily = fontSet.Font25Family;
             titleText.FontSize = fontSet.Font9Size;
 
-            chart.ftc(0);
-            chart.fte(pointTotal);
-            chart.ftg(yMin);
-            chart.fti(yMax);
-            chart.fut(lineThickness);
-            chart.fuv(gridStep);
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.Font25Family, 15, fontSet.Font25Family);
+            chart.SetXMin(0);
+            chart.SetXMax(pointTotal);
+            chart.SetYMin(yMin);
+            chart.SetYMax(yMax);
+            chart.SetXStep(lineThickness);
+            chart.SetYStep(gridStep);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
+            chart.RenderCategoryAxes(titleText, headerText, footerText, categoryLabels, fontSet.Font25Family, 15, fontSet.Font25Family);
 
-            barRenderer.fto().Clear();
+            barRenderer.GetSeries().Clear();
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -1530,7 +1530,7 @@ namespace SolvoTix
                         series.SetOpacity(0.85);
                         series.GetPolyline().Points.Add(new Point(i + 1, seriesMatrix[seriesIndex][i]));
                     }
-                    barRenderer.fto().Add(series);
+                    barRenderer.GetSeries().Add(series);
                 }
                 barRenderer.RenderBars(chart);
             }
@@ -1546,9 +1546,9 @@ namespace SolvoTix
                         series.SetOpacity(0.85);
                         series.GetPolyline().Points.Add(new Point(i + 0.5, seriesMatrix[seriesIndex][i]));
                     }
-                    barRenderer.fto().Add(series);
+                    barRenderer.GetSeries().Add(series);
                 }
-                barRenderer.ftq(chart);
+                barRenderer.RenderSteps(chart);
             }
         }
 
@@ -1568,27 +1568,27 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
 
             titleText.Text = graphTitle;
             titleText.FontFamily = fontSet.Font25Family;
             titleText.FontSize = fontSet.Font9Size;
 
-            chart.ftc(0);
-            chart.fte(pointTotal);
-            chart.ftg(-100);
-            chart.fti(100);
-            chart.fut(lineThickness);
-            chart.fuv(20);
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.Font8Family, 24, fontSet.Font25Family);
+            chart.SetXMin(0);
+            chart.SetXMax(pointTotal);
+            chart.SetYMin(-100);
+            chart.SetYMax(100);
+            chart.SetXStep(lineThickness);
+            chart.SetYStep(20);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
+            chart.RenderCategoryAxes(titleText, headerText, footerText, categoryLabels, fontSet.Font8Family, 24, fontSet.Font25Family);
 
-            barRenderer.fto().Clear();
+            barRenderer.GetSeries().Clear();
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -1612,7 +1612,7 @@ namespace SolvoTix
 
                     series.GetPolyline().Points.Add(new Point(i + 1, forceValues[i]));
                 }
-                barRenderer.fto().Add(series);
+                barRenderer.GetSeries().Add(series);
                 barRenderer.RenderBars(chart);
             }
             else if (chartType == 2)
@@ -1621,8 +1621,8 @@ namespace SolvoTix
                 {
                     series.GetPolyline().Points.Add(new Point(i + 0.5, forceValues[i]));
                 }
-                barRenderer.fto().Add(series);
-                barRenderer.ftq(chart);
+                barRenderer.GetSeries().Add(series);
+                barRenderer.RenderSteps(chart);
             }
         }
 
@@ -1643,27 +1643,27 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
 
             titleText.Text = graphTitle;
             titleText.FontFamily = fontSet.Font25Family;
             titleText.FontSize = fontSet.Font9Size;
 
-            chart.ftc(0);
-            chart.fte(pointTotal);
-            chart.ftg(yMin);
-            chart.fti(yMax);
-            chart.fut(lineThickness);
-            chart.fuv(gridStep);
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, fontSet.Font8Family, 24, fontSet.Font25Family);
+            chart.SetXMin(0);
+            chart.SetXMax(pointTotal);
+            chart.SetYMin(yMin);
+            chart.SetYMax(yMax);
+            chart.SetXStep(lineThickness);
+            chart.SetYStep(gridStep);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
+            chart.RenderCategoryAxes(titleText, headerText, footerText, categoryLabels, fontSet.Font8Family, 24, fontSet.Font25Family);
 
-            barRenderer.fto().Clear();
+            barRenderer.GetSeries().Clear();
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -1682,7 +1682,7 @@ namespace SolvoTix
                         series.SetOpacity(0.05);
                         series.GetPolyline().Points.Add(new Point(i + 5, seriesMatrix[seriesIndex][i]));
                     }
-                    barRenderer.fto().Add(series);
+                    barRenderer.GetSeries().Add(series);
                 }
                 barRenderer.RenderBars(chart);
             }
@@ -1693,8 +1693,8 @@ namespace SolvoTix
                     series.SetFillBrush(HighlightBrush);
                     series.GetPolyline().Points.Add(new Point(i + 0.5, seriesMatrix[i][0]));
                 }
-                barRenderer.fto().Add(series);
-                barRenderer.ftq(chart);
+                barRenderer.GetSeries().Add(series);
+                barRenderer.RenderSteps(chart);
             }
         }
 
@@ -1815,23 +1815,23 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
-            chart.fuk("");
-            chart.ftc(0);
-            chart.fte(barCount);
-            chart.ftg(min);
-            chart.fti(max);
-            chart.fut(1);
-            chart.fuv(interval);
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
-            chart.fvt(titleText, headerText, footerText, categoryLabels, 24, fontSet.Font8Family, fontSet.Font25Family);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
+            chart.SetTitle("");
+            chart.SetXMin(0);
+            chart.SetXMax(barCount);
+            chart.SetYMin(min);
+            chart.SetYMax(max);
+            chart.SetXStep(1);
+            chart.SetYStep(interval);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
+            chart.RenderFormattedAxes(titleText, headerText, footerText, categoryLabels, 24, fontSet.Font8Family, fontSet.Font25Family);
 
-            barRenderer.fto().Clear();
+            barRenderer.GetSeries().Clear();
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -1844,7 +1844,7 @@ namespace SolvoTix
                 {
                     series.GetPolyline().Points.Add(new Point(i + 1, forceValues[i]));
                 }
-                barRenderer.fto().Add(series);
+                barRenderer.GetSeries().Add(series);
                 barRenderer.RenderBars(chart);
             }
             else if (chartType == 2)
@@ -1854,8 +1854,8 @@ namespace SolvoTix
                     series.SetFillBrush(HighlightBrush);
                     series.GetPolyline().Points.Add(new Point(i + 0.5, forceValues[i]));
                 }
-                barRenderer.fto().Add(series);
-                barRenderer.ftq(chart);
+                barRenderer.GetSeries().Add(series);
+                barRenderer.RenderSteps(chart);
             }
         }
 
@@ -1909,21 +1909,21 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
-            chart.fuk("");
-            chart.ftc(-ForceXRht);
-            chart.fte(ForceXRht);
-            chart.ftg(-ForceYRht);
-            chart.fti(ForceYRht);
-            chart.fut(ForceXRht / 10);
-            chart.fuv(ForceYRht / 10);
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
-            chart.fvu(titleText, TempForceX, TempForceY, fontSet.Palette1, 16, fontSet.Font25Family, fontSet.Font25Family);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
+            chart.SetTitle("");
+            chart.SetXMin(-ForceXRht);
+            chart.SetXMax(ForceXRht);
+            chart.SetYMin(-ForceYRht);
+            chart.SetYMax(ForceYRht);
+            chart.SetXStep(ForceXRht / 10);
+            chart.SetYStep(ForceYRht / 10);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
+            chart.RenderScatterPlot(titleText, TempForceX, TempForceY, fontSet.Palette1, 16, fontSet.Font25Family, fontSet.Font25Family);
         }
 
         internal void RenderRemedies(byte level)
@@ -1982,26 +1982,26 @@ namespace SolvoTix
             series = new SeriesStyle();
             barRenderer.SetRenderMode(BarChartRenderer.RenderMode.Normal);
 
-            chart.fta(plotCanvas);
-            chart.fvf(chartCanvas);
+            chart.SetOverlayCanvas(plotCanvas);
+            chart.SetPlotCanvas(chartCanvas);
 
             titleText.FontFamily = fontSet.Font9Family;
             titleText.FontSize = fontSet.Font9Size;
 
-            chart.ftc(0);
-            chart.fte(barCount);
-            chart.ftg(0);
-            chart.fti(100);
-            chart.fut(1);
-            chart.fuv(10);
-            chart.fur(ChartRenderer.AxisStyle.Standard);
-            chart.fux(BarBrush);
-            chart.fuz(LineBrush);
-            chart.fvb(AxisBrush);
-            chart.fvd(GridBrush);
-            chart.fvl(titleText, headerText, footerText, categoryLabels, nDrawFont, 24, fontSet.Font25Family);
+            chart.SetXMin(0);
+            chart.SetXMax(barCount);
+            chart.SetYMin(0);
+            chart.SetYMax(100);
+            chart.SetXStep(1);
+            chart.SetYStep(10);
+            chart.SetLineStyle(ChartRenderer.AxisStyle.Standard);
+            chart.SetBorderBrush(BarBrush);
+            chart.SetAxisBrush(LineBrush);
+            chart.SetLabelBrush(AxisBrush);
+            chart.SetTickBrush(GridBrush);
+            chart.RenderCategoryAxes(titleText, headerText, footerText, categoryLabels, nDrawFont, 24, fontSet.Font25Family);
 
-            barRenderer.fto().Clear();
+            barRenderer.GetSeries().Clear();
 
             series = new SeriesStyle();
             series.SetStrokeBrush(LineBrush);
@@ -2012,7 +2012,7 @@ namespace SolvoTix
             {
                 series.GetPolyline().Points.Add(new Point(i + 1, barValues[i]));
             }
-            barRenderer.fto().Add(series);
+            barRenderer.GetSeries().Add(series);
             barRenderer.RenderBars(chart);
         }
     }

@@ -114,20 +114,20 @@ namespace SolvoTix
 			lChart.SetPlotCanvas(PlotCanvas);
 			ChartLayoutGrid.RowDefinitions[0].Height = new GridLength(25);
 			TitleText.Text = BuildGraphTitle();
-			TitleText.FontFamily = sfdbsize.HeaderFont;
-			TitleText.FontSize = sfdbsize.HeaderFontSize;
+			TitleText.FontFamily = sfdbsize.Font9Family;
+			TitleText.FontSize = sfdbsize.Font9Size;
 			lChart.SetXMin(0);
 			lChart.SetXMax(rec_count);
 			lChart.SetYMin(0);
 			lChart.SetYMax(100);
 			lChart.SetXStep(1);
 			lChart.SetYStep(10);
-			lChart.SetAxisStyle(ChartRenderer.AxisStyle.Grid);
+			lChart.SetLineStyle(ChartRenderer.AxisStyle.Grid);
 			lChart.SetAxisBrush(AxisBrush);
-			lChart.SetGridBrush(GridBrush);
-			lChart.SetWorkAreaBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetCaptionBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetCaptions(TitleText, CaptionText, SubtitleText, gLabelX2, sfdbsize.HeaderFont, (int)sfdbsize.HeaderFontSize, sfdbsize.NumberFont);
+			lChart.SetBorderBrush(GridBrush);
+			lChart.SetLabelBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.SetTickBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.RenderCategoryAxes(TitleText, CaptionText, SubtitleText, gLabelX2, sfdbsize.Font9Family, (int)sfdbsize.Font9Size, sfdbsize.Font25Family);
 			lBarRenderer.GetSeries().Clear();
 			objSerie = new SeriesStyle();
 			objSerie.SetStrokeBrush(MainBrush);
@@ -178,23 +178,23 @@ namespace SolvoTix
 		void ApplyPreferences()
 		{
 			//*******************BARGRAPH TEXT*****************
-			TitleText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.HeaderColor);
+			TitleText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
 			
 			//BARGRAPH GRIDCOLOR
-			GridBrush = new SolidColorBrush(AppState.ChartFontSetPrint.GridColor);
+			GridBrush = new SolidColorBrush(AppState.ChartFontSetPrint.Color33);
 			
 			//BARGRAPH TEXT LINES COLOR
-			AxisBrush = new SolidColorBrush(AppState.ChartFontSetPrint.BarGraphLinesColor);
+			AxisBrush = new SolidColorBrush(AppState.ChartFontSetPrint.Color34);
 			
 			//****************BARGRAPH COLORS********************
 			//BARGRAPH LINES COLOR
-			ShadeBrush = new SolidColorBrush(AppState.ChartFontSetPrint.BarGraphColor);
+			ShadeBrush = new SolidColorBrush(AppState.ChartFontSetPrint.Color35);
 			
 			//BARGRAPH BACK COLOR
-			MainBrush = new SolidColorBrush(AppState.ChartFontSetPrint.BarGraphBackColor);
+			MainBrush = new SolidColorBrush(AppState.ChartFontSetPrint.Color36);
 			
 			//BARGRAPH SHADOW COLOR
-			AccentBrush = new SolidColorBrush(AppState.ChartFontSetPrint.BarGraphShadowColor);
+			AccentBrush = new SolidColorBrush(AppState.ChartFontSetPrint.Color37);
 		}
 		#endregion
 		
@@ -320,8 +320,8 @@ namespace SolvoTix
 		
 		private void ApplyPreferencesToPrintGraph()
 		{
-			TitleText.FontFamily = sfdbsize.LabelFont;
-			TitleText.FontSize = sfdbsize.LabelFontSize;
+			TitleText.FontFamily = sfdbsize.Font8Family;
+			TitleText.FontSize = sfdbsize.Font16Size;
 		}
 		
 		internal void LoadLabelsAndRender()
@@ -612,7 +612,7 @@ namespace SolvoTix
 			lBarRenderer.SetRenderMode(BarChartRenderer.RenderMode.Vertical);
 			lChart.SetOverlayCanvas(OverlayCanvas);
 			lChart.SetPlotCanvas(PlotCanvas);
-			lChart.SetHeader(BuildPrintTitle());
+			lChart.SetTitle(BuildPrintTitle());
 			lChart.SetXMin(0);
 			lChart.SetXMax(rec_count);
 			lChart.SetYMin(0);
@@ -624,14 +624,14 @@ namespace SolvoTix
 			else if (gHoroscopeId == 4)
 				CaptionText.Text = AppState.ExpandLocalizedSections(rm.GetString("Month1"), ref rm)[0];
 			SubtitleText.Text = AppState.ExpandLocalizedSections(rm.GetString("PrnAstroGraph"), ref rm)[1];
-			CaptionText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.HeaderColor);
-			SubtitleText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.HeaderColor);
+			CaptionText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
+			SubtitleText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
 			LegendTextB.Visibility = Visibility.Visible;
 			LegendTextA.Visibility = Visibility.Visible;
 			HighlightTextB.Visibility = Visibility.Visible;
 			HighlightTextA.Visibility = Visibility.Visible;
-			HighlightTextB.FontFamily = sfdbsize.LabelFont;
-			HighlightTextA.FontFamily = sfdbsize.LabelFont;
+			HighlightTextB.FontFamily = sfdbsize.Font8Family;
+			HighlightTextA.FontFamily = sfdbsize.Font8Family;
 			HighlightTextB.FontSize = mFontSize;
 			HighlightTextA.FontSize = mFontSize;
 			HighlightTextB.FontWeight = FontWeights.Bold;
@@ -640,11 +640,11 @@ namespace SolvoTix
 			HighlightTextA.Text = mHighlightValue;
 			LegendTextB.Background = ShadeBrush;
 			LegendTextA.Background = MainBrush;
-			lChart.SetAxisStyle(ChartRenderer.AxisStyle.Grid);
+			lChart.SetLineStyle(ChartRenderer.AxisStyle.Grid);
 			lChart.SetAxisBrush(AxisBrush);
-			lChart.SetGridBrush(GridBrush);
-			lChart.SetWorkAreaBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetCaptionBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
+			lChart.SetBorderBrush(GridBrush);
+			lChart.SetLabelBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.SetTickBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
 			ChartViewbox.Visibility = Visibility.Visible;
 			FooterViewbox.Visibility = Visibility.Visible;
 			InfoGrid.Visibility = Visibility.Visible;
@@ -652,9 +652,9 @@ namespace SolvoTix
 			SubtitleText.Visibility = Visibility.Visible;
 			CaptionText.Visibility = Visibility.Visible;
 			if (gHoroscopeId == 3)
-				lChart.SetScaledLabels(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.LabelFont, sfdbsize.NumberFont, mLabelFontSize, mXScale);
+				lChart.RenderScaledRotatedAxes(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.Font8Family, sfdbsize.Font25Family, mLabelFontSize, mXScale);
 			else
-				lChart.SetLabels(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.LabelFont, sfdbsize.NumberFont, mLabelFontSize);
+				lChart.RenderRotatedCategoryAxes(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.Font8Family, sfdbsize.Font25Family, mLabelFontSize);
 			lBarRenderer.GetSeries().Clear();
 			objSerie = new SeriesStyle();
 			objSerie.SetStrokeBrush(MainBrush);
@@ -782,7 +782,7 @@ namespace SolvoTix
 			lBarRenderer.SetRenderMode(BarChartRenderer.RenderMode.Vertical);
 			lChart.SetOverlayCanvas(OverlayCanvas);
 			lChart.SetPlotCanvas(PlotCanvas);
-			lChart.SetHeader(BuildPrintSubtitle(gHoroscopeId));
+			lChart.SetTitle(BuildPrintSubtitle(gHoroscopeId));
 			lChart.SetXMin(0);
 			lChart.SetXMax(rec_count);
 			lChart.SetYMin(0);
@@ -794,13 +794,13 @@ namespace SolvoTix
 			else if (gHoroscopeId == 4)
 				CaptionText.Text = AppState.ExpandLocalizedSections(rm.GetString("Month1"), ref rm)[0];
 			SubtitleText.Text = AppState.ExpandLocalizedSections(rm.GetString("PrnAstroGraph"), ref rm)[1];
-			CaptionText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.HeaderColor);
-			SubtitleText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.HeaderColor);
-			lChart.SetAxisStyle(ChartRenderer.AxisStyle.Grid);
+			CaptionText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
+			SubtitleText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
+			lChart.SetLineStyle(ChartRenderer.AxisStyle.Grid);
 			lChart.SetAxisBrush(AxisBrush);
-			lChart.SetGridBrush(GridBrush);
-			lChart.SetWorkAreaBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetCaptionBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
+			lChart.SetBorderBrush(GridBrush);
+			lChart.SetLabelBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.SetTickBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
 			ChartViewbox.Visibility = Visibility.Visible;
 			FooterViewbox.Visibility = Visibility.Visible;
 			InfoGrid.Visibility = Visibility.Visible;
@@ -808,9 +808,9 @@ namespace SolvoTix
 			SubtitleText.Visibility = Visibility.Visible;
 			CaptionText.Visibility = Visibility.Visible;
 			if (gHoroscopeId == 3)
-				lChart.SetScaledLabels(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.LabelFont, sfdbsize.NumberFont, mLabelFontSize, mXScale);
+				lChart.RenderScaledRotatedAxes(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.Font8Family, sfdbsize.Font25Family, mLabelFontSize, mXScale);
 			else
-				lChart.SetLabels(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.LabelFont, sfdbsize.NumberFont, mLabelFontSize);
+				lChart.RenderRotatedCategoryAxes(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.Font8Family, sfdbsize.Font25Family, mLabelFontSize);
 			lBarRenderer.GetSeries().Clear();
 			objSerie = new SeriesStyle();
 			objSerie.SetStrokeBrush(ShadeBrush);
@@ -874,7 +874,7 @@ namespace SolvoTix
 			lBarRenderer.SetRenderMode(BarChartRenderer.RenderMode.Vertical);
 			lChart.SetOverlayCanvas(OverlayCanvas);
 			lChart.SetPlotCanvas(PlotCanvas);
-			lChart.SetHeader("");
+			lChart.SetTitle("");
 			lChart.SetXMin(0);
 			lChart.SetXMax(rec_count);
 			lChart.SetYMin(0);
@@ -884,19 +884,19 @@ namespace SolvoTix
 			lChart.SetYStep(10);
 			CaptionText.Text = AppState.ExpandLocalizedSections(rm.GetString("LongevityStrNm"), ref rm)[1];
 			SubtitleText.Text = AppState.ExpandLocalizedSections(rm.GetString("PrnAstroGraph"), ref rm)[1];
-			CaptionText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.HeaderColor);
-			SubtitleText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.HeaderColor);
+			CaptionText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
+			SubtitleText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
 			InfoGrid.Visibility = Visibility.Collapsed;
-			lChart.SetAxisStyle(ChartRenderer.AxisStyle.Grid);
+			lChart.SetLineStyle(ChartRenderer.AxisStyle.Grid);
 			lChart.SetAxisBrush(AxisBrush);
-			lChart.SetGridBrush(GridBrush);
-			lChart.SetWorkAreaBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetCaptionBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
+			lChart.SetBorderBrush(GridBrush);
+			lChart.SetLabelBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.SetTickBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
 			ChartViewbox.Visibility = Visibility.Visible;
 			FooterViewbox.Visibility = Visibility.Visible;
 			SubtitleText.Visibility = Visibility.Visible;
 			CaptionText.Visibility = Visibility.Visible;
-			lChart.SetScaledLabels(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.LabelFont, sfdbsize.NumberFont, mLabelFontSize, mXScale);
+			lChart.RenderScaledRotatedAxes(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.Font8Family, sfdbsize.Font25Family, mLabelFontSize, mXScale);
 			lBarRenderer.GetSeries().Clear();
 			objSerie = new SeriesStyle();
 			objSerie.SetStrokeBrush(MainBrush);
@@ -953,30 +953,30 @@ namespace SolvoTix
 			lBarRenderer.SetRenderMode(BarChartRenderer.RenderMode.Vertical);
 			lChart.SetOverlayCanvas(OverlayCanvas);
 			lChart.SetPlotCanvas(PlotCanvas);
-			lChart.SetHeader("");
+			lChart.SetTitle("");
 			lChart.SetXMin(0);
 			lChart.SetXMax(rec_count);
 			lChart.SetYMin(0);
 			lChart.SetYMax(8);
 			lChart.SetXStep(1);
 			lChart.SetYStep(1);
-			lChart.SetAxisStyle(ChartRenderer.AxisStyle.Grid);
+			lChart.SetLineStyle(ChartRenderer.AxisStyle.Grid);
 			lChart.SetAxisBrush(AxisBrush);
-			lChart.SetGridBrush(GridBrush);
-			lChart.SetWorkAreaBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetCaptionBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
+			lChart.SetBorderBrush(GridBrush);
+			lChart.SetLabelBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.SetTickBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
 			Run objRSet2 = new Run();
-			objRSet2.FontFamily = sfdbsize.LabelFont;
-			objRSet2.FontSize = sfdbsize.HeaderFontSize;
+			objRSet2.FontFamily = sfdbsize.Font8Family;
+			objRSet2.FontSize = sfdbsize.Font9Size;
 			objRSet2.Text = AppState.ExpandLocalizedSections(rm.GetString("tMatching"), ref rm)[5];
 			TitleText.Inlines.Add(objRSet2);
 			objRSet2 = new Run();
-			objRSet2.FontFamily = sfdbsize.NumberFont;
-			objRSet2.FontSize = sfdbsize.HeaderFontSize;
+			objRSet2.FontFamily = sfdbsize.Font25Family;
+			objRSet2.FontSize = sfdbsize.Font9Size;
 			// The total is shown out of 36.
 			objRSet2.Text = " " + mTotalMatchScore.ToString() + " / 36";
 			TitleText.Inlines.Add(objRSet2);
-			lChart.SetCaptions(TitleText, CaptionText, SubtitleText, gLabelX2, sfdbsize.LabelFont, (int)sfdbsize.LabelFontSize, sfdbsize.NumberFont);
+			lChart.RenderCategoryAxes(TitleText, CaptionText, SubtitleText, gLabelX2, sfdbsize.Font8Family, (int)sfdbsize.Font16Size, sfdbsize.Font25Family);
 			lBarRenderer.GetSeries().Clear();
 			objSerie = new SeriesStyle();
 			objSerie.SetStrokeBrush(MainBrush);
@@ -1328,7 +1328,7 @@ namespace SolvoTix
 			lBarRenderer.SetRenderMode(BarChartRenderer.RenderMode.Vertical);
 			lChart.SetOverlayCanvas(OverlayCanvas);
 			lChart.SetPlotCanvas(PlotCanvas);
-			lChart.SetHeader("");
+			lChart.SetTitle("");
 			lChart.SetXMin(0);
 			lChart.SetXMax(rec_count);
 			// The Y range and step come from the setters, so SetStartOffset, SetMaxValue and
@@ -1337,11 +1337,11 @@ namespace SolvoTix
 			lChart.SetYMax(mMaxValue);
 			lChart.SetXStep(1);
 			lChart.SetYStep(mStepValue);
-			lChart.SetAxisStyle(ChartRenderer.AxisStyle.Grid);
+			lChart.SetLineStyle(ChartRenderer.AxisStyle.Grid);
 			lChart.SetAxisBrush(AxisBrush);
-			lChart.SetGridBrush(GridBrush);
-			lChart.SetWorkAreaBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetCaptionBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
+			lChart.SetBorderBrush(GridBrush);
+			lChart.SetLabelBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.SetTickBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
 			InfoGrid.Visibility = Visibility.Visible;
 			LegendTextB.Visibility = Visibility.Visible;
 			LegendTextA.Visibility = Visibility.Visible;
@@ -1349,9 +1349,9 @@ namespace SolvoTix
 			HighlightTextB.Visibility = Visibility.Visible;
 			HighlightTextA.Visibility = Visibility.Visible;
 			HighlightTextC.Visibility = Visibility.Visible;
-			HighlightTextB.FontFamily = sfdbsize.LabelFont;
-			HighlightTextA.FontFamily = sfdbsize.LabelFont;
-			HighlightTextC.FontFamily = sfdbsize.LabelFont;
+			HighlightTextB.FontFamily = sfdbsize.Font8Family;
+			HighlightTextA.FontFamily = sfdbsize.Font8Family;
+			HighlightTextC.FontFamily = sfdbsize.Font8Family;
 			HighlightTextB.FontSize = mFontSize;
 			HighlightTextA.FontSize = mFontSize;
 			HighlightTextC.FontSize = mFontSize;
@@ -1361,7 +1361,7 @@ namespace SolvoTix
 			LegendTextB.Background = MainBrush;
 			LegendTextA.Background = ShadeBrush;
 			LegendTextC.Background = AccentBrush;
-			lChart.SetLabels(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.LabelFont, sfdbsize.NumberFont, mLabelFontSize);
+			lChart.RenderRotatedCategoryAxes(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.Font8Family, sfdbsize.Font25Family, mLabelFontSize);
 			lBarRenderer.GetSeries().Clear();
 			objSerie = new SeriesStyle();
 			objSerie.SetStrokeBrush(ShadeBrush);
@@ -1428,25 +1428,25 @@ namespace SolvoTix
 			lBarRenderer.SetRenderMode(BarChartRenderer.RenderMode.Vertical);
 			lChart.SetOverlayCanvas(OverlayCanvas);
 			lChart.SetPlotCanvas(PlotCanvas);
-			lChart.SetHeader("");
+			lChart.SetTitle("");
 			lChart.SetXMin(0);
 			lChart.SetXMax(rec_count);
 			lChart.SetYMin(mStartOffset);
 			lChart.SetYMax(mMaxValue);
 			lChart.SetXStep(1);
 			lChart.SetYStep(mStepValue);
-			lChart.SetAxisStyle(ChartRenderer.AxisStyle.Grid);
+			lChart.SetLineStyle(ChartRenderer.AxisStyle.Grid);
 			lChart.SetAxisBrush(AxisBrush);
-			lChart.SetGridBrush(GridBrush);
-			lChart.SetWorkAreaBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetCaptionBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
+			lChart.SetBorderBrush(GridBrush);
+			lChart.SetLabelBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.SetTickBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
 			InfoGrid.Visibility = Visibility.Visible;
 			LegendTextB.Visibility = Visibility.Visible;
 			LegendTextA.Visibility = Visibility.Visible;
 			HighlightTextB.Visibility = Visibility.Visible;
 			HighlightTextA.Visibility = Visibility.Visible;
-			HighlightTextB.FontFamily = sfdbsize.LabelFont;
-			HighlightTextA.FontFamily = sfdbsize.LabelFont;
+			HighlightTextB.FontFamily = sfdbsize.Font8Family;
+			HighlightTextA.FontFamily = sfdbsize.Font8Family;
 			HighlightTextB.FontSize = mFontSize;
 			HighlightTextA.FontSize = mFontSize;
 			HighlightTextB.Text = mLabelTextA;
@@ -1455,7 +1455,7 @@ namespace SolvoTix
 			HighlightTextA.FontWeight = FontWeights.Bold;
 			LegendTextB.Background = ShadeBrush;
 			LegendTextA.Background = MainBrush;
-			lChart.SetLabels(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.LabelFont, sfdbsize.NumberFont, mLabelFontSize);
+			lChart.RenderRotatedCategoryAxes(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.Font8Family, sfdbsize.Font25Family, mLabelFontSize);
 			lBarRenderer.GetSeries().Clear();
 			objSerie = new SeriesStyle();
 			objSerie.SetStrokeBrush(MainBrush);
@@ -1515,19 +1515,19 @@ namespace SolvoTix
 			lBarRenderer.SetRenderMode(BarChartRenderer.RenderMode.Vertical);
 			lChart.SetOverlayCanvas(OverlayCanvas);
 			lChart.SetPlotCanvas(PlotCanvas);
-			lChart.SetHeader("");
+			lChart.SetTitle("");
 			lChart.SetXMin(0);
 			lChart.SetXMax(rec_count);
 			lChart.SetYMin(mStartOffset);
 			lChart.SetYMax(mMaxValue);
 			lChart.SetXStep(1);
 			lChart.SetYStep(mStepValue);
-			lChart.SetAxisStyle(ChartRenderer.AxisStyle.Grid);
+			lChart.SetLineStyle(ChartRenderer.AxisStyle.Grid);
 			lChart.SetAxisBrush(AxisBrush);
-			lChart.SetGridBrush(GridBrush);
-			lChart.SetWorkAreaBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetCaptionBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetLabels(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.LabelFont, sfdbsize.NumberFont, mLabelFontSize);
+			lChart.SetBorderBrush(GridBrush);
+			lChart.SetLabelBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.SetTickBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.RenderRotatedCategoryAxes(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.Font8Family, sfdbsize.Font25Family, mLabelFontSize);
 			lBarRenderer.GetSeries().Clear();
 			objSerie = new SeriesStyle();
 			objSerie.SetStrokeBrush(MainBrush);
@@ -1574,21 +1574,21 @@ namespace SolvoTix
 			lBarRenderer.SetRenderMode(BarChartRenderer.RenderMode.Vertical);
 			lChart.SetOverlayCanvas(OverlayCanvas);
 			lChart.SetPlotCanvas(PlotCanvas);
-			lChart.SetHeader("");
+			lChart.SetTitle("");
 			lChart.SetXMin(0);
 			lChart.SetXMax(rec_count);
 			lChart.SetYMin(mStartOffset);
 			lChart.SetYMax(mMaxValue);
 			lChart.SetXStep(1);
 			lChart.SetYStep(mStepValue);
-			lChart.SetAxisStyle(ChartRenderer.AxisStyle.Grid);
+			lChart.SetLineStyle(ChartRenderer.AxisStyle.Grid);
 			lChart.SetAxisBrush(AxisBrush);
-			lChart.SetGridBrush(GridBrush);
-			lChart.SetWorkAreaBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetCaptionBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
+			lChart.SetBorderBrush(GridBrush);
+			lChart.SetLabelBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.SetTickBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
 			// Numbers are used for both label fonts because the X labels here are the month
 			// numbers 1 to 12.
-			lChart.SetLabels(TitleText, CaptionText, SubtitleText, gLabelX2, mLabelFontSize, sfdbsize.NumberFont, sfdbsize.NumberFont, mLabelFontSize);
+			lChart.RenderRotatedCategoryAxes(TitleText, CaptionText, SubtitleText, gLabelX2, mLabelFontSize, sfdbsize.Font25Family, sfdbsize.Font25Family, mLabelFontSize);
 			lBarRenderer.GetSeries().Clear();
 			objSerie = new SeriesStyle();
 			objSerie.SetStrokeBrush(MainBrush);
@@ -1736,7 +1736,7 @@ namespace SolvoTix
 			lBarRenderer.SetRenderMode(BarChartRenderer.RenderMode.Vertical);
 			lChart.SetOverlayCanvas(OverlayCanvas);
 			lChart.SetPlotCanvas(PlotCanvas);
-			lChart.SetHeader("");
+			lChart.SetTitle("");
 			lChart.SetXMin(0);
 			lChart.SetXMax(rec_count);
 			lChart.SetYMin(0);
@@ -1745,13 +1745,13 @@ namespace SolvoTix
 			lChart.SetYStep(10);
 			CaptionText.Text = AppState.ExpandLocalizedSections(rm.GetString("KPOptNm1"), ref rm)[0];
 			SubtitleText.Text = AppState.ExpandLocalizedSections(rm.GetString("PrnAstroGraph"), ref rm)[1];
-			CaptionText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.HeaderColor);
-			SubtitleText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.HeaderColor);
-			lChart.SetAxisStyle(ChartRenderer.AxisStyle.Grid);
+			CaptionText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
+			SubtitleText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
+			lChart.SetLineStyle(ChartRenderer.AxisStyle.Grid);
 			lChart.SetAxisBrush(AxisBrush);
-			lChart.SetGridBrush(GridBrush);
-			lChart.SetWorkAreaBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetCaptionBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
+			lChart.SetBorderBrush(GridBrush);
+			lChart.SetLabelBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.SetTickBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
 			// With Stretch.None the title keeps its set font sizes instead of being scaled to fill
 			// the 25-unit row.
 			LegendViewbox.Stretch = Stretch.None;
@@ -1765,7 +1765,7 @@ namespace SolvoTix
 			Run objRSet = new Run();
 			objRSet.Text = planetName;
 			objRSet.FontSize = mFontSize;
-			objRSet.FontFamily = sfdbsize.LabelFont;
+			objRSet.FontFamily = sfdbsize.Font8Family;
 			TitleText.Inlines.Add(objRSet);
 			// Culture codes 0 and 11 keep the gem name at the title font size. Every other culture
 			// draws it 4 points smaller. For example, a 14 pt title gives a 10 pt gem name.
@@ -1776,9 +1776,9 @@ namespace SolvoTix
 			objRSet = new Run();
 			objRSet.Text = " - " + gemName;
 			objRSet.FontSize = mLabelFontSize;
-			objRSet.FontFamily = sfdbsize.NumberFont;
+			objRSet.FontFamily = sfdbsize.Font25Family;
 			TitleText.Inlines.Add(objRSet);
-			lChart.SetGemLabels(CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.LabelFont, sfdbsize.NumberFont, mLabelFontSize);
+			lChart.RenderHorizontalBarAxes(CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.Font8Family, sfdbsize.Font25Family, mLabelFontSize);
 			lBarRenderer.GetSeries().Clear();
 			objSerie = new SeriesStyle();
 			objSerie.SetStrokeBrush(MainBrush);
@@ -1813,7 +1813,7 @@ namespace SolvoTix
 			lBarRenderer.SetRenderMode(BarChartRenderer.RenderMode.Horizontal);
 			lChart.SetOverlayCanvas(OverlayCanvas);
 			lChart.SetPlotCanvas(PlotCanvas);
-			lChart.SetHeader(header);
+			lChart.SetTitle(header);
 			lChart.SetXMin(0);
 			lChart.SetXMax(100);
 			lChart.SetYMin(0);
@@ -1822,13 +1822,13 @@ namespace SolvoTix
 			lChart.SetYStep(1);
 			SubtitleText.Text = AppState.ExpandLocalizedSections(rm.GetString("KPOptNm1"), ref rm)[0];
 			CaptionText.Text = AppState.ExpandLocalizedSections(rm.GetString("PrnAstroGraph"), ref rm)[1];
-			CaptionText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.HeaderColor);
-			SubtitleText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.HeaderColor);
-			lChart.SetAxisStyle(ChartRenderer.AxisStyle.Grid);
+			CaptionText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
+			SubtitleText.Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3);
+			lChart.SetLineStyle(ChartRenderer.AxisStyle.Grid);
 			lChart.SetAxisBrush(AxisBrush);
-			lChart.SetGridBrush(GridBrush);
-			lChart.SetWorkAreaBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
-			lChart.SetCaptionBrush(new SolidColorBrush(AppState.ChartFontSetPrint.GridColor));
+			lChart.SetBorderBrush(GridBrush);
+			lChart.SetLabelBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
+			lChart.SetTickBrush(new SolidColorBrush(AppState.ChartFontSetPrint.Color33));
 			LegendViewbox.Stretch = Stretch.None;
 			if (showCaptions)
 			{
@@ -1837,7 +1837,7 @@ namespace SolvoTix
 				SubtitleText.Visibility = Visibility.Visible;
 				CaptionText.Visibility = Visibility.Visible;
 			}
-			lChart.SetHorizontalLabels(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.LabelFont, sfdbsize.NumberFont, mLabelFontSize);
+			lChart.RenderVerticalBarAxes(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.Font8Family, sfdbsize.Font25Family, mLabelFontSize);
 			lBarRenderer.GetSeries().Clear();
 			objSerie = new SeriesStyle();
 			objSerie.SetStrokeBrush(MainBrush);
