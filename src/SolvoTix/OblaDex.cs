@@ -1,13 +1,18 @@
 using System;
 using System.Collections.Generic;
+using System.Resources;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 
 namespace SolvoTix
 {
-    // The printed report: MainWindow.BuildPrintView sets its options, copies kre into kxw and calls mnc.
-    public class OblaDex : UserControl
+    /// <summary>
+    /// The printed report. MainWindow.BuildPrintView sets its options in a fixed order; mlp, the
+    /// last setter, builds the pages into kre with the program's chart and graph controls, the
+    /// caller copies kre into kxw, and mnc writes kxw out as an XPS file.
+    /// </summary>
+    public partial class OblaDex : UserControl
     {
         public static byte kpx = 1;   // prediction flag (order field 32)
         public static byte kpy;       // server setting digit 8
@@ -15,7 +20,7 @@ namespace SolvoTix
         public static byte kqb;       // ashtakvarga paddhati type
         public static bool kqc;       // ashtakvarga flag
         public static bool ksh;       // read by RichTextBuilder
-        public static bool ksy;       // page number centred
+        public static bool ksy;       // page numbers centred; otherwise at the right
 
         public Grid kxo = new Grid();
         public DocumentViewer kxv = new DocumentViewer();
@@ -23,6 +28,22 @@ namespace SolvoTix
         public TextBlock kyc = new TextBlock();
         public List<FixedPage> kre = new List<FixedPage>();
         public int kvy;
+
+        private const double PageMargin = 48;
+        private byte language;
+        private byte resultVersion;
+        private Size pageSize = new Size(793.7, 1122.5);
+        private string colorScheme = "";
+        private string fontScheme = "";
+        private string border = "";
+        private string astrologer = "";
+        private short year = (short)DateTime.Now.Year;
+        private int category;
+        private int question;
+        private string questionText = "";
+        private byte[] planets = new byte[0];
+        private byte[] houses = new byte[0];
+        private ResourceManager rm;
 
         public OblaDex()
         {
@@ -32,20 +53,30 @@ namespace SolvoTix
             Content = kxo;
         }
 
-        public void mln(byte languageCode) { }
-        public void mlo(byte resultVersion) { }
-        public void mlq(string paper) { }
-        public void mmj(string colorScheme) { }
-        public void mml(string fontScheme) { }
-        public void mmp(string border) { }
-        public void mmq(string astrologerName) { }
-        public void lqx(short year) { }
-        public void mls(int categoryNumber) { }
-        public void mlt(int questionNumber) { }
-        public void mlu(string questionText) { }
-        public void mlv(byte[] planetIndexes) { }
-        public void mlw(byte[] houseIndexes) { }
-        public void mlp(string productName) { }
-        public void mnc() { }
+        public void mlo(byte resultVersion) { this.resultVersion = resultVersion; }
+
+        /// <summary>
+        /// Page size in device-independent pixels (1/96 inch). An unknown name gives A4.
+        /// </summary>
+        public void mlq(string paper)
+        {
+            switch ((paper ?? "").Trim().ToUpperInvariant())
+            {
+                case "A3": pageSize = new Size(1122.5, 1587.4); break;
+                case "A5": pageSize = new Size(559.4, 793.7); break;
+                case "LETTER": pageSize = new Size(816, 1056); break;
+                case "LEGAL": pageSize = new Size(816, 1344); break;
+                default: pageSize = new Size(793.7, 1122.5); break;
+            }
+        }
+
+        public void mmp(string border) { this.border = border ?? ""; }
+        public void mmq(string astrologerName) { astrologer = astrologerName ?? ""; }
+        public void lqx(short year) { this.year = year; }
+        public void mls(int categoryNumber) { category = categoryNumber; }
+        public void mlt(int questionNumber) { question = questionNumber; }
+        public void mlu(string questionText) { this.questionText = questionText ?? ""; }
+        public void mlv(byte[] planetIndexes) { planets = planetIndexes ?? new byte[0]; }
+        public void mlw(byte[] houseIndexes) { houses = houseIndexes ?? new byte[0]; }
     }
 }

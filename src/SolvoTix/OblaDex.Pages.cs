@@ -1,0 +1,375 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Resources;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using System.Windows.Shapes;
+using System.Windows.Xps.Packaging;
+using LeoCalc;
+
+namespace SolvoTix
+{
+    /// <summary>
+    /// The report's pages, made with the program's chart and graph controls, and its output.
+    /// </summary>
+    public partial class OblaDex
+    {
+        public void mln(byte languageCode)
+        {
+            language = languageCode;
+            rm = AppState.GetResourceManagerByCode(languageCode);
+        }
+
+        /// <summary>
+        /// The order's colour scheme becomes the print set that every control reads in print mode.
+        /// </summary>
+        public void mmj(string colorScheme)
+        {
+            this.colorScheme = colorScheme;
+            AppState.ChartFontSetPrint = AppState.BuildChartColorSet(colorScheme);
+        }
+
+        /// <summary>
+        /// BuildChartFontSet fills the fonts of ChartFontSetDisplay and returns it. It is pointed at
+        /// the print set for this one call, so the print colours from mmj keep the order's fonts,
+        /// and the display set is put back afterwards.
+        /// </summary>
+        public void mml(string fontScheme)
+        {
+            this.fontScheme = fontScheme;
+            ThemeStyles display = AppState.ChartFontSetDisplay;
+            AppState.ChartFontSetDisplay = AppState.ChartFontSetPrint;
+            AppState.FontSchemeName = fontScheme;
+            AppState.LoadFontSettings();
+            AppState.ChartFontSetPrint = AppState.BuildChartFontSet();
+            AppState.ChartFontSetDisplay = display;
+        }
+
+        /// <summary>
+        /// Builds the report's pages into kre: the first page with the people and the question
+        /// beside a chart, then the pages of the product. AppState stores known product names
+        /// lower-cased and its fallback as "Web-FreeKundliWeb", so the name is compared
+        /// lower-cased; any other name gives the kundli pages.
+        /// </summary>
+        public void mlp(string productName)
+        {
+            kre.Clear();
+            string product = (productName ?? "").ToLowerInvariant();
+            double width = pageSize.Width - 2 * PageMargin;
+            bool matching = product == "web-freematching";
+
+            StackPanel people = new StackPanel { Width = width * 0.5 };
+            for (int i = 0; i < (matching ? 2 : 1) && i < AppState.PersonEntries.Count; i++)
+            {
+                people.Children.Add(Text(AppState.PersonEntries[i].GetValueText().Replace(",", ", "), true));
+            }
+            string comma = AppState.ExpandLocalizedSections(rm.GetString("Comma"), ref rm)[0] + " ";
+            string[] planetNames = AppState.ExpandLocalizedSections(rm.GetString("AstroPlanetNm"), ref rm);
+            string[] houseNames = AppState.ExpandLocalizedSections(rm.GetString("PrnChartHouseNoStr1"), ref rm);
+            List<string> named = new List<string>();
+            foreach (byte p in planets) named.Add(planetNames[p]);
+            people.Children.Add(Text(category + "." + question + "  " + questionText, true));
+            people.Children.Add(Text(string.Join(comma, named.ToArray()), false));
+            named.Clear();
+            // Slots that MainWindow could not parse stay 0 and name no house.
+            foreach (byte h in houses) if (h > 0) named.Add(houseNames[h - 1]);
+            people.Children.Add(Text(string.Join(comma, named.ToArray()), false));
+            StackPanel top = new StackPanel { Orientation = Orientation.Horizontal };
+            top.Children.Add(people);
+            top.Children.Add(Chart(1, AppState.PackageCode, 0, width * 0.5, 0));
+            AddPage(top);
+
+            switch (product)
+            {
+                case "web-freematching":
+                    StackPanel pair = new StackPanel { Orientation = Orientation.Horizontal };
+                    pair.Children.Add(Chart(1, AppState.PackageCode, 0, width * 0.5, 0));
+                    double boyMoon = LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[2];
+                    pair.Children.Add(Chart(2, AppState.PackageCode, 0, width * 0.5, 0));
+                    double[] koots = Ashtakoot(boyMoon, LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[2]);
+                    LeoBarPrintGraph match = PrintGraph(1);
+                    match.SetMatchingInputs(Array.ConvertAll(koots, k => k.ToString()));
+                    match.SetTotalMatchScore(koots[0] + koots[1] + koots[2] + koots[3] + koots[4] + koots[5] + koots[6] + koots[7]);
+                    match.RenderAshtakootMatching();
+                    AddPage(pair, Fit(match, width * 0.6));
+                    break;
+                case "web-freenumerology":
+                    LeoBarPrintGraph life = PrintGraph(1);
+                    life.RenderNumerologyLife(width, width * 0.6, (int)AppState.ChartFontSetPrint.Font8Size, 1, 1);
+                    AddPage(Chart(1, 7, 86, width * 0.6, 0), life);
+                    break;
+                case "web-freelalkitab":
+                    AddPage(Chart(1, AppState.PackageCode, 0, width * 0.8, year));
+                    break;
+                default:
+                    LeoChart birth = Chart(1, AppState.PackageCode, 0, width * 0.6, 0);
+                    LeoDashaDisplay dasha = new LeoDashaDisplay();
+                    dasha.SetLanguage(language);
+                    dasha.SetPackageType(AppState.PackageCode);
+                    dasha.SetSmallFontSize((int)AppState.ChartFontSetPrint.Font8Size);
+                    dasha.SetLargeFontSize((int)AppState.ChartFontSetPrint.Font8Size);
+                    dasha.SetDashaKindLight(0);
+                    AddPage(birth, dasha);
+
+                    LeoBarPrintGraph astrograph = PrintGraph(1);
+                    LeoCalc.DtType start = new LeoCalc.DtType();
+                    start.Day = 1;
+                    start.Month = 1;
+                    start.Year = year;
+                    astrograph.SetBirthDate(start);
+                    astrograph.LoadLabelsAndRender();
+                    int[] strengths = null;
+                    byte[] gemPlanets = null;
+                    int[][] gemMatrix = null;
+                    string[] gemNames = null;
+                    new Remedies().PlanetStrengthForGemSelection(ref strengths, ref gemPlanets, ref gemMatrix, ref gemNames);
+                    int weakest = 0;
+                    for (int p = 1; p < 9; p++)
+                    {
+                        if (strengths[p] < strengths[weakest]) weakest = p;
+                    }
+                    // The gem shown is the one whose planet is the weakest of the nine.
+                    LeoBarPrintGraph gems = PrintGraph(1);
+                    gems.RenderGemSelection(Math.Max(0, Array.IndexOf(gemPlanets, (byte)(weakest + 1))), width, width * 0.6, (int)AppState.ChartFontSetPrint.Font8Size, 1, 1);
+                    AddPage(Fit(astrograph, width * 0.75), gems);
+
+                    int[][] bala = Strengths(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree);
+                    LeoBarGraph shad = BarGraph(start);
+                    shad.SetIntValues(bala[0]);
+                    shad.SetSecondIntValues(bala[1]);
+                    shad.SetThirdIntValues(bala[2]);
+                    shad.SetDoubleValues(Array.ConvertAll(bala[2], v => (double)v));
+                    shad.LoadShadBalGraph();
+                    LeoBarGraph bhava = BarGraph(start);
+                    bhava.SetBhavaValues(Bhava(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[0], bala[2]));
+                    bhava.LoadBhavbalaGraph();
+                    AddPage(Fit(shad, width * 0.7), Fit(bhava, width * 0.7));
+                    break;
+            }
+
+            for (int i = 0; i < kre.Count; i++)
+            {
+                Finish(kre[i], i + 1);
+            }
+        }
+
+        /// <summary>
+        /// Writes kxw to Reports\&lt;order number&gt;.xps under the install directory. It runs
+        /// synchronously, because the process exits as soon as BuildPrintView returns.
+        /// </summary>
+        public void mnc()
+        {
+            string folder = System.IO.Path.Combine(AppState.InstallDirectory, "Reports");
+            Directory.CreateDirectory(folder);
+            string file = System.IO.Path.Combine(folder, AppState.OrderNumber + ".xps");
+            File.Delete(file);
+            using (XpsDocument xps = new XpsDocument(file, FileAccess.ReadWrite))
+            {
+                XpsDocument.CreateXpsDocumentWriter(xps).Write(kxw);
+            }
+        }
+
+        /// <summary>
+        /// Makes the order's person 1 or 2 the active set and calculates its positions.
+        /// </summary>
+        private static void Use(int person)
+        {
+            AppState.SelectClientSet(person);
+            LeoCalc.GlobalFunction.ActiveSet = AppState.CurrentSet;
+            new LeoCalc.Astronomy().SetAstroData();
+        }
+
+        /// <summary>
+        /// A chart of person 1 or 2 drawn in print colours. varshYear is the Lal Kitab year
+        /// (GlobalFunction.LKVarshYear), 0 for every other chart.
+        /// </summary>
+        private LeoChart Chart(int person, byte package, byte mode, double size, short varshYear)
+        {
+            Use(person);
+            LeoChart chart = new LeoChart();
+            chart.HasBackground = true;
+            chart.SetChartName(colorScheme);
+            chart.SetChartTag(fontScheme);
+            chart.SetPackageType(package);
+            chart.SetLanguageCode(language);
+            chart.SetVariant(0);
+            chart.SetVarshYear(varshYear);
+            chart.SetChartWidth(size);
+            chart.SetChartHeight(size);
+            chart.SetChartStyle(LeoCalc.GlobalFunction.OptChartStyle);
+            chart.SetChartMode(mode);
+            return chart;
+        }
+
+        private LeoBarPrintGraph PrintGraph(int chartMode)
+        {
+            LeoBarPrintGraph graph = new LeoBarPrintGraph();
+            graph.SetCustomSchemaName(fontScheme);
+            graph.SetPackageType(AppState.PackageCode);
+            graph.SetChartMode(chartMode);
+            graph.SetCultureCode(language);
+            return graph;
+        }
+
+        /// <summary>
+        /// A strength graph; its title names the report year, which it reads from the date.
+        /// </summary>
+        private LeoBarGraph BarGraph(DtType start)
+        {
+            LeoBarGraph graph = new LeoBarGraph();
+            graph.SetBirthData(start);
+            graph.SetPackageType(AppState.PackageCode);
+            graph.SetChartType(1);
+            graph.SetResourceKey(language);
+            return graph;
+        }
+
+        private static Viewbox Fit(UIElement element, double height)
+        {
+            return new Viewbox { Child = element, Height = height, Stretch = Stretch.Uniform };
+        }
+
+        private static TextBlock Text(string text, bool heading)
+        {
+            return new TextBlock
+            {
+                Text = text,
+                TextWrapping = TextWrapping.Wrap,
+                Margin = new Thickness(0, 0, 8, 8),
+                FontFamily = heading ? AppState.ChartFontSetPrint.Font9Family : AppState.ChartFontSetPrint.Font8Family,
+                FontSize = heading ? AppState.ChartFontSetPrint.Font9Size : AppState.ChartFontSetPrint.Font8Size,
+                Foreground = new SolidColorBrush(AppState.ChartFontSetPrint.Color3)
+            };
+        }
+
+        private void AddPage(params UIElement[] items)
+        {
+            FixedPage page = new FixedPage { Width = pageSize.Width, Height = pageSize.Height };
+            StackPanel body = new StackPanel { Width = pageSize.Width - 2 * PageMargin };
+            foreach (UIElement item in items)
+            {
+                body.Children.Add(item);
+            }
+            Put(page, body, PageMargin, PageMargin);
+            kre.Add(page);
+        }
+
+        private static void Put(FixedPage page, UIElement element, double left, double top)
+        {
+            FixedPage.SetLeft(element, left);
+            FixedPage.SetTop(element, top);
+            page.Children.Add(element);
+        }
+
+        /// <summary>
+        /// Adds the border, the astrologer's name and the page number, then lays the page out so
+        /// it can be written. A border image of that name in the chart border folder is stretched
+        /// over the page; otherwise a frame is drawn. "None" or no name gives no border.
+        /// </summary>
+        private void Finish(FixedPage page, int number)
+        {
+            if (border != "" && border != "None")
+            {
+                string image = AppState.InstallDirectory + @"\Database\Images\Charts\ChartsBorder\" + border + ".png";
+                if (File.Exists(image))
+                {
+                    Put(page, new Image { Source = new BitmapImage(new Uri(image)), Stretch = Stretch.Fill, Width = pageSize.Width, Height = pageSize.Height }, 0, 0);
+                }
+                else
+                {
+                    Put(page, new Rectangle { Width = pageSize.Width - PageMargin, Height = pageSize.Height - PageMargin, StrokeThickness = 1.5, Stroke = new SolidColorBrush(AppState.ChartFontSetPrint.Color31) }, PageMargin / 2, PageMargin / 2);
+                }
+            }
+            double bottom = pageSize.Height - PageMargin / 2 - 2 * AppState.ChartFontSetPrint.Font8Size;
+            Put(page, Text(astrologer, false), PageMargin, bottom);
+            TextBlock pageNumber = Text(number.ToString(), false);
+            pageNumber.Width = pageSize.Width - 2 * PageMargin;
+            pageNumber.TextAlignment = ksy ? TextAlignment.Center : TextAlignment.Right;
+            Put(page, pageNumber, PageMargin, bottom);
+            page.Measure(pageSize);
+            page.Arrange(new Rect(pageSize));
+            page.UpdateLayout();
+        }
+
+        /// <summary>
+        /// The eight koot points of Ashtakoot matching (varna, vashya, tara, yoni, graha maitri,
+        /// gana, bhakoot, nadi; out of 1, 2, 3, 4, 5, 6, 7, 8) from the two Moon longitudes.
+        /// </summary>
+        internal static double[] Ashtakoot(double boyMoon, double girlMoon)
+        {
+            int bs = (int)(boyMoon / 30) % 12, gs = (int)(girlMoon / 30) % 12;
+            int bn = (int)(boyMoon * 27 / 360) % 27, gn = (int)(girlMoon * 27 / 360) % 27;
+            // Per sign from Aries: varna (4 highest), vashya group, lord (0 Sun .. 6 Saturn).
+            string varna = "321432143214", vashya = "001231140012", lord = "253103524664";
+            // Per nakshatra from Ashwini: gana (0 deva, 1 manushya, 2 rakshasa), yoni animal.
+            string gana = "012101002211020202211022110", yoni = "0123345256678989aa4bcbd0d71";
+            // Vashya points in halves (boy's group row, girl's column); the enemy yoni pairs;
+            // each planet's relation to the others (2 friend, 1 neutral, 0 enemy).
+            string vashyaPoints = "42212" + "24102" + "21422" + "00040" + "22204";
+            string yoniEnemies = "081d2b3c4a5679";
+            string[] maitri = { "2221200", "2212111", "2220211", "2012121", "2220201", "0012122", "0002122" };
+            double[] points = new double[8];
+            points[0] = varna[bs] >= varna[gs] ? 1 : 0;
+            points[1] = (vashyaPoints[(vashya[bs] - '0') * 5 + vashya[gs] - '0'] - '0') / 2.0;
+            points[2] = (Tara(gn, bn) ? 1.5 : 0) + (Tara(bn, gn) ? 1.5 : 0);
+            points[3] = yoni[bn] == yoni[gn] ? 4 : yoniEnemies[yoniEnemies.IndexOf(yoni[bn]) ^ 1] == yoni[gn] ? 0 : 2;
+            int bl = lord[bs] - '0', gl = lord[gs] - '0';
+            points[4] = new double[] { 0, 0.5, 1, 0.5, 3, 4, 1, 4, 5 }[(maitri[bl][gl] - '0') * 3 + maitri[gl][bl] - '0'];
+            points[5] = new double[] { 6, 6, 1, 5, 6, 0, 1, 0, 6 }[(gana[bn] - '0') * 3 + gana[gn] - '0'];
+            int distance = (bs - gs + 12) % 12 + 1;
+            points[6] = distance == 2 || distance == 12 || distance == 5 || distance == 9 || distance == 6 || distance == 8 ? 0 : 7;
+            points[7] = "012210"[bn % 6] == "012210"[gn % 6] ? 0 : 8;
+            return points;
+        }
+
+        // Counting from one nakshatra to the other, the 3rd, 5th and 7th of each nine are bad.
+        private static bool Tara(int from, int to)
+        {
+            int remainder = ((to - from + 27) % 27 + 1) % 9;
+            return remainder != 3 && remainder != 5 && remainder != 7;
+        }
+
+        /// <summary>
+        /// Strengths of the Sun to Saturn (slots 1 to 7, percent): exaltation strength, directional
+        /// strength from the ascendant (slot 0 of the degrees), and their mean.
+        /// </summary>
+        internal static int[][] Strengths(double[] degrees)
+        {
+            double[] debilitation = { 190, 213, 118, 345, 275, 177, 20 };
+            double[] strongest = { 270, 90, 270, 0, 0, 90, 180 };
+            int[][] bala = { new int[8], new int[8], new int[8] };
+            for (int p = 1; p <= 7; p++)
+            {
+                bala[0][p] = (int)(Distance(degrees[p], debilitation[p - 1]) / 1.8);
+                bala[1][p] = (int)(100 - Distance(degrees[p], degrees[0] + strongest[p - 1]) / 1.8);
+                bala[2][p] = (bala[0][p] + bala[1][p]) / 2;
+            }
+            return bala;
+        }
+
+        /// <summary>
+        /// House strengths 1 to 12: the strength of the lord of the sign on each house, counted in
+        /// whole signs from the ascendant.
+        /// </summary>
+        internal static double[] Bhava(double ascendant, int[] total)
+        {
+            string lord = "364216435775";
+            double[] houses = new double[12];
+            for (int h = 0; h < 12; h++)
+            {
+                houses[h] = total[lord[((int)(ascendant / 30) + h) % 12] - '0'];
+            }
+            return houses;
+        }
+
+        private static double Distance(double a, double b)
+        {
+            double d = ((a - b) % 360 + 360) % 360;
+            return d > 180 ? 360 - d : d;
+        }
+    }
+}
