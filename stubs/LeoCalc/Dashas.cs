@@ -29,7 +29,10 @@ namespace LeoCalc
             public double Start, Days;
         }
 
-        /// <summary>calcMode 1: periods running now; any other mode: those running at birth. subMode moves the parent by that many periods.</summary>
+        /// <summary>
+        /// The periods of level viewMode (1..5) within those running at the reference date: now
+        /// for calcMode 1, the birth otherwise. subMode moves the enclosing period by that many.
+        /// </summary>
         public void CallDashaCalc(short calcMode, sbyte subMode, byte viewMode, int dashaKind, ref double[] values, ref int count)
         {
             double birth = Astronomy.BirthJd(GlobalFunction.ActiveSet);
