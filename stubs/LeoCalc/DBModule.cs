@@ -5,6 +5,7 @@
 // The files are plain SQLite (the system's libsqlite3 has no encryption), so neither
 // GlobalFunction.SetDBPassword nor the calls' flag changes how a file is opened.
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using Microsoft.Data.Sqlite;
@@ -32,8 +33,25 @@ namespace LeoCalc
             using (SqliteCommand command = Command(connection, query, paramNames, paramValues))
             using (SqliteDataReader reader = command.ExecuteReader())
             {
+                // A column declared BOOLEAN or BIT reads back as bool, as the program expects
+                // ("True" from colormaster.SchSelected); the others take SQLite's own types.
                 DataTable table = new DataTable();
+                List<int> booleans = new List<int>();
+                for (int i = 0; i < reader.FieldCount; i++)
+                {
+                    string type = reader.GetDataTypeName(i).ToUpperInvariant();
+                    if (type == "BOOLEAN" || type == "BIT")
+                    {
+                        table.Columns.Add(reader.GetName(i), typeof(bool));
+                        booleans.Add(i);
+                    }
+                }
                 table.Load(reader);
+                // Added first, they go back to their places, the last first.
+                for (int k = booleans.Count - 1; k >= 0; k--)
+                {
+                    table.Columns[k].SetOrdinal(booleans[k]);
+                }
                 return table;
             }
         }
