@@ -4,7 +4,8 @@
 // Tables and columns read here (database LeoMaster):
 //   HMaster: Sno_Cat (int, category number), Sno_Ques (int, question number within the
 //            category), Category (text), Question (text), House (text list), Planet (text list),
-//            LanguageCode (int, as AppState.GetLanguageCodeByName gives it).
+//            LanguageCode (int, as AppState.GetLanguageCodeByName gives it). MainWindow splits
+//            House and Planet on the language's "Comma" resource (Gujarati: tokens _ ! Z # ...).
 //   GetCategoryFromHMaster: select distinct Sno_Cat, Category from HMaster where LanguageCode=@p1 order by Sno_Cat
 //   GetQuestionsFromHMaster: select * from HMaster where Sno_Cat=@p1 and LanguageCode=@p2 order by Sno_Ques
 using System;
@@ -28,9 +29,11 @@ namespace LeoCalc
         public static SetClass TransitChartSet = new SetClass();
         public static byte gPackageType;
         public static short LKVarshYear;
+        // The folder of the database files; null until set, DBModule's first access sets it to
+        // the DataBase folder beside the program.
         public static string SetDBPath;
         public static string SetDBPassword;
-        public static string TableLangName = "";
+        public static string TableLangName = "English";
         public static string LanguageName = "English";
 
         public static bool OptCalculationMode;
