@@ -5,7 +5,7 @@ using Xunit;
 
 // GlobalFunction.SetDBPath and the scripts beside the program are shared by the whole process,
 // so every test that touches a database runs in this one collection.
-[Collection("Database")]
+[Collection("Databases")]
 public class LeoCalcDataTests : IDisposable
 {
     private const string Table = "CREATE TABLE Prediction (category INTEGER, SchLangCode INTEGER, IsDefault INTEGER, f3 TEXT, value TEXT, AOCS TEXT, AOFS TEXT, f2 TEXT);";
