@@ -34,10 +34,9 @@ namespace SolvoTix
             // to 0 for that call. The saved value must be put back before anything below reads
             // ChartMode.
             byte savedMode = ChartMode;
-            // Because && binds tighter than |, this reads as (ChartMode == 62 && ChartKind == 2) |
-            // ChartKind == 3. So the mode-0 pass runs for every ChartKind 3 chart, and for
-            // ChartKind 2 only when ChartMode is 62. Adding parentheses would change which charts
-            // get the extra pass.
+            // Because | binds tighter than &&, this reads as ChartMode == 62 && (ChartKind == 2 |
+            // ChartKind == 3): the mode-0 pass runs only for mode 62 South Indian and Bengali
+            // charts, as in the nested renderer.
             if (ChartMode == 62 && ChartKind == 2 | ChartKind == 3)
             {
                 ChartMode = 0;
