@@ -81,6 +81,8 @@ namespace SolvoTix
             KpRequested = false;
             // KpRequested is reset first because the loader only reports through the ref argument.
             AppState.LoadChalitDesignTables(style, ChartKind, ChartMode, IsMirrored, ref KpRequested);
+            // The loader fills the Chalit house tables; the rows below are read as ChalitDesignTable.
+            AppState.ChalitDesignTable = AppState.ChalitHouseDesignTable;
             double xFact = 1; double yFact = 1; double xyFact = 1;
             // When the design table is empty, nothing is drawn and houses are not rendered.
             if (AppState.ChalitDesignTable.Rows.Count > 0)
