@@ -47,7 +47,9 @@ public class LanguageResourcesTests
         "DBPlanetMantraSmallNm",
     };
 
-    // The same base names AppState.GetResourceManagerByLanguage uses.
+    // The same base names and assembly AppState.GetResourceManagerByLanguage uses. AppState itself
+    // doesn't load under Mono (it has fields of WPF types), so the sets are opened here and split
+    // as ExpandLocalizedSections splits a value without references.
     static ResourceManager Open(string language)
     {
         string set = language == "English" ? "Language" : "Lang" + language;
