@@ -3,6 +3,7 @@ namespace LeoCalc
 {
     public class PackageType
     {
-        public const byte Astro = 0;
+        // LeoChart.10 tests Astro where its twin LeoChart.cs tests gPackageType == 3.
+        public const byte Astro = 3;
     }
 }
