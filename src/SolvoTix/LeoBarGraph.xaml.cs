@@ -105,7 +105,7 @@ namespace SolvoTix
 
         /// <summary>
         /// Draws the matching chart. chartType 1 draws bars from ashtakootValues, then adds a
-        /// second pass to the same series whose height at position n is n. chartType 2 draws
+        /// second series whose height at position n is n. chartType 2 draws
         /// barValues through the other renderer. The y-axis runs from 0 to 8.
         /// </summary>
         private void Plot_BarGraph_Ashtakoot()
@@ -160,6 +160,7 @@ namespace SolvoTix
                 barRenderer.GetSeries().Add(series);
                 barRenderer.RenderBars(chart);
 
+                series = new SeriesStyle();
                 for (int i = 0; i < barCount; i++)
                 {
                     series.SetFillBrush(Brushes.Gold);
