@@ -103,7 +103,7 @@ namespace SolvoTix
                     AddPage(Chart(1, 7, 86, width * 0.6, 0), life);
                     break;
                 case "web-freelalkitab":
-                    AddPage(Chart(1, AppState.PackageCode, 0, width * 0.8, year));
+                    AddPage(Chart(1, 13, 65, width * 0.8, year));
                     break;
                 default:
                     LeoChart birth = Chart(1, AppState.PackageCode, 0, width * 0.6, 0);
@@ -122,19 +122,9 @@ namespace SolvoTix
                     start.Year = year;
                     astrograph.SetBirthDate(start);
                     astrograph.LoadLabelsAndRender();
-                    int[] strengths = null;
-                    byte[] gemPlanets = null;
-                    int[][] gemMatrix = null;
-                    string[] gemNames = null;
-                    new Remedies().PlanetStrengthForGemSelection(ref strengths, ref gemPlanets, ref gemMatrix, ref gemNames);
-                    int weakest = 0;
-                    for (int p = 1; p < 9; p++)
-                    {
-                        if (strengths[p] < strengths[weakest]) weakest = p;
-                    }
-                    // The gem shown is the one whose planet is the weakest of the nine.
+                    // Gem 0 is the first gem the calculation offers.
                     LeoBarPrintGraph gems = PrintGraph(1);
-                    gems.RenderGemSelection(Math.Max(0, Array.IndexOf(gemPlanets, (byte)(weakest + 1))), width, width * 0.6, (int)AppState.ChartFontSetPrint.Font8Size, 1, 1);
+                    gems.RenderGemSelection(0, width, width * 0.6, (int)AppState.ChartFontSetPrint.Font8Size, 1, 1);
                     AddPage(Fit(astrograph, width * 0.75), gems);
 
                     int[][] bala = Strengths(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree);
