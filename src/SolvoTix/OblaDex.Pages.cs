@@ -15,6 +15,9 @@ namespace SolvoTix
 {
     /// <summary>
     /// The report's pages, made with the program's chart and graph controls, and its output.
+    /// Ashtakoot, Strengths and Bhava at the end are plain stand-ins for the calculation engine's
+    /// matching points and planet and house strengths, which no LeoCalc member that the code calls
+    /// gives: they work from the Moon's and the planets' degrees of the active set.
     /// </summary>
     public partial class OblaDex
     {
@@ -258,21 +261,21 @@ namespace SolvoTix
         /// <summary>
         /// Adds the border, the astrologer's name and the page number, then lays the page out so
         /// it can be written. A border image of that name in the chart border folder is stretched
-        /// over the page; otherwise a frame is drawn. "None" or no name gives no border.
+        /// round the page; otherwise a frame is drawn. "None" or no name gives no border.
         /// </summary>
         private void Finish(FixedPage page, int number)
         {
             if (border != "" && border != "None")
             {
                 string image = AppState.InstallDirectory + @"\Database\Images\Charts\ChartsBorder\" + border + ".png";
-                if (File.Exists(image))
-                {
-                    Put(page, new Image { Source = new BitmapImage(new Uri(image)), Stretch = Stretch.Fill, Width = pageSize.Width, Height = pageSize.Height }, 0, 0);
-                }
-                else
-                {
-                    Put(page, new Rectangle { Width = pageSize.Width - PageMargin, Height = pageSize.Height - PageMargin, StrokeThickness = 1.5, Stroke = new SolidColorBrush(AppState.ChartFontSetPrint.Color31) }, PageMargin / 2, PageMargin / 2);
-                }
+                FrameworkElement frame = File.Exists(image)
+                    ? (FrameworkElement)new Image { Source = new BitmapImage(new Uri(image)), Stretch = Stretch.Fill }
+                    : new Rectangle { StrokeThickness = 1.5, Stroke = new SolidColorBrush(AppState.ChartFontSetPrint.Color31) };
+                frame.Width = pageSize.Width - PageMargin;
+                frame.Height = pageSize.Height - PageMargin;
+                FixedPage.SetLeft(frame, PageMargin / 2);
+                FixedPage.SetTop(frame, PageMargin / 2);
+                page.Children.Insert(0, frame);  // behind the page's content
             }
             double bottom = pageSize.Height - PageMargin / 2 - 2 * AppState.ChartFontSetPrint.Font8Size;
             Put(page, Text(astrologer, false), PageMargin, bottom);
