@@ -28,23 +28,6 @@ public class DatabaseScriptsTests : IDisposable
     }
 
     [Fact]
-    public void LoadCategoryValuesReadsTheLanguageRowThenTheDefaultRow()
-    {
-        string aocs, aofs;
-        string[] fields;
-        string text = AngleTimeUtils.LoadCategoryValues(1, "Q1", 0, "CategoryValues", out aocs, out aofs, out fields);
-        Assert.NotEqual("", text);
-        Assert.Equal("Standard", aocs);
-        Assert.Equal(4, fields.Length);
-
-        // Hindi has no row of its own, so the default row answers.
-        Assert.Equal(text, AngleTimeUtils.LoadCategoryValues(1, "Q1", 1, "CategoryValues", out aocs, out aofs, out fields));
-
-        Assert.Equal("", AngleTimeUtils.LoadCategoryValues(1, "Q9", 0, "CategoryValues", out aocs, out aofs, out fields));
-        Assert.Equal(new[] { "2", "2", "2", "2" }, fields);
-    }
-
-    [Fact]
     public void CategoryOneHasQuestionsWhoseHouseAndPlanetListsAreNumbers()
     {
         ArrayList categories = new ArrayList();

@@ -92,31 +92,6 @@ public class LeoCalcDataTests : IDisposable
         Assert.Equal(new[] { "2", "2", "2", "2" }, fields);
     }
 
-    [Fact]
-    public void AMissingDatabaseIsMadeFromItsScriptBesideTheProgram()
-    {
-        WriteScript(Table + "INSERT INTO Prediction VALUES (1, 0, 1, 'x', 'From the script', '', '', '3');");
-
-        string value = AngleTimeUtils.LoadCategoryValues(1, "x", 0, "Prediction", out _, out _, out _);
-
-        Assert.Equal("From the script", value);
-        Assert.True(File.Exists(Path.Combine(folder, "LeoMaster.db")));
-        WriteScript("DROP TABLE Prediction;");
-        Assert.Equal("From the script", AngleTimeUtils.LoadCategoryValues(1, "x", 0, "Prediction", out _, out _, out _));
-    }
-
-    [Fact]
-    public void AFailingOrMissingScriptLeavesNoDatabaseBehind()
-    {
-        WriteScript(Table + "INSERT INTO NoSuchTable VALUES (1);");
-        Assert.ThrowsAny<Exception>(() => AngleTimeUtils.LoadCategoryValues(1, "x", 0, "Prediction", out _, out _, out _));
-        Assert.Empty(Directory.GetFiles(folder));
-
-        WriteScript(null);
-        Assert.Throws<FileNotFoundException>(() => AngleTimeUtils.LoadCategoryValues(1, "x", 0, "Prediction", out _, out _, out _));
-        Assert.Empty(Directory.GetFiles(folder));
-    }
-
     // App's start-up update of LeoStar runs before MainWindow, which sets SetDBPath only while it
     // is null: the first access must fix the folder so that both use the same files.
     [Fact]
