@@ -67,7 +67,7 @@ namespace LeoCalc
         /// </summary>
         public static double[] Bhava(double ascendant, int[] total)
         {
-            string lord = "364216435775";
+            string lord = "364214635775";
             double[] houses = new double[12];
             for (int h = 0; h < 12; h++)
             {
