@@ -27,6 +27,12 @@ public class DatabaseScriptsTests : IDisposable
         }
     }
 
+    // The program's query with its values as parameters @p1, @p2, ...
+    private static DataTable Query(string sql, string database, params object[] values)
+    {
+        return DBModule.GetDataTable(sql, values.Select((v, i) => "@p" + (i + 1)).ToArray(), values, database);
+    }
+
     [Fact]
     public void CategoryOneHasQuestionsWhoseHouseAndPlanetListsAreNumbers()
     {
@@ -48,7 +54,7 @@ public class DatabaseScriptsTests : IDisposable
     {
         DataRow selected = DBModule.GetDataTable("select * from colormaster", "LeoMaster", true).Rows.Cast<DataRow>()
             .First(r => r["SchSelected"].ToString() == "True");
-        string value = DBModule.GetDataTable("select schvalue from colormaster where schname like '" + selected["SchName"] + "'", "LeoMaster", true).Rows[0]["schvalue"].ToString();
+        string value = Query("select schvalue from colormaster where schname like @p1", "LeoMaster", selected["SchName"]).Rows[0]["schvalue"].ToString();
         string[] colours = value.Split('$');
         Assert.Equal(82, colours.Length);
         Assert.All(colours, c => Assert.Equal(3, c.Split('#').Select(p => Convert.ToByte(p)).Count()));
@@ -59,8 +65,8 @@ public class DatabaseScriptsTests : IDisposable
     {
         foreach (string language in new[] { "English", "Hindi", "Gujarati", "Tamil", "Bengali", "Oriya" })
         {
-            Assert.Equal("Standard", DBModule.GetDataTable("Select schname from fontmaster where schlang='" + language + "' and schselect>=1 order by schselect", "LeoMaster", true).Rows[0][0]);
-            string[] fonts = DBModule.GetDataTable("select schval from fontmaster where Schname='Standard' and schlang='" + language + "'", "LeoMaster", true).Rows[0][0].ToString().Split('$');
+            Assert.Equal("Standard", Query("Select schname from fontmaster where schlang=@p1 and schselect>=1 order by schselect", "LeoMaster", language).Rows[0][0]);
+            string[] fonts = Query("select schval from fontmaster where Schname='Standard' and schlang=@p1", "LeoMaster", language).Rows[0][0].ToString().Split('$');
             Assert.Equal(27, fonts.Length);
             Assert.All(fonts, f => { string[] parts = f.Split('#'); Convert.ToDouble(parts[1]); Convert.ToInt32(parts[2]); });
         }
@@ -71,13 +77,13 @@ public class DatabaseScriptsTests : IDisposable
     {
         foreach (var order in new[] { "112920", "112921", "112922", "112923" }.Zip(new[] { "web-freekundliweb", "web-freematching", "web-freenumerology", "web-freelalkitab" }, (n, p) => new { n, p }))
         {
-            string[] fields = DBModule.GetDataTable("select horostring from FreeClientOrderDetails where orderno='" + order.n + "'", "LeoStar", false)
+            string[] fields = Query("select horostring from FreeClientOrderDetails where orderno=@p1", "LeoStar", order.n)
                 .Rows[0][0].ToString().Split(new[] { "#;$" }, StringSplitOptions.None);
             Assert.Equal(36, fields.Length);
             Assert.Equal(order.p, fields[3]);
             Assert.Single(fields[17]);
             Assert.Single(fields[30]);
-            Assert.Equal(1L, DBModule.GetExecuteScalar("select count(*) from orders_api where code='" + fields[2] + "'", "payjalvano", false));
+            Assert.Single(Query("select * from orders_api where code=@p1", "payjalvano", fields[2]).Rows);
         }
         Assert.Equal("Special-Book", DBModule.GetDataTable("select * from orders_api where code='JalvaNo-Web'", "payjalvano", false).Rows[0]["printingstylename"]);
     }
@@ -87,19 +93,19 @@ public class DatabaseScriptsTests : IDisposable
     {
         foreach (string style in new[] { "Special", "Classic" })
         {
-            DataTable styles = DBModule.GetDataTable("Select * from StyleMaster where style like '" + style + "' and DisplayFlag>=0", "LeoMaster", true);
+            DataTable styles = Query("Select * from StyleMaster where style like @p1 and DisplayFlag>=0", "LeoMaster", style);
             Assert.Equal(new[] { "Bengali", "Loshu", "North", "Oriya", "Shannadi", "South", "SriLankan", "Sudarshan", "Triptaki", "Western" },
                 styles.Rows.Cast<DataRow>().Select(r => r["DesignName"].ToString()).OrderBy(n => n).ToArray());
             foreach (DataRow row in styles.Rows)
             {
-                DataTable design = DBModule.GetDataTable("Select * from ChartDesign where chartStyle like '" + row["Chart"] + "' and DesignName like '" + row["DesignName"] + "' order by ObjectSeq", "ChartMaster", false);
+                DataTable design = Query("Select * from ChartDesign where chartStyle like @p1 and DesignName like @p2 order by ObjectSeq", "ChartMaster", row["Chart"], row["DesignName"]);
                 Assert.Equal(0L, design.Rows[0]["ObjectSeq"]);
-                Assert.NotEmpty(DBModule.GetDataTable("Select * from ChartPopMaster where PopulationName like '" + design.Rows[0]["PopulationName"] + "' and LanguageCode=0 order by PopulationNo", "ChartMaster", false).Rows);
+                Assert.NotEmpty(Query("Select * from ChartPopMaster where PopulationName like @p1 and LanguageCode=0 order by PopulationNo", "ChartMaster", design.Rows[0]["PopulationName"]).Rows);
                 string border = (row["BorderType"].ToString() == "Circle" ? "Circle-" : "") + row["BorderName"].ToString().Replace(".png", "");
-                Assert.NotEmpty(DBModule.GetDataTable("Select * from BorderDesign where BorderName like '" + border + "'", "ChartMaster", false).Rows);
+                Assert.NotEmpty(Query("Select * from BorderDesign where BorderName like @p1", "ChartMaster", border).Rows);
                 if (!row["BorderName"].ToString().EndsWith(".png"))
                 {
-                    Assert.NotEmpty(DBModule.GetDataTable("Select * from FrameDesign where DesignName like '" + border + "' order by ObjectSeq", "ChartMaster", false).Rows);
+                    Assert.NotEmpty(Query("Select * from FrameDesign where DesignName like @p1 order by ObjectSeq", "ChartMaster", border).Rows);
                 }
             }
         }
