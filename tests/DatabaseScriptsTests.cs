@@ -113,4 +113,21 @@ public class DatabaseScriptsTests : IDisposable
         // The renderers read one row per slot, so a layout for n slots must hold n rows.
         Assert.Equal(0L, DBModule.GetExecuteScalar("select count(*) from (select count(*) n, Population from ChartPopMaster group by PopulationName, HouseNo, Population) where n<>Population", "ChartMaster", false));
     }
+
+    // The texts LeoChart places from the shipped layouts, sized as its renderers size them.
+    [Fact]
+    public void EveryLayoutTextHasAReadableSizeWithEveryFontScheme()
+    {
+        // LeoChart: (row FontSize + ChartSetInfo.Font10Size - AppState.ChartSizeValue) x scale,
+        // with AppState.ChartSizeValue 16 and Font10 the tenth font of the scheme.
+        const int ChartSizeValue = 16;
+        long smallest = Convert.ToInt64(DBModule.GetExecuteScalar("select min(FontSize) from ChartPopMaster", "ChartMaster", false));
+        DataTable schemes = DBModule.GetDataTable("select SchVal from fontmaster", "LeoMaster", true);
+        foreach (DataRow row in schemes.Rows)
+        {
+            double font10 = Convert.ToDouble(row["SchVal"].ToString().Split('$')[9].Split('#')[1]);
+            Assert.True(smallest + font10 - ChartSizeValue >= 6, "text of " + (smallest + font10 - ChartSizeValue) + " points");
+        }
+        Assert.NotEmpty(schemes.Rows.Cast<DataRow>());
+    }
 }
