@@ -1640,10 +1640,11 @@ internal sealed class AppState
 
             Country SpecCountry = new Country(15026574);
 
-            // An empty field 17 gets a fixed default. Field 30, its counterpart in the second
-            // record, gets no default.
+            // An empty field 17 (the first person's time-correction letter) gets standard time,
+            // "S", as in the placeholder records. Field 30, its counterpart in the second record,
+            // gets no default.
             if (SplitStringArr[17] == "")
-                SplitStringArr[17] = "82:30E";
+                SplitStringArr[17] = "S";
 
             //converting to string
             string MaleString = SplitStringArr[6].ToString().Replace(',', ' ') + "," + SplitStringArr[7].ToString().Replace(',', ' ') + "," + SplitStringArr[8].ToString().Replace(',', ' ') + "," + SplitStringArr[9].ToString().Replace(',', ' ') + "," + SplitStringArr[13].ToString().Replace(',', ' ') + "," + SplitStringArr[11].ToString().Replace(',', ' ') + "," + SplitStringArr[12].ToString().Replace(',', ' ') + "," + SpecCountry.CountryCode[SpecCountry.GetCountryIndexOnCountryName(SplitStringArr[10])].ToString() + "," + SplitStringArr[14].ToString().Replace(',', ' ').ToUpper() + "," + SplitStringArr[15].ToString().Replace(',', ' ').ToUpper() + "," + SplitStringArr[16].ToString().Replace(',', ' ').ToUpper() + "," + SplitStringArr[17].ToString().Replace(',', ' ').ToUpper();

@@ -879,7 +879,8 @@ namespace SolvoTix
 			lChart.SetXMax(rec_count);
 			lChart.SetYMin(0);
 			lChart.SetYMax(100);
-			// The X step is 5 here, unlike the other charts, which step by 1.
+			// The axes step by 5, so the age labels come every five years. The step goes back to 1
+			// before the bars are drawn, so each bar is one slot wide at its own age.
 			lChart.SetXStep(5);
 			lChart.SetYStep(10);
 			CaptionText.Text = AppState.ExpandLocalizedSections(rm.GetString("LongevityStrNm"), ref rm)[1];
@@ -897,6 +898,7 @@ namespace SolvoTix
 			SubtitleText.Visibility = Visibility.Visible;
 			CaptionText.Visibility = Visibility.Visible;
 			lChart.RenderScaledRotatedAxes(TitleText, CaptionText, SubtitleText, gLabelX2, mFontSize, sfdbsize.Font8Family, sfdbsize.Font25Family, mLabelFontSize, mXScale);
+			lChart.SetXStep(1);
 			lBarRenderer.GetSeries().Clear();
 			objSerie = new SeriesStyle();
 			objSerie.SetStrokeBrush(MainBrush);
