@@ -1342,17 +1342,18 @@ public sealed partial class ChartRenderer : ChartBase2
         {
             // The length test counts the sign and the separator. So -1.25 (five characters) is
             // left alone, while -1.125 becomes -1.1.
+            double xLabel = xx;
             if (xx.ToString().Length > 5)
             {
                 tempstr = string.Format("{0:0.0}", xx);
-                xx = Convert.ToDouble(tempstr);
+                xLabel = Convert.ToDouble(tempstr);
             }
-            p = this.TransDlgPos(new Point(xx, y2));
+            p = this.TransDlgPos(new Point(xLabel, y2));
             textBlock = new TextBlock();
             textBlock.FontFamily = fontFamilyY;
             textBlock.FontSize = fontSize;
             textBlock.Foreground = this.tickBrush;
-            textBlock.Text = xx.ToString();
+            textBlock.Text = xLabel.ToString();
             textBlock.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
             size = textBlock.DesiredSize;
             // These labels go on the draw canvas itself, so p needs no leftOffset. Each label's
@@ -1365,16 +1366,17 @@ public sealed partial class ChartRenderer : ChartBase2
         tempstr = "";
         for (double yy = this.GetMinY(); yy <= this.GetMaxY(); yy = yy + GetYStep())
         {
+            double yLabel = yy;
             if (yy.ToString().Length > 5)
             {
                 tempstr = string.Format("{0:0.0}", yy);
-                // Same write-back as for X: a shortened Y value becomes the base for all later
-                // ticks on this axis.
-                yy = Convert.ToDouble(tempstr);
+                // Same shortening as for X: only the label value is rounded, and the loop keeps
+                // its own value.
+                yLabel = Convert.ToDouble(tempstr);
             }
-            p = this.TransDlgPos(new Point(x2, yy));
+            p = this.TransDlgPos(new Point(x2, yLabel));
             textBlock = new TextBlock();
-            textBlock.Text = yy.ToString();
+            textBlock.Text = yLabel.ToString();
             textBlock.FontFamily = fontFamilyY;
             textBlock.FontSize = fontSize;
             textBlock.Foreground = this.labelBrush;
