@@ -74,7 +74,7 @@ public partial class ChartSeries
 
     /// <summary>
     /// Copies the brush, the thickness and the dash pattern onto the polyline. A dash array already
-    /// on the polyline is not cleared when the style switches back to solid.
+    /// on the polyline is cleared when the style switches back to solid.
     /// </summary>
     public void ApplyStyle()
     {
@@ -112,6 +112,7 @@ public partial class ChartSeries
                 this.GetPolyline().Stroke = global::System.Windows.Media.Brushes.Transparent;
                 return;
             default:
+                this.GetPolyline().StrokeDashArray = new global::System.Windows.Media.DoubleCollection();
                 return;
         }
     }
