@@ -79,9 +79,8 @@ internal sealed class GridResizer
                 else
                 {
                     // At the far edge with column 0 and no neighbour before it, the index
-                    // currentColumn - span would be negative; callers must not reach this with a
-                    // single-column grid.
-                    if (grid.ColumnDefinitions[currentColumn].ActualWidth - 1.0 > 0.0)
+                    // currentColumn - span would be negative, so the resize is skipped.
+                    if (currentColumn - span >= 0 && grid.ColumnDefinitions[currentColumn].ActualWidth - 1.0 > 0.0)
                     {
                         grid.ColumnDefinitions[currentColumn].Width = new GridLength(Math.Abs(grid.ColumnDefinitions[currentColumn].ActualWidth - 1.0), GridUnitType.Pixel);
                         grid.ColumnDefinitions[currentColumn - span].Width = new GridLength(grid.ColumnDefinitions[currentColumn - span].ActualWidth + 1.0, GridUnitType.Pixel);
@@ -107,7 +106,7 @@ internal sealed class GridResizer
                 }
                 else
                 {
-                    if (grid.ColumnDefinitions[currentColumn - span].ActualWidth - 1.0 > 0.0)
+                    if (currentColumn - span >= 0 && grid.ColumnDefinitions[currentColumn - span].ActualWidth - 1.0 > 0.0)
                     {
                         grid.ColumnDefinitions[currentColumn].Width = new GridLength(grid.ColumnDefinitions[currentColumn].ActualWidth + 1.0, GridUnitType.Pixel);
                         grid.ColumnDefinitions[currentColumn - span].Width = new GridLength(Math.Abs(grid.ColumnDefinitions[currentColumn - span].ActualWidth - 1.0), GridUnitType.Pixel);
@@ -138,7 +137,7 @@ internal sealed class GridResizer
                 {
                     // When the span covers every row there is no neighbour to trade with, so the
                     // resize is skipped.
-                    if (rowSpan != lastRow && grid.RowDefinitions[currentRow].ActualHeight - 1.0 > 0.0)
+                    if (rowSpan != lastRow && currentRow - span >= 0 && grid.RowDefinitions[currentRow].ActualHeight - 1.0 > 0.0)
                     {
                         grid.RowDefinitions[currentRow].Height = new GridLength(Math.Abs(grid.RowDefinitions[currentRow].ActualHeight - 1.0), GridUnitType.Pixel);
                         grid.RowDefinitions[currentRow - span].Height = new GridLength(grid.RowDefinitions[currentRow - span].ActualHeight + 1.0, GridUnitType.Pixel);
@@ -167,7 +166,7 @@ internal sealed class GridResizer
                 }
                 else
                 {
-                    if (rowSpan != lastRow && grid.RowDefinitions[currentRow - span].ActualHeight - 1.0 > 0.0)
+                    if (rowSpan != lastRow && currentRow - span >= 0 && grid.RowDefinitions[currentRow - span].ActualHeight - 1.0 > 0.0)
                     {
                         grid.RowDefinitions[currentRow].Height = new GridLength(grid.RowDefinitions[currentRow].ActualHeight + 1.0, GridUnitType.Pixel);
                         grid.RowDefinitions[currentRow - span].Height = new GridLength(Math.Abs(grid.RowDefinitions[currentRow - span].ActualHeight - 1.0), GridUnitType.Pixel);
