@@ -15,9 +15,9 @@ public sealed class ObjectTableMapper<T0>
     }
 
     /// <summary>
-    /// Ordinals are cached by member name across calls. A name that is already cached is skipped,
-    /// even if this table has no such column. An existing column with the same name is reused and
-    /// its type is kept.
+    /// Ordinals are cached by member name until the next ToDataTable call clears them. A name
+    /// that is already cached is skipped. An existing column with the same name is reused and its
+    /// type is kept.
     /// </summary>
     public global::System.Data.DataTable AddColumns(global::System.Data.DataTable dataSet, global::System.Type objType)
     {
@@ -57,6 +57,7 @@ public sealed class ObjectTableMapper<T0>
         {
             dataSet = new global::System.Data.DataTable(typeof(T0).Name);
         }
+        this.columnOrdinals.Clear();
         dataSet = this.AddColumns(dataSet, typeof(T0));
         // BeginLoadData suspends notifications and constraints until EndLoadData. If a row throws
         // inside the loop, the table is left in load mode.
