@@ -315,7 +315,10 @@ namespace SolvoTix
             ChartCanvas.Children.Add(chartPanel);
             // The population details receive the same scale factors and the same target area, so
             // they line up with the shapes drawn above.
-            DrawChart(scaleX, scaleY, AppState.ChartDesignTableAlt.Rows[0]["PopulationName"].ToString(), left, top, width, height, chartValue);
+            if (AppState.ChartDesignTableAlt.Rows.Count > 0)
+            {
+                DrawChart(scaleX, scaleY, AppState.ChartDesignTableAlt.Rows[0]["PopulationName"].ToString(), left, top, width, height, chartValue);
+            }
 
         }
     }
