@@ -593,8 +593,6 @@ namespace SolvoTix
                 plotValues[i - 1] = intValues[i];
             }
 
-            plotValues = doubleValues;
-
             barCount = (byte)categoryLabels.Length;
             Plot_BarGraph_ShadBala();
         }

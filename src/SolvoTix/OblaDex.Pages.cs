@@ -133,7 +133,6 @@ namespace SolvoTix
                     shad.SetIntValues(bala[0]);
                     shad.SetSecondIntValues(bala[1]);
                     shad.SetThirdIntValues(bala[2]);
-                    shad.SetDoubleValues(Array.ConvertAll(bala[2], v => (double)v));
                     shad.LoadShadBalGraph();
                     LeoBarGraph bhava = BarGraph(start);
                     bhava.SetBhavaValues(LeoCalc.ReportValues.Bhava(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[0], bala[2]));
