@@ -1014,7 +1014,7 @@ namespace SolvoTix
 				{
 					objSerie.SetStrokeBrush(AccentBrush);
 					objSerie.SetFillBrush(AccentBrush);
-					objSerie.GetPolyline().Points.Add(new Point(i + 0.5, gGraph[i]));
+					objSerie.GetPolyline().Points.Add(new Point(i + 0.5, mAshtakootScores[i]));
 				}
 				lBarRenderer.GetSeries().Add(objSerie);
 				lBarRenderer.RenderSteps(lChart);
@@ -1228,7 +1228,6 @@ namespace SolvoTix
 			{
 				mPlotValues[i - 1] = mPlanetScores[i];
 			}
-			mPlotValues = mBaseData;
 			rec_count = (byte)gLabelX2.Length;
 			DrawPlanetScoreGraph();
 		}
