@@ -301,15 +301,16 @@ namespace SolvoTix
                     // Looks for layout rows for this house and label count. If none exist, it
                     // tries counts one higher each time, up to 14 extra. If all fail, rows stays
                     // empty and the labels keep position 0,0.
+                    int lookupAttempt = 0;
                     while (true)
                     {
-                        rows = AppState.ChalitPopulationTable.Select("HouseNo=" + HouseNumber + " and Population=" + (BaseCount + EntryIndex) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
+                        rows = AppState.ChalitPopulationTable.Select("HouseNo=" + HouseNumber + " and Population=" + (BaseCount + lookupAttempt) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
                         if (rows.Length != 0)
                         {
                             break;
                         }
-                        EntryIndex = EntryIndex + 1;
-                        if (EntryIndex >= 15)
+                        lookupAttempt = lookupAttempt + 1;
+                        if (lookupAttempt >= 15)
                         {
                             break;
                         }
@@ -386,9 +387,9 @@ namespace SolvoTix
                                     #endregion
                                 }
                             }
-                            // In this method EntryIndex is never reset after the ordering step, so
-                            // every label of a house writes to the same FirstLabelPositions slot,
-                            // and the last label drawn wins.
+                            // EntryIndex stays 0 after the ordering step, so every label of a
+                            // house writes to FirstLabelPositions slot 0, and the last label drawn
+                            // wins.
                             FirstLabelPositions[EntryIndex, 0] = left;
                             FirstLabelPositions[EntryIndex, 1] = top;
                             nameBlock = new TextBlock();
@@ -422,10 +423,9 @@ namespace SolvoTix
                             grid.Children.Add(nameBlock);
                             outerPanel = new StackPanel();
                             outerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                            // Width is applied only when it is nonzero and not NaN. Reading Width
-                            // here is outside the rows.Length check, so an empty row set reaches
-                            // rows[RetryCount] at this point.
-                            if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0)
+                            // Width is applied only when it is nonzero and not NaN, and only when
+                            // a layout row was found.
+                            if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0)
                             {
                                 #region 내포문 지역변수
                                 double nan = double.NaN;
@@ -436,7 +436,7 @@ namespace SolvoTix
                                 }
                             }
                             innerPanel = new StackPanel();
-                            this.SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
+                            if (rows.Length > 0) this.SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
                             innerPanel.Children.Add(grid);
                             outerPanel.Children.Add(innerPanel);
                             ChartCanvas.Children.Add(outerPanel);
@@ -506,7 +506,7 @@ namespace SolvoTix
                             grid.Children.Add(degreeBlock);
                             signOuterPanel = new StackPanel();
                             signOuterPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                            if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0)
+                            if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0)
                             {
                                 #region 내포문 지역변수
                                 double nan = double.NaN;
@@ -517,7 +517,7 @@ namespace SolvoTix
                                 }
                             }
                             signInnerPanel = new StackPanel();
-                            this.SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref signInnerPanel);
+                            if (rows.Length > 0) this.SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref signInnerPanel);
                             signInnerPanel.Children.Add(grid);
                             signOuterPanel.Children.Add(signInnerPanel);
                             ChartCanvas.Children.Add(signOuterPanel);
@@ -678,7 +678,7 @@ namespace SolvoTix
                         grid.Children.Add(nameBlock);
                         outerPanel = new StackPanel();
                         outerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                        if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0)
+                        if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0)
                         {
                             #region 내포문 지역변수
                             double nan = double.NaN;
@@ -689,7 +689,7 @@ namespace SolvoTix
                             }
                         }
                         innerPanel = new StackPanel();
-                        this.SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
+                        if (rows.Length > 0) this.SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
                         innerPanel.Children.Add(grid);
                         outerPanel.Children.Add(innerPanel);
                         ChartCanvas.Children.Add(outerPanel);
