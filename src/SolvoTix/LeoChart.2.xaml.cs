@@ -44,6 +44,7 @@ namespace SolvoTix
                 // lines do not thicken more in the stretched direction. The canvas is cleared only
                 // after the base size has been read, so an empty table keeps the previous drawing.
                 scale = scaleX <= scaleY ? scaleX : scaleY; ChartCanvas.Children.Clear();
+                if (ChartCanvas.Background is ImageBrush) { ChartCanvas.Background = null; }
                 double x1 = 0d, x2 = 0d, y1 = 0d, y2 = 0d, width = 0d, height = 0d;
                 for (int i = 0; i < AppState.ChartDesignTable.Rows.Count; i++)
                 {
