@@ -370,9 +370,9 @@ namespace SolvoTix
                         {
                             kPlus++;
                             // A "+" label looks in the next house's alternate layout: HouseNo is
-                            // FloorModulo(HouseIndex + 2, 12) + 12. For HouseIndex 0 that gives
-                            // 14, and for HouseIndex 10 it wraps to 12.
-                            k1 = Convert.ToInt32(AngleTimeUtils.FloorModulo(HouseIndex + 1 + 1, 12) + 12);
+                            // FloorModulo(HouseIndex + 1, 12) + 13. For HouseIndex 0 that gives
+                            // 14, for HouseIndex 10 it gives 24, and for HouseIndex 11 it wraps to 13.
+                            k1 = Convert.ToInt32(AngleTimeUtils.FloorModulo(HouseIndex + 1, 12) + 13);
 
                             // Same search as for the house number, but in the "+" layout range.
                             // RetryCount ends as the number of extra sizes tried.
