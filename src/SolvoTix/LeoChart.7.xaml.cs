@@ -185,7 +185,7 @@ namespace SolvoTix
 				this.EntryIndex = 1;
 				while (this.EntryIndex <= this.EntryCount)
 				{
-					if (this.HouseCodes[this.EntryIndex] == this.CurrentHouse)
+					if (this.HouseCodes[this.EntryIndex] == this.currentSign)
 					{
 						// RetryCount restarts for every body, so each body's search starts again
 						// from BaseCount.
