@@ -180,15 +180,15 @@ namespace SolvoTix {
         public string GetChartTag() { return ChartSchemeName; }
 
         /// <summary>
-        /// Copies pixels one at a time into a new System.Drawing bitmap of the image's WPF width
+        /// Copies pixels one at a time into a new System.Drawing bitmap of the image's pixel width
         /// and height. This copy runs in O(width × height) time.
         /// </summary>
         private BitmapSource ConvertImageToSource(BitmapImage image) {
             System.Drawing.Color color;
             System.Drawing.Bitmap bImg = Extensions2.ToBitmap(image);
-            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap((int)image.Width, (int)image.Height);
-            for (int iW = 0; iW < (int)image.Width; iW++) {
-                for (int iH = 0; iH < (int)image.Height; iH++) {
+            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(image.PixelWidth, image.PixelHeight);
+            for (int iW = 0; iW < image.PixelWidth; iW++) {
+                for (int iH = 0; iH < image.PixelHeight; iH++) {
                     color = bImg.GetPixel(iW, iH);
                     bmp.SetPixel(iW, iH, color);
                 }
