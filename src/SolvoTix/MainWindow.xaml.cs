@@ -359,9 +359,11 @@ namespace SolvoTix
 
             //Question Number
             DataRow[] _Row = questionTable.Select("sno_cat=" + CategoryNumber + " and Sno_Ques=" + _IntQuestionNo);
-            // This split uses a literal "," where LoadChartData uses the localized comma. A row
-            // whose list is separated another way comes back as one token.
-            string[] _Split = _Row[0]["House"].ToString().Trim().Split(new string[] { "," }, StringSplitOptions.None);
+            // This split uses the same localized comma as LoadChartData. A row whose list is
+            // separated another way comes back as one token.
+            ResourceManager _APIInfo = AppState.GetResourceManagerByLanguage(GetLanguageName(_bytLanguageNo));
+            string _StrComma = AppState.ExpandLocalizedSections(_APIInfo.GetString("Comma"), ref _APIInfo)[0];
+            string[] _Split = _Row[0]["House"].ToString().Trim().Split(new string[] { _StrComma }, StringSplitOptions.None);
             string[] _Chars = new[] { "_", "!", "Z", "#", "$", "5", "&", "*", "(", ")", "!_", "!!", "!Z" };
             HouseIndexes = new byte[_Split.Length];
             try
