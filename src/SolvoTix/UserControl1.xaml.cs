@@ -205,13 +205,17 @@ namespace SolvoTix
         /// </summary>
         public void RefreshDashaLight()
         {
-            // Unlike RefreshDashaFull, calcMode 2 is not handled here and falls to the last
-            // overload, so dateType is ignored for the print table.
+            // As in RefreshDashaFull, calcMode 2 passes dateType, and any value outside 0..2
+            // falls to the last overload.
             if (this.displayMode == 0)
             {
                 if (this.calcMode == 1)
                 {
                     this.dashaCalculator.CallDashaCalc(this.calcMode, this.subMode, this.viewMode, this.dashaKind, ref this.dashaValues, ref this.dashaCount);
+                }
+                else if (this.calcMode == 2)
+                {
+                    this.dashaCalculator.CallDashaCalc(this.dateType, this.calcMode, this.subMode, this.viewMode, this.dashaKind, ref this.dashaValues, ref this.dashaCount);
                 }
                 else if (this.calcMode == 0)
                 {
