@@ -206,9 +206,9 @@ namespace SolvoTix
 						if (relation == "+")
 						{
 							plusCount++;
-							// '+' bodies use layout houses 12–23: FloorModulo(HouseIndex + 2, 12)
-							// + 12. House index 0 gives 14, and index 10 gives 12.
-							targetHouse = Convert.ToInt32(AngleTimeUtils.FloorModulo(this.HouseIndex + 1 + 1, 12.0d) + 12.0d);
+							// '+' bodies use the next house's layout in 13–24: FloorModulo(HouseIndex
+							// + 1, 12) + 13. House index 0 gives 14, index 10 gives 24 and index 11 gives 13.
+							targetHouse = Convert.ToInt32(AngleTimeUtils.FloorModulo(this.HouseIndex + 1, 12.0d) + 13.0d);
 							do
 							{
 								rows = AppState.ChalitPopulationTableFallback.Select("HouseNo=" + targetHouse + " and Population=" + (this.BaseCount + this.RetryCount), "PopulationNo ASC");
