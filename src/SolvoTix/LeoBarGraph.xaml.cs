@@ -106,7 +106,7 @@ namespace SolvoTix
         /// <summary>
         /// Draws the matching chart. chartType 1 draws bars from ashtakootValues, then adds a
         /// second series whose height at position n is n. chartType 2 draws
-        /// barValues through the other renderer. The y-axis runs from 0 to 8.
+        /// ashtakootValues through the other renderer. The y-axis runs from 0 to 8.
         /// </summary>
         private void Plot_BarGraph_Ashtakoot()
         {
@@ -175,7 +175,7 @@ namespace SolvoTix
                 for (int i = 0; i < barCount; i++)
                 {
                     series.SetFillBrush(HighlightBrush);
-                    series.GetPolyline().Points.Add(new Point(i + 0.5, barValues[i]));
+                    series.GetPolyline().Points.Add(new Point(i + 0.5, ashtakootValues[i]));
                 }
                 barRenderer.GetSeries().Add(series);
                 barRenderer.RenderSteps(chart);
