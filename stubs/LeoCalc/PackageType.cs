@@ -3,7 +3,7 @@ namespace LeoCalc
 {
     public class PackageType
     {
-        // LeoChart.10 tests Astro where its twin LeoChart.cs tests gPackageType == 3.
+        // LeoChart.KpHouseLabels.cs tests Astro where its twin LeoChart.PlanetLabels.cs tests gPackageType == 3.
         public const byte Astro = 3;
     }
 }

@@ -9,7 +9,7 @@ using System.Windows.Threading;
 namespace SolvoTix
 {
     /// <summary>
-    /// BrarevelChart.xaml 的交互逻辑
+    /// LeoChart.xaml 的交互逻辑
     /// </summary>
     public sealed partial class LeoChart : UserControl
     {
