@@ -1102,7 +1102,7 @@ internal sealed class AppState
                     AstrologerFontScheme = LeoPalmAODataTable.Rows[i]["Set1"].ToString();
                     break;
                 case 49:
-                    SolvoTix.OblaDex.ksy = Convert.ToBoolean(Convert.ToByte(LeoPalmAODataTable.Rows[i]["Set0"]));
+                    SolvoTix.OblaDex.CenterPageNumbers = Convert.ToBoolean(Convert.ToByte(LeoPalmAODataTable.Rows[i]["Set0"]));
                     break;
                 case 51:
                     PrintFontScheme = LeoPalmAODataTable.Rows[i]["Set1"].ToString();
@@ -1438,8 +1438,8 @@ internal sealed class AppState
             else if (i == 49)
             {
                 SParamVal[0] = "PageNoCenterFlag";
-                SParamVal[1] = (SolvoTix.OblaDex.ksy == true ? "1" : "0");
-                SParamVal[2] = (SolvoTix.OblaDex.ksy == true ? "1" : "0");
+                SParamVal[1] = (SolvoTix.OblaDex.CenterPageNumbers == true ? "1" : "0");
+                SParamVal[2] = (SolvoTix.OblaDex.CenterPageNumbers == true ? "1" : "0");
                 LeoCalc.DBModule.GetExecuteNonQuery(UpdateString, SParamName, SParamVal, "LeoMaster", true);
             }
             else if (i == 51)
@@ -1673,17 +1673,17 @@ internal sealed class AppState
                 WebProductName = "Web-FreeKundliWeb";
 
             //Prediction Flag
-            SolvoTix.OblaDex.kpx = 1;
+            SolvoTix.OblaDex.PredictionFlag = 1;
 
             try
             {
                 if (SplitStringArr[32] == null || SplitStringArr[32].Length == 0)
                 {
-                    SolvoTix.OblaDex.kpx = 1;
+                    SolvoTix.OblaDex.PredictionFlag = 1;
                 }
                 else
                 {
-                    SolvoTix.OblaDex.kpx = Convert.ToByte(SplitStringArr[32]);
+                    SolvoTix.OblaDex.PredictionFlag = Convert.ToByte(SplitStringArr[32]);
                 }
             }
             catch (Exception)
@@ -1781,7 +1781,7 @@ internal sealed class AppState
             WebSourceName = "JalvaNo-Web";
 
             //Prediction Flag
-            SolvoTix.OblaDex.kpx = 1;
+            SolvoTix.OblaDex.PredictionFlag = 1;
 
             ResultVersionCode = 1;
 
@@ -1887,7 +1887,7 @@ internal sealed class AppState
             // for print  user type i.e all users
             if (i == 9)
             {
-                SolvoTix.OblaDex.kpz = Convert.ToByte(SParingCalcFlag);
+                SolvoTix.OblaDex.PrintUserType = Convert.ToByte(SParingCalcFlag);
             }
         }
 
@@ -1949,13 +1949,13 @@ internal sealed class AppState
             }
         }
 
-        SolvoTix.OblaDex.kqc = Flag;
-        SolvoTix.OblaDex.kqb = PIndex;
+        SolvoTix.OblaDex.AshtakvargaFlag = Flag;
+        SolvoTix.OblaDex.AshtakvargaPaddhatiType = PIndex;
 
         // GlobalFunction receives the same values as the OblaDex fields, so the two copies stay
         // equal.
-        LeoCalc.GlobalFunction.OptAshtakVarga = SolvoTix.OblaDex.kqc;
-        LeoCalc.GlobalFunction.OptAstPaddhatiType = SolvoTix.OblaDex.kqb;
+        LeoCalc.GlobalFunction.OptAshtakVarga = SolvoTix.OblaDex.AshtakvargaFlag;
+        LeoCalc.GlobalFunction.OptAstPaddhatiType = SolvoTix.OblaDex.AshtakvargaPaddhatiType;
 
     }
 

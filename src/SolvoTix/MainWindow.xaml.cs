@@ -127,15 +127,15 @@ namespace SolvoTix
             //Making child object on grid and Addchild to Grid 
             printReport = new OblaDex();
             printReport.Name = "lPrint";
-            // kxv is detached from its parent before its document is replaced and shown. A visual
-            // can have only one parent.
-            printReport.kxo.Children.Remove(printReport.kxv);
+            // Viewer is detached from its parent before its document is replaced and shown. A
+            // visual can have only one parent.
+            printReport.ContentGrid.Children.Remove(printReport.Viewer);
 
-            printReport.kxw = new FixedDocument();
+            printReport.Document = new FixedDocument();
 
-            printReport.mln(languageCode);
-            printReport.mlo(AppState.ResultVersionCode);
-            printReport.kxv.Document = printReport.kxw;
+            printReport.SetLanguage(languageCode);
+            printReport.SetResultVersion(AppState.ResultVersionCode);
+            printReport.Viewer.Document = printReport.Document;
             printReport.kyc.Visibility = System.Windows.Visibility.Visible;
 
             Grid.SetColumn(printReport, 1);
@@ -165,13 +165,13 @@ namespace SolvoTix
 
             _StrQry = "update fontmaster set schselect=2 where schName='" + SqlText(_DTFontSchma.Rows[0]["FontScheme"].ToString()) + "' and schlangcode=" + languageCode;
             DBModule.GetExecuteNonQuery(_StrQry, "LeoMaster", false);
-            printReport.mlq(_DTFontSchma.Rows[0]["Paper"].ToString());
-            printReport.mmj(_DTFontSchma.Rows[0]["ColorScheme"].ToString());
-            printReport.mml(_DTFontSchma.Rows[0]["FontScheme"].ToString());
-            printReport.mmp(_DTFontSchma.Rows[0]["Border"].ToString());
-            printReport.mmq(_DTFontSchma.Rows[0]["AstrologerName"].ToString());
+            printReport.SetPaperSize(_DTFontSchma.Rows[0]["Paper"].ToString());
+            printReport.SetColorScheme(_DTFontSchma.Rows[0]["ColorScheme"].ToString());
+            printReport.SetFontScheme(_DTFontSchma.Rows[0]["FontScheme"].ToString());
+            printReport.SetBorder(_DTFontSchma.Rows[0]["Border"].ToString());
+            printReport.SetAstrologerName(_DTFontSchma.Rows[0]["AstrologerName"].ToString());
             AppState.SetPrintingStyleName(_DTFontSchma.Rows[0]["printingstylename"].ToString());
-            printReport.lqx((Int16)DateTime.Now.Year);
+            printReport.SetYear((Int16)DateTime.Now.Year);
             printReport.kvy = 0;
 
             
@@ -182,23 +182,23 @@ namespace SolvoTix
                 LoadChartData();
             }
             LoadQuestion(languageCode, QuestionNumber);
-            printReport.mls(CategoryNumber);
-            printReport.mlt(QuestionNumber);
-            printReport.mlu(QuestionText);
-            printReport.mlv(PlanetIndexes);
-            printReport.mlw(HouseIndexes);
-            printReport.mlp(AppState.WebProductName);
+            printReport.SetCategoryNumber(CategoryNumber);
+            printReport.SetQuestionNumber(QuestionNumber);
+            printReport.SetQuestionText(QuestionText);
+            printReport.SetPlanetIndexes(PlanetIndexes);
+            printReport.SetHouseIndexes(HouseIndexes);
+            printReport.BuildPages(AppState.WebProductName);
             // The pages are copied into the fixed document only after every setter above has run.
-            // Each mlX call may affect which pages kre holds.
-            for (int i = 0; i < printReport.kre.Count; i++)
+            // Each setter call may affect which pages Pages holds.
+            for (int i = 0; i < printReport.Pages.Count; i++)
             {
                 PageContent _pageCnt = new PageContent();
-                _pageCnt.Child = printReport.kre[i];
-                printReport.kxw.Pages.Add(_pageCnt);
+                _pageCnt.Child = printReport.Pages[i];
+                printReport.Document.Pages.Add(_pageCnt);
             }
 
 
-            printReport.mnc();
+            printReport.WriteXps();
         }
 
         public void LoadChartData()

@@ -19,7 +19,7 @@ namespace SolvoTix
     /// </summary>
     public partial class OblaDex
     {
-        public void mln(byte languageCode)
+        public void SetLanguage(byte languageCode)
         {
             language = languageCode;
             rm = AppState.GetResourceManagerByCode(languageCode);
@@ -28,7 +28,7 @@ namespace SolvoTix
         /// <summary>
         /// The order's colour scheme becomes the print set that every control reads in print mode.
         /// </summary>
-        public void mmj(string colorScheme)
+        public void SetColorScheme(string colorScheme)
         {
             this.colorScheme = colorScheme;
             AppState.ChartFontSetPrint = AppState.BuildChartColorSet(colorScheme);
@@ -36,10 +36,10 @@ namespace SolvoTix
 
         /// <summary>
         /// BuildChartFontSet fills the fonts of ChartFontSetDisplay and returns it. It is pointed at
-        /// the print set for this one call, so the print colours from mmj keep the order's fonts,
-        /// and the display set is put back afterwards.
+        /// the print set for this one call, so the print colours from SetColorScheme keep the
+        /// order's fonts, and the display set is put back afterwards.
         /// </summary>
-        public void mml(string fontScheme)
+        public void SetFontScheme(string fontScheme)
         {
             this.fontScheme = fontScheme;
             ThemeStyles display = AppState.ChartFontSetDisplay;
@@ -51,14 +51,14 @@ namespace SolvoTix
         }
 
         /// <summary>
-        /// Builds the report's pages into kre: the first page with the people and the question
+        /// Builds the report's pages into Pages: the first page with the people and the question
         /// beside a chart, then the pages of the product. AppState stores known product names
         /// lower-cased and its fallback as "Web-FreeKundliWeb", so the name is compared
         /// lower-cased; any other name gives the kundli pages.
         /// </summary>
-        public void mlp(string productName)
+        public void BuildPages(string productName)
         {
-            kre.Clear();
+            Pages.Clear();
             string product = (productName ?? "").ToLowerInvariant();
             double width = pageSize.Width - 2 * PageMargin;
             bool matching = product == "web-freematching";
@@ -141,17 +141,17 @@ namespace SolvoTix
                     break;
             }
 
-            for (int i = 0; i < kre.Count; i++)
+            for (int i = 0; i < Pages.Count; i++)
             {
-                Finish(kre[i], i + 1);
+                Finish(Pages[i], i + 1);
             }
         }
 
         /// <summary>
-        /// Writes kxw to Reports\&lt;order number&gt;.xps under the install directory. It runs
+        /// Writes Document to Reports\&lt;order number&gt;.xps under the install directory. It runs
         /// synchronously, because the process exits as soon as BuildPrintView returns.
         /// </summary>
-        public void mnc()
+        public void WriteXps()
         {
             string folder = System.IO.Path.Combine(AppState.InstallDirectory, "Reports");
             Directory.CreateDirectory(folder);
@@ -159,7 +159,7 @@ namespace SolvoTix
             File.Delete(file);
             using (XpsDocument xps = new XpsDocument(file, FileAccess.ReadWrite))
             {
-                XpsDocument.CreateXpsDocumentWriter(xps).Write(kxw);
+                XpsDocument.CreateXpsDocumentWriter(xps).Write(Document);
             }
         }
 
@@ -245,7 +245,7 @@ namespace SolvoTix
                 body.Children.Add(item);
             }
             Put(page, body, PageMargin, PageMargin);
-            kre.Add(page);
+            Pages.Add(page);
         }
 
         private static void Put(FixedPage page, UIElement element, double left, double top)
@@ -278,7 +278,7 @@ namespace SolvoTix
             Put(page, Text(astrologer, false), PageMargin, bottom);
             TextBlock pageNumber = Text(number.ToString(), false);
             pageNumber.Width = pageSize.Width - 2 * PageMargin;
-            pageNumber.TextAlignment = ksy ? TextAlignment.Center : TextAlignment.Right;
+            pageNumber.TextAlignment = CenterPageNumbers ? TextAlignment.Center : TextAlignment.Right;
             Put(page, pageNumber, PageMargin, bottom);
             page.Measure(pageSize);
             page.Arrange(new Rect(pageSize));

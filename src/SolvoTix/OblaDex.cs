@@ -8,25 +8,25 @@ using System.Windows.Documents;
 namespace SolvoTix
 {
     /// <summary>
-    /// The printed report. MainWindow.BuildPrintView sets its options in a fixed order; mlp, the
-    /// last setter, builds the pages into kre with the program's chart and graph controls, the
-    /// caller copies kre into kxw, and mnc writes kxw out as an XPS file.
+    /// The printed report. MainWindow.BuildPrintView sets its options in a fixed order; BuildPages,
+    /// the last setter, builds the pages into Pages with the program's chart and graph controls,
+    /// the caller copies Pages into Document, and WriteXps writes Document out as an XPS file.
     /// </summary>
     public partial class OblaDex : UserControl
     {
-        public static byte kpx = 1;   // prediction flag (order field 32)
-        public static byte kpy;       // server setting digit 8
-        public static byte kpz;       // print user type (server setting digit 9)
-        public static byte kqb;       // ashtakvarga paddhati type
-        public static bool kqc;       // ashtakvarga flag
-        public static bool ksh;       // read by RichTextBuilder
-        public static bool ksy;       // page numbers centred; otherwise at the right
+        public static byte PredictionFlag = 1;  // order field 32
+        public static byte kpy;                 // server setting digit 8
+        public static byte PrintUserType;       // server setting digit 9
+        public static byte AshtakvargaPaddhatiType;
+        public static bool AshtakvargaFlag;
+        public static bool ksh;                 // read by RichTextBuilder
+        public static bool CenterPageNumbers;   // otherwise at the right
 
-        public Grid kxo = new Grid();
-        public DocumentViewer kxv = new DocumentViewer();
-        public FixedDocument kxw = new FixedDocument();
+        public Grid ContentGrid = new Grid();
+        public DocumentViewer Viewer = new DocumentViewer();
+        public FixedDocument Document = new FixedDocument();
         public TextBlock kyc = new TextBlock();
-        public List<FixedPage> kre = new List<FixedPage>();
+        public List<FixedPage> Pages = new List<FixedPage>();
         public int kvy;
 
         private const double PageMargin = 48;
@@ -48,17 +48,17 @@ namespace SolvoTix
         public OblaDex()
         {
             kyc.Visibility = Visibility.Collapsed;
-            kxo.Children.Add(kxv);
-            kxo.Children.Add(kyc);
-            Content = kxo;
+            ContentGrid.Children.Add(Viewer);
+            ContentGrid.Children.Add(kyc);
+            Content = ContentGrid;
         }
 
-        public void mlo(byte resultVersion) { this.resultVersion = resultVersion; }
+        public void SetResultVersion(byte resultVersion) { this.resultVersion = resultVersion; }
 
         /// <summary>
         /// Page size in device-independent pixels (1/96 inch). An unknown name gives A4.
         /// </summary>
-        public void mlq(string paper)
+        public void SetPaperSize(string paper)
         {
             switch ((paper ?? "").Trim().ToUpperInvariant())
             {
@@ -70,13 +70,13 @@ namespace SolvoTix
             }
         }
 
-        public void mmp(string border) { this.border = border ?? ""; }
-        public void mmq(string astrologerName) { astrologer = astrologerName ?? ""; }
-        public void lqx(short year) { this.year = year; }
-        public void mls(int categoryNumber) { category = categoryNumber; }
-        public void mlt(int questionNumber) { question = questionNumber; }
-        public void mlu(string questionText) { this.questionText = questionText ?? ""; }
-        public void mlv(byte[] planetIndexes) { planets = planetIndexes ?? new byte[0]; }
-        public void mlw(byte[] houseIndexes) { houses = houseIndexes ?? new byte[0]; }
+        public void SetBorder(string border) { this.border = border ?? ""; }
+        public void SetAstrologerName(string astrologerName) { astrologer = astrologerName ?? ""; }
+        public void SetYear(short year) { this.year = year; }
+        public void SetCategoryNumber(int categoryNumber) { category = categoryNumber; }
+        public void SetQuestionNumber(int questionNumber) { question = questionNumber; }
+        public void SetQuestionText(string questionText) { this.questionText = questionText ?? ""; }
+        public void SetPlanetIndexes(byte[] planetIndexes) { planets = planetIndexes ?? new byte[0]; }
+        public void SetHouseIndexes(byte[] houseIndexes) { houses = houseIndexes ?? new byte[0]; }
     }
 }
