@@ -68,15 +68,15 @@ namespace SolvoTix
             Canvas.SetTop(ChartCanvas, Convert.ToDouble(dtd.Rows[0]["InnerY"]) * ratH); Canvas.SetLeft(ChartCanvas, Convert.ToDouble(dtd.Rows[0]["InnerX"]) * ratW); ChartCanvas.Width = innerWidth; ChartCanvas.Height = innerHeight;
             // The inner height is scaled against referenceHeight rather than ChartHeight, so the
             // value passed on stays the same whatever size the chart is actually drawn at.
-            double asW = Convert.ToDouble(dtd.Rows[0]["InnerH"]) * (referenceHeight / brdH);
-            DrawChartObjects(style, innerWidth, innerHeight, asW);
+            double textHeight = Convert.ToDouble(dtd.Rows[0]["InnerH"]) * (referenceHeight / brdH);
+            DrawChartObjects(style, innerWidth, innerHeight, textHeight);
         }
         /// <summary>
         /// Draws each row of the loaded design table onto ChartCanvas in row order, so later rows
-        /// paint over earlier ones. ibw and ibh are the inner area in device units, and ahr is
-        /// passed through unchanged to RenderObjects and RenderHouses.
+        /// paint over earlier ones. width and height are the inner area in device units, and
+        /// textHeight is passed through unchanged to RenderObjects and RenderHouses.
         /// </summary>
-        private void DrawChartObjects(string style, double ibw, double ibh, double ahr)
+        private void DrawChartObjects(string style, double width, double height, double textHeight)
         {
             KpRequested = false;
             // KpRequested is reset first because the loader only reports through the ref argument.
@@ -92,7 +92,7 @@ namespace SolvoTix
                 // inner area. Stroke widths use the smaller of the two factors so lines don't
                 // thicken along the stretched axis. For example, xFact 2 and yFact 1.5 give xyFact
                 // 1.5.
-                xFact = ibw / BaseWidth; yFact = ibh / BaseHeight; xyFact = xFact; if (xFact > yFact) { xyFact = yFact; }
+                xFact = width / BaseWidth; yFact = height / BaseHeight; xyFact = xFact; if (xFact > yFact) { xyFact = yFact; }
                 ChartCanvas.Children.Clear(); double x1 = 0, x2 = 0, y1 = 0, y2 = 0, w1 = 0, h1 = 0;
                 for (int i = 0; i < AppState.ChalitDesignTable.Rows.Count; i++)
                 {
@@ -230,12 +230,12 @@ namespace SolvoTix
                     {
                         // Any object name not matched above is drawn by RenderObjects, using the
                         // coordinates scaled for this row.
-                        RenderObjects(AppState.ChalitDesignTable.Rows[i]["ObjectName"].ToString(), style, x1, y1, x2, y2, ahr);
+                        RenderObjects(AppState.ChalitDesignTable.Rows[i]["ObjectName"].ToString(), style, x1, y1, x2, y2, textHeight);
                     }
                 }
                 // The population name comes from the first design row only, which assumes it is
                 // the same for every row.
-                RenderHouses(ahr, AppState.ChalitDesignTable.Rows[0]["PopulationName"].ToString());
+                RenderHouses(textHeight, AppState.ChalitDesignTable.Rows[0]["PopulationName"].ToString());
             }
         }
     }

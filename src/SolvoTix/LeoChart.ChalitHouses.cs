@@ -11,7 +11,7 @@ namespace SolvoTix
 {
     public sealed partial class LeoChart : UserControl
     {
-        private void RenderHouses(double AyanamsaValue, string PrintStyle)
+        private void RenderHouses(double maxScale, string populationName)
         {
             LoadData();
             string FontName;
@@ -25,12 +25,12 @@ namespace SolvoTix
             double ScaleWidth = 1, ScaleHeight = 1, MinScale = 1, TempRadius = 1;
             ScaleWidth = innerWidth / BaseWidth;
             ScaleHeight = innerHeight / BaseHeight;
-            // AyanamsaValue is used here as a second scale: it is divided by BaseHeight, and
+            // maxScale is used here as a second scale: it is divided by BaseHeight, and
             // MinScale becomes the smaller of it and ScaleWidth.
-            AyanamsaValue /= BaseHeight;
+            maxScale /= BaseHeight;
             MinScale = ScaleWidth;
-            if (ScaleWidth > AyanamsaValue)
-                MinScale = AyanamsaValue;
+            if (ScaleWidth > maxScale)
+                MinScale = maxScale;
 
             // The stored origin is replaced by its scaled, offset position, so later placement
             // reads page coordinates. For example, an offset of 20 and an origin of 100 at scale
@@ -504,12 +504,12 @@ namespace SolvoTix
             }
         }
 
-        private void RenderObjects(string e, string Oc, double jImageLeft, double iImageTop, double iImageWidth, double iImageHeight, double AScale)
+        private void RenderObjects(string designName, string chartName, double jImageLeft, double iImageTop, double iImageWidth, double iImageHeight, double AScale)
         {
             Canvas myCanvas = new Canvas();
             // Loads the fallback design rows for this chart kind and mode into
             // ChalitDesignTableFallback. Every shape below is read from that table.
-            AppState.LoadChalitFallbackDesign(Oc, e, ChartKind, ChartMode);
+            AppState.LoadChalitFallbackDesign(chartName, designName, ChartKind, ChartMode);
 
             double RatioX = 1, RatioY = 1, MaxScale = 1;
 

@@ -15,13 +15,13 @@ namespace SolvoTix
     public sealed partial class LeoChart : UserControl
     {
         /// <summary>
-        /// Loads the stored design rows for pCom and pType, scales each from the design size to the
-        /// inner size and adds it to ChartCanvas. If no row is found, nothing is drawn and the
-        /// canvas keeps whatever it held before.
+        /// Loads the stored design rows for chartName and designPrefix, scales each from the design
+        /// size to the inner size and adds it to ChartCanvas. If no row is found, nothing is drawn
+        /// and the canvas keeps whatever it held before.
         /// </summary>
-        private void DrawChart(byte pByte, string pCom, string pType, byte pLing, double pSeq)
+        private void DrawChart(byte mode, string chartName, string designPrefix, byte chartType, double maxScale)
         {
-            AppState.LoadChartDesignByPrefix(pCom, pType);
+            AppState.LoadChartDesignByPrefix(chartName, designPrefix);
             double RateX = 1;
             double Ratey = 1;
             if (AppState.ChalitDesignTable.Rows.Count > 0)
@@ -263,14 +263,14 @@ namespace SolvoTix
                     else
                     {
                         // Legend entries get the already scaled corner values, together with
-                        // pByte, pCom and pSeq, so they are placed in the same space as the
-                        // shapes.
-                        RenderChart(pByte, AppState.ChalitDesignTable.Rows[i]["ObjectName"].ToString(), pCom, dX1, dY1, dX2, dY2, pSeq);
+                        // mode, chartName and maxScale, so they are placed in the same space as
+                        // the shapes.
+                        RenderChart(mode, AppState.ChalitDesignTable.Rows[i]["ObjectName"].ToString(), chartName, dX1, dY1, dX2, dY2, maxScale);
                     }
                 }
                 // The legend is finished once, after every row has been handled. PopulationName is
                 // read from row 0 only.
-                DrawChart(pByte, pLing, pSeq, AppState.ChalitDesignTable.Rows[0]["PopulationName"].ToString());
+                DrawChart(mode, chartType, maxScale, AppState.ChalitDesignTable.Rows[0]["PopulationName"].ToString());
 
             }
         }

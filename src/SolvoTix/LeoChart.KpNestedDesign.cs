@@ -18,11 +18,11 @@ namespace SolvoTix
     public sealed partial class LeoChart : UserControl
     {
         /// <summary>
-        /// Draws one chart design into a new canvas sized to wild by height at (lpos, tpos), adds
+        /// Draws one chart design into a new canvas sized to width by height at (left, top), adds
         /// it to ChartCanvas, then hands the same scale factors to DrawChart so the labels line up
         /// with the shapes.
         /// </summary>
-        private void RenderChart(byte iPages, string _Name, string idxName, double lpos, double tpos, double wild, double height, double ratio)
+        private void RenderChart(byte mode, string designName, string chartName, double left, double top, double width, double height, double ratio)
         {
             // Main Area
             Canvas ca = new Canvas();
@@ -34,7 +34,7 @@ namespace SolvoTix
 
             // This fills AppState.DesignTableLegacy, and every row read below comes from that
             // shared table. It must run before the table is read.
-            AppState.LoadDesignByNameForChart(idxName, _Name, ChartKind, ChartMode);
+            AppState.LoadDesignByNameForChart(chartName, designName, ChartKind, ChartMode);
 
             // 一開始平均分割圖型
             double lfactor = 1;
@@ -44,15 +44,15 @@ namespace SolvoTix
             {
                 // Stored coordinates are in the design's own ChartW by ChartH space, and each axis
                 // gets its own factor, so aspect ratio is not kept. For example, ChartW 400 and
-                // wild 200 give lfactor 0.5, so a stored X of 300 lands at 150.
-                lfactor = wild / Convert.ToDouble(AppState.DesignTableLegacy.Rows[0]["ChartW"]);
+                // width 200 give lfactor 0.5, so a stored X of 300 lands at 150.
+                lfactor = width / Convert.ToDouble(AppState.DesignTableLegacy.Rows[0]["ChartW"]);
                 tfactor = height / Convert.ToDouble(AppState.DesignTableLegacy.Rows[0]["ChartH"]);
                 // Math.Abs keeps the canvas size non-negative, because WPF rejects negative Width
-                // and Height. The factors above still use the signed wild and height.
-                ca.Width = Math.Abs(wild);
+                // and Height. The factors above still use the signed width and height.
+                ca.Width = Math.Abs(width);
                 ca.Height = Math.Abs(height);
-                Canvas.SetTop(ca, tpos);
-                Canvas.SetLeft(ca, lpos);
+                Canvas.SetTop(ca, top);
+                Canvas.SetLeft(ca, left);
 
 
                 double x1 = 0;
@@ -335,7 +335,7 @@ namespace SolvoTix
             ChartCanvas.Children.Add(ca);
             // PopulationName is read from the first design row and passed to DrawChart together
             // with the area, the factors and the ratio.
-            DrawChart(iPages, lfactor, tfactor, AppState.DesignTableLegacy.Rows[0]["PopulationName"].ToString(), lpos, tpos, wild, height, ratio);
+            DrawChart(mode, lfactor, tfactor, AppState.DesignTableLegacy.Rows[0]["PopulationName"].ToString(), left, top, width, height, ratio);
         }
     }
 }

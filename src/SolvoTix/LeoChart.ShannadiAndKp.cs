@@ -510,9 +510,9 @@ namespace SolvoTix
 
         /// <summary>
         /// Places the localized section names, their computed values and a heading onto the inner
-        /// canvas. doe is divided by BaseHeight here and is not used afterwards.
+        /// canvas. sizeFactor is divided by BaseHeight here and is not used afterwards.
         /// </summary>
-        private void DrawPopulationText(double doe, string strPopulationName)
+        private void DrawPopulationText(double sizeFactor, string strPopulationName)
         {
             int[] intNatPo = null;
 
@@ -549,7 +549,7 @@ namespace SolvoTix
 
             // BaseWidth and BaseHeight must already hold the design size from DrawChartShapes; if
             // zero, the scales become infinite.
-            doe = doe / BaseHeight;
+            sizeFactor = sizeFactor / BaseHeight;
 
             HouseLabelPositions[0, 0] = (int)offsetX + (int)(offsetX * intPIW);
             HouseLabelPositions[0, 1] = (int)offsetY + (int)(offsetY * intPIH);

@@ -377,19 +377,19 @@ namespace SolvoTix {
         /// ApplyStyleBorder, and any other code draws as North Indian.
         /// </summary>
         internal void DrawChart() {
-            string executionPedam = "North Indian";
+            string chartStyle = "North Indian";
             if (StyleCode == "N") {
-                executionPedam = "North Indian";
+                chartStyle = "North Indian";
             } else if (StyleCode == "S") {
-                executionPedam = "South Indian";
+                chartStyle = "South Indian";
             } else if (StyleCode == "B") {
-                executionPedam = "Bengali";
+                chartStyle = "Bengali";
             } else if (StyleCode == "O") {
-                executionPedam = "Oriya";
+                chartStyle = "Oriya";
             } else if (StyleCode == "W") {
-                executionPedam = "Western";
+                chartStyle = "Western";
             } else if (StyleCode == "L") {
-                executionPedam = "Sri Lankan";
+                chartStyle = "Sri Lankan";
             }
 
             if (HasBackground) {
@@ -434,9 +434,9 @@ namespace SolvoTix {
             // The inner height is rescaled to a fixed reference height of 250 rather than to the
             // actual control height. With InnerH 400 and BorderH 500, this gives 400 × 250 / 500 =
             // 200.
-            double ghhh = Convert.ToDouble(AppState.BorderDesignTable.Rows[0]["InnerH"]) * (referenceHeight / borderHeight);
+            double fontSize = Convert.ToDouble(AppState.BorderDesignTable.Rows[0]["InnerH"]) * (referenceHeight / borderHeight);
 
-            DrawChart(executionPedam, innerWidth, innerHeight, ghhh);
+            DrawChart(chartStyle, innerWidth, innerHeight, fontSize);
 
         }
 
