@@ -373,18 +373,13 @@ namespace SolvoTix
                                 // debug output and the label is still drawn at 0,0.
                                 try
                                 {
-                                    #region 내포문 지역변수
                                     double[] position = this.ComputeTextPosition(Convert.ToInt32(rows[RetryCount]["X"]), Convert.ToInt32(rows[RetryCount]["Y"]), rows[RetryCount]["Align"].ToString(), fontScale, text.Length, OriginX, OriginY, scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]));
                                     left = Convert.ToInt32(position[0]);
                                     top = Convert.ToInt32(position[1]);
-                                    #endregion
                                 }
                                 catch (Exception ex)
                                 {
-                                    #region 내포문 지역변수
-                                    System.Exception exception = ex;
-                                    Debug.WriteLine(exception.Message.ToString() + exception.StackTrace);
-                                    #endregion
+                                    Debug.WriteLine(ex.Message + ex.StackTrace);
                                 }
                             }
                             // EntryIndex stays 0 after the ordering step, so every label of a
@@ -427,10 +422,7 @@ namespace SolvoTix
                             // a layout row was found.
                             if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0)
                             {
-                                #region 내포문 지역변수
-                                double nan = double.NaN;
-                                #endregion
-                                if (nan.CompareTo(Convert.ToDouble(rows[RetryCount]["Width"])) != 0)
+                                if (double.NaN.CompareTo(Convert.ToDouble(rows[RetryCount]["Width"])) != 0)
                                 {
                                     outerPanel.Width = Convert.ToDouble(rows[RetryCount]["Width"]) * scaleX;
                                 }
@@ -470,8 +462,7 @@ namespace SolvoTix
                                 }
                                 catch (Exception ex)
                                 {
-                                    Exception exception = ex;
-                                    Debug.WriteLine(exception.Message.ToString() + exception.StackTrace);
+                                    Debug.WriteLine(ex.Message + ex.StackTrace);
                                 }
                             }
                             // Cusp positions are stored per house pass. If one house holds more
@@ -508,10 +499,7 @@ namespace SolvoTix
                             signOuterPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0)
                             {
-                                #region 내포문 지역변수
-                                double nan = double.NaN;
-                                #endregion
-                                if (nan.CompareTo(Convert.ToDouble(rows[RetryCount]["Width"])) != 0)
+                                if (double.NaN.CompareTo(Convert.ToDouble(rows[RetryCount]["Width"])) != 0)
                                 {
                                     signOuterPanel.Width = Convert.ToDouble(rows[RetryCount]["Width"]) * scaleX;
                                 }
@@ -644,8 +632,7 @@ namespace SolvoTix
                             }
                             catch (Exception ex)
                             {
-                                Exception exception = ex;
-                                Debug.WriteLine(exception.Message.ToString() + exception.StackTrace);
+                                Debug.WriteLine(ex.Message + ex.StackTrace);
                             }
                         }
                         FirstLabelPositions[EntryIndex, 0] = left;
@@ -680,10 +667,7 @@ namespace SolvoTix
                         outerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0)
                         {
-                            #region 내포문 지역변수
-                            double nan = double.NaN;
-                            #endregion
-                            if (nan.CompareTo(Convert.ToDouble(rows[RetryCount]["Width"])) != 0)
+                            if (double.NaN.CompareTo(Convert.ToDouble(rows[RetryCount]["Width"])) != 0)
                             {
                                 outerPanel.Width = Convert.ToDouble(rows[RetryCount]["Width"]) * scaleX;
                             }

@@ -25,8 +25,8 @@ namespace SolvoTix
                 // Design coordinates are stored at the design's own size (ChartW by ChartH) and
                 // are stretched to the target area on each axis separately. For example, a width
                 // of 300 against a ChartW of 600 gives a scaleX of 0.5.
-                scaleX = ((double)(width) / (double)(Convert.ToDouble(AppState.ChartDesignTableAlt.Rows[0]["ChartW"])));
-                scaleY = ((double)(height) / (double)(Convert.ToDouble(AppState.ChartDesignTableAlt.Rows[0]["ChartH"])));
+                scaleX = width / Convert.ToDouble(AppState.ChartDesignTableAlt.Rows[0]["ChartW"]);
+                scaleY = height / Convert.ToDouble(AppState.ChartDesignTableAlt.Rows[0]["ChartH"]);
                 // With no background set, the panel stays transparent unless an "Img-" row
                 // supplies a picture later.
                 chartPanel.Background = null;

@@ -98,8 +98,7 @@ namespace SolvoTix
             string _ImgPath = AppState.InstallDirectory + "DataBase\\Images\\Charts\\";
 
             string _StrQry = "select * from colormaster";
-            DataTable _DTColor = new DataTable();
-            _DTColor = DBModule.GetDataTable(_StrQry, "LeoMaster", true);
+            DataTable _DTColor = DBModule.GetDataTable(_StrQry, "LeoMaster", true);
 
             // Only the first row flagged SchSelected sets the display and print scheme. If no row
             // is flagged, the schemes stay as they were.
@@ -155,8 +154,7 @@ namespace SolvoTix
 
             _StrQry = "select * from orders_api where code='" + SqlText(AppState.WebSourceName) + "'";
 
-            DataTable _DTFontSchma = new DataTable();
-            _DTFontSchma = DBModule.GetDataTable(_StrQry, "payjalvano", false);
+            DataTable _DTFontSchma = DBModule.GetDataTable(_StrQry, "payjalvano", false);
 
             // Any font scheme already flagged 2 for this language is cleared first, so that after
             // the next update only the order's scheme carries flag 2.
