@@ -63,112 +63,112 @@ internal sealed partial class LegendRenderer
 		}
 		else
 		{
-			int num = 0;
-			string[] array = new string[chart.GetSeries().Count];
+			int index = 0;
+			string[] names = new string[chart.GetSeries().Count];
 			foreach (global::ChartSeries series in chart.GetSeries())
 			{
-				array[num] = series.GetName();
-				num++;
+				names[index] = series.GetName();
+				index++;
 			}
-			double num2 = 0.0;
+			double boxWidth = 0.0;
 			global::System.Windows.Size desiredSize = new global::System.Windows.Size(0.0, 0.0);
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < names.Length; i++)
 			{
 				textBlock = new global::System.Windows.Controls.TextBlock();
-				textBlock.Text = array[i];
+				textBlock.Text = names[i];
 				textBlock.Measure(new global::System.Windows.Size(double.PositiveInfinity, double.PositiveInfinity));
 				desiredSize = textBlock.DesiredSize;
-				if (num2 < desiredSize.Width)
+				if (boxWidth < desiredSize.Width)
 				{
-					num2 = desiredSize.Width;
+					boxWidth = desiredSize.Width;
 				}
 			}
 			// The extra 50 leaves room for the sample line and its margins. For example, a 60-wide
 			// name gives a 110-wide box.
-			num2 += 50.0;
-			this.canvas.Width = num2 + 5.0;
+			boxWidth += 50.0;
+			this.canvas.Width = boxWidth + 5.0;
 			// Each series gets a 17-unit row, so 3 series give a box 51 high.
-			double num3 = 17 * chart.GetSeries().Count;
-			double num4 = 6.0;
-			double num5 = 0.0;
+			double boxHeight = 17 * chart.GetSeries().Count;
+			double margin = 6.0;
+			double rowOffset = 0.0;
 			// Uses the height of the last measured name for every row.
 			double height = desiredSize.Height;
-			double num6 = 34.0;
+			double lineLength = 34.0;
 			global::System.Windows.Shapes.Rectangle rectangle = new global::System.Windows.Shapes.Rectangle();
 			rectangle.Stroke = global::System.Windows.Media.Brushes.Black;
 			rectangle.Fill = global::System.Windows.Media.Brushes.White;
-			rectangle.Width = num2;
-			rectangle.Height = num3;
+			rectangle.Width = boxWidth;
+			rectangle.Height = boxHeight;
 			if (this.GetDrawEnabled() && this.GetAttachToCanvas())
 			{
 				this.GetCanvas().Children.Add(rectangle);
 			}
 			global::System.Windows.Controls.Panel.SetZIndex(this.GetCanvas(), 10);
-			num = 1;
+			index = 1;
 			foreach (global::ChartSeries series2 in chart.GetSeries())
 			{
 				global::System.Windows.Shapes.Line line = new global::System.Windows.Shapes.Line();
 				this.ApplyLineStyle(line, series2);
 				// Names start after the 6-unit margin, the 34-unit line and another margin, which
 				// puts them at x=46.
-				double num8 = 2.0 * num4 + num6;
-				// Because num5 is 0, row n is centred at (2n-1)*h/2. For example, with h=16 the
+				double nameLeft = 2.0 * margin + lineLength;
+				// Because rowOffset is 0, row n is centred at (2n-1)*h/2. For example, with h=16 the
 				// rows sit at 8, 24 and 40.
-				double num9 = num * num5 + (2 * num - 1) * height / 2.0;
-				line.X1 = num4;
-				line.Y1 = num9;
-				line.X2 = num4 + num6;
-				line.Y2 = num9;
+				double rowCenter = index * rowOffset + (2 * index - 1) * height / 2.0;
+				line.X1 = margin;
+				line.Y1 = rowCenter;
+				line.X2 = margin + lineLength;
+				line.Y2 = rowCenter;
 				this.GetCanvas().Children.Add(line);
 				series2.GetAnnotation().Draw(this.canvas, new global::System.Windows.Point(0.5 * (line.X2 - line.X1 + series2.GetAnnotation().GetSize()) + 1.0, line.Y1));
 				textBlock = new global::System.Windows.Controls.TextBlock();
 				textBlock.Text = series2.GetName();
 				this.GetCanvas().Children.Add(textBlock);
-				global::System.Windows.Controls.Canvas.SetTop(textBlock, num9 - desiredSize.Height / 2.0);
-				global::System.Windows.Controls.Canvas.SetLeft(textBlock, num8);
-				num++;
+				global::System.Windows.Controls.Canvas.SetTop(textBlock, rowCenter - desiredSize.Height / 2.0);
+				global::System.Windows.Controls.Canvas.SetLeft(textBlock, nameLeft);
+				index++;
 			}
 			// This resets the width from the earlier value plus 5 to the exact box width.
 			this.canvas.Width = rectangle.Width;
 			this.canvas.Height = rectangle.Height;
-			double num10 = 7.0;
+			double edgeMargin = 7.0;
 			// Each case sets only the edges it uses. Edges set earlier on this canvas stay
 			// attached to it.
 			switch (this.GetPlacement())
 			{
 			case global::LegendRenderer.LegendPlacement.gridLeftCenter:
-				global::System.Windows.Controls.Canvas.SetRight(this.canvas, num10);
+				global::System.Windows.Controls.Canvas.SetRight(this.canvas, edgeMargin);
 				global::System.Windows.Controls.Canvas.SetTop(this.canvas, parent.Height / 2.0 - rectangle.Height / 2.0);
 				return;
 			case global::LegendRenderer.LegendPlacement.gridTopRight:
-				global::System.Windows.Controls.Canvas.SetTop(this.canvas, num10);
-				global::System.Windows.Controls.Canvas.SetRight(this.canvas, num10);
+				global::System.Windows.Controls.Canvas.SetTop(this.canvas, edgeMargin);
+				global::System.Windows.Controls.Canvas.SetRight(this.canvas, edgeMargin);
 				return;
 			case global::LegendRenderer.LegendPlacement.gridTopCenter:
-				global::System.Windows.Controls.Canvas.SetTop(this.canvas, num10);
+				global::System.Windows.Controls.Canvas.SetTop(this.canvas, edgeMargin);
 				global::System.Windows.Controls.Canvas.SetLeft(this.canvas, parent.Width / 2.0 - rectangle.Width / 2.0);
 				return;
 			// The "Bottom" placements use the same anchors as the code below. gridBottomRight
 			// actually pins to the top left.
 			case global::LegendRenderer.LegendPlacement.gridBottomRight:
-				global::System.Windows.Controls.Canvas.SetTop(this.canvas, num10);
-				global::System.Windows.Controls.Canvas.SetLeft(this.canvas, num10);
+				global::System.Windows.Controls.Canvas.SetTop(this.canvas, edgeMargin);
+				global::System.Windows.Controls.Canvas.SetLeft(this.canvas, edgeMargin);
 				return;
 			case global::LegendRenderer.LegendPlacement.gridBottomCenter:
 				global::System.Windows.Controls.Canvas.SetTop(this.canvas, parent.Height / 2.0 - rectangle.Height / 2.0);
-				global::System.Windows.Controls.Canvas.SetLeft(this.canvas, num10);
+				global::System.Windows.Controls.Canvas.SetLeft(this.canvas, edgeMargin);
 				return;
 			case global::LegendRenderer.LegendPlacement.gridBottomStart:
-				global::System.Windows.Controls.Canvas.SetBottom(this.canvas, num10);
-				global::System.Windows.Controls.Canvas.SetLeft(this.canvas, num10);
+				global::System.Windows.Controls.Canvas.SetBottom(this.canvas, edgeMargin);
+				global::System.Windows.Controls.Canvas.SetLeft(this.canvas, edgeMargin);
 				return;
 			case global::LegendRenderer.LegendPlacement.gridBottomEnd:
-				global::System.Windows.Controls.Canvas.SetBottom(this.canvas, num10);
+				global::System.Windows.Controls.Canvas.SetBottom(this.canvas, edgeMargin);
 				global::System.Windows.Controls.Canvas.SetLeft(this.canvas, parent.Width / 2.0 - rectangle.Width / 2.0);
 				return;
 			case global::LegendRenderer.LegendPlacement.gridRightBottom:
-				global::System.Windows.Controls.Canvas.SetBottom(this.canvas, num10);
-				global::System.Windows.Controls.Canvas.SetRight(this.canvas, num10);
+				global::System.Windows.Controls.Canvas.SetBottom(this.canvas, edgeMargin);
+				global::System.Windows.Controls.Canvas.SetRight(this.canvas, edgeMargin);
 				return;
 			default:
 				return;

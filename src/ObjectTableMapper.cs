@@ -85,30 +85,28 @@ public sealed class ObjectTableMapper<T0>
     /// </summary>
     public object[] GetRowValues(global::System.Data.DataTable dataTable, T0 val)
     {
-        global::System.Reflection.FieldInfo[] array = this.fieldInfos;
-        global::System.Reflection.PropertyInfo[] array2 = this.propertyInfos;
+        global::System.Reflection.FieldInfo[] fields = this.fieldInfos;
+        global::System.Reflection.PropertyInfo[] properties = this.propertyInfos;
         if (val.GetType() != typeof(T0))
         {
             this.AddColumns(dataTable, val.GetType());
-            array = val.GetType().GetFields();
-            array2 = val.GetType().GetProperties();
+            fields = val.GetType().GetFields();
+            properties = val.GetType().GetProperties();
         }
-        object[] array3 = new object[dataTable.Columns.Count];
-        global::System.Reflection.FieldInfo[] array4 = array;
-        for (int i = 0; i < array4.Length; i++)
+        object[] values = new object[dataTable.Columns.Count];
+        for (int i = 0; i < fields.Length; i++)
         {
-            global::System.Reflection.FieldInfo fieldInfo = array4[i];
+            global::System.Reflection.FieldInfo fieldInfo = fields[i];
             // Each value goes to the cached ordinal for its member name. Columns with no matching
             // member stay null.
-            array3[this.columnOrdinals[fieldInfo.Name]] = fieldInfo.GetValue(val);
+            values[this.columnOrdinals[fieldInfo.Name]] = fieldInfo.GetValue(val);
         }
-        global::System.Reflection.PropertyInfo[] array5 = array2;
-        for (int i = 0; i < array5.Length; i++)
+        for (int i = 0; i < properties.Length; i++)
         {
-            global::System.Reflection.PropertyInfo propertyInfo = array5[i];
-            array3[this.columnOrdinals[propertyInfo.Name]] = propertyInfo.GetValue(val, null);
+            global::System.Reflection.PropertyInfo propertyInfo = properties[i];
+            values[this.columnOrdinals[propertyInfo.Name]] = propertyInfo.GetValue(val, null);
         }
-        return array3;
+        return values;
     }
 
     public global::System.Data.DataTable ToDataTableFromPrimitives(global::System.Collections.Generic.IEnumerable<T0> data, global::System.Data.DataTable dataSet, global::System.Data.LoadOption? loadOption)
@@ -126,18 +124,18 @@ public sealed class ObjectTableMapper<T0>
         {
             // One array is reused for every row, which is fine because LoadDataRow copies the
             // values. Any other columns in the table are left null.
-            object[] array = new object[dataSet.Columns.Count];
+            object[] values = new object[dataSet.Columns.Count];
             while (enumerator.MoveNext())
             {
                 T0 current = enumerator.Current;
-                array[dataSet.Columns["Value"].Ordinal] = current;
+                values[dataSet.Columns["Value"].Ordinal] = current;
                 if (loadOption.HasValue)
                 {
-                    dataSet.LoadDataRow(array, loadOption.Value);
+                    dataSet.LoadDataRow(values, loadOption.Value);
                 }
                 else
                 {
-                    dataSet.LoadDataRow(array, true);
+                    dataSet.LoadDataRow(values, true);
                 }
             }
         }

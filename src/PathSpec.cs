@@ -38,34 +38,33 @@ public struct PathSpec {
 		this.SixthSegment = string.Empty;
 		this.SeventhSegment = string.Empty;
 		this.RawText = value;
-		string text = value;
 		string[] separator = new string[]{"\\\\"};
 		// A leading separator yields an empty first entry, which matches no code unless a list
 		// entry is empty itself.
-		string[] array = text.Split(separator, global::System.StringSplitOptions.None);
+		string[] entries = value.Split(separator, global::System.StringSplitOptions.None);
 
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < entries.Length; i++)
 		{
-			string text2 = array[i];
+			string entry = entries[i];
 			string[] separator2 = new string[]{"//"};
-			string[] array2 = text2.Split(separator2, global::System.StringSplitOptions.None);
-			string text3 = array2[0];
-			string text4 = "";
-			if (array2.Length > 1)
+			string[] parts = entry.Split(separator2, global::System.StringSplitOptions.None);
+			string code = parts[0];
+			string segment = "";
+			if (parts.Length > 1)
 			{
-				text4 = array2[1];
+				segment = parts[1];
 			}
-			if (text3 == global::AppState.MarriageCodeList[0])
+			if (code == global::AppState.MarriageCodeList[0])
 			{
-				this.FirstSegment = text4;
+				this.FirstSegment = segment;
 			}
-			else if (text3 == global::AppState.MarriageCodeList[1])
+			else if (code == global::AppState.MarriageCodeList[1])
 			{
-				this.SecondSegment = text4;
+				this.SecondSegment = segment;
 			}
-			else if (text3 == global::AppState.MarriageCodeList[2])
+			else if (code == global::AppState.MarriageCodeList[2])
 			{
-				this.ThirdSegment = text4;
+				this.ThirdSegment = segment;
 			}
 		}
 	}

@@ -60,17 +60,17 @@ public sealed class ThemeFactory
     }
     internal static string[] LoadPackageTypeNames(ResourceManager resm)
     {
-        string[] array = null;
+        string[] names = null;
         try
         {
             // RasiDisplayOrder holds 1-based positions into the expanded names, hence the minus
             // one.
-            string[] array2 = AppState.ExpandLocalizedSections(resm.GetString("DBPackageTypeNm"), ref resm);
-            array = new string[AppState.RasiDisplayOrder.Length];
+            string[] expanded = AppState.ExpandLocalizedSections(resm.GetString("DBPackageTypeNm"), ref resm);
+            names = new string[AppState.RasiDisplayOrder.Length];
             for (int i = 0; i < AppState.RasiDisplayOrder.Length; i++)
             {
                 // An empty char array makes TrimStart strip leading whitespace.
-                array[i] = array2[AppState.RasiDisplayOrder[i] - 1].TrimStart(new char[0]);
+                names[i] = expanded[AppState.RasiDisplayOrder[i] - 1].TrimStart(new char[0]);
             }
         }
         catch (Exception ex)
@@ -78,6 +78,6 @@ public sealed class ThemeFactory
             // On failure the error is shown and null is returned, so callers must handle null.
             MessageBox.Show(ex.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name);
         }
-        return array;
+        return names;
     }
 }

@@ -372,7 +372,7 @@ using System.Windows.Shapes;
                     // by house number and by that count, so "1,1,1" in house 1 selects rows with
                     // HouseNo=1 and Population=3.
                     this.RetryCount = values.Length;
-                    System.Data.DataRow[] array = populationTable.Select(string.Concat(new object[]
+                    System.Data.DataRow[] rows = populationTable.Select(string.Concat(new object[]
 				{
 					"HouseNo=",
 					this.HouseIndex + 1,
@@ -383,19 +383,19 @@ using System.Windows.Shapes;
                     // values in the house, because row iLoop is read for value iLoop.
                     for (int iLoop = 0; iLoop < this.RetryCount; iLoop++)
                     {
-                        if (array.Length > 0)
+                        if (rows.Length > 0)
                         {
                             // Row font size plus the base-size adjustment, scaled. For example,
                             // FontSize 12, BaseFontSize 20, ChartSizeValue 18, sizeOffset 0 and
                             // scale 1.5 give (12 + 2) × 1.5 = 21.
-                            this.ScaledFontSize = Convert.ToInt32((Convert.ToInt32(array[iLoop]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * scale);
+                            this.ScaledFontSize = Convert.ToInt32((Convert.ToInt32(rows[iLoop]["FontSize"]) + (this.ChartSetInfo.Font10Size - AppState.ChartSizeValue + this.sizeOffset)) * scale);
                             if (this.ChartKind2 != 0 && this.ChartKind2 != 11)
                             {
                                 // The same kinds that got the smaller base font are also shrunk to
                                 // 80 percent here. For example, 21 becomes (int)16.8 = 16.
                                 this.ScaledFontSize = (int)((double)this.ScaledFontSize * 0.8);
                             }
-                            position = this.ComputeTextPosition(Convert.ToInt32(array[iLoop]["X"]), Convert.ToInt32(array[iLoop]["Y"]), Convert.ToString(array[iLoop]["Align"]), scale, text.Length, this.OriginX, this.OriginY, scaleX, scaleY, Convert.ToDouble(array[iLoop]["Width"]));
+                            position = this.ComputeTextPosition(Convert.ToInt32(rows[iLoop]["X"]), Convert.ToInt32(rows[iLoop]["Y"]), Convert.ToString(rows[iLoop]["Align"]), scale, text.Length, this.OriginX, this.OriginY, scaleX, scaleY, Convert.ToDouble(rows[iLoop]["Width"]));
                             // Positions are rounded to whole pixels. When no layout row matches,
                             // textLeft and textTop keep the values from the previous value or
                             // house, or 0 at the start.
@@ -407,9 +407,9 @@ using System.Windows.Shapes;
                         textBlock.Foreground = new System.Windows.Media.SolidColorBrush(this.colorScheme.Color5);
                         textBlock.FontFamily = this.ChartSetInfo.Font25Family;
                         textBlock.FontSize = (double)this.ScaledFontSize;
-                        if (array.Length > 0)
+                        if (rows.Length > 0)
                         {
-                            this.ApplyTextLayout(Convert.ToString(array[iLoop]["Align"]), scaleX, scaleY, Convert.ToDouble(array[iLoop]["Width"]), Convert.ToDouble(array[iLoop]["Height"]), Convert.ToInt32(array[iLoop]["Angle"]), ref textBlock);
+                            this.ApplyTextLayout(Convert.ToString(rows[iLoop]["Align"]), scaleX, scaleY, Convert.ToDouble(rows[iLoop]["Width"]), Convert.ToDouble(rows[iLoop]["Height"]), Convert.ToInt32(rows[iLoop]["Angle"]), ref textBlock);
                         }
                         else
                         {
