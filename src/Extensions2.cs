@@ -88,10 +88,8 @@ public static class Extensions2
     //FIND INDEXES OF INSTANCES
     public static int[] IndexesMatching<T>(this T[] src, Predicate<T> funcs)
     {
-        var result = Array.FindAll(src, funcs);
-        // IndexOf gives the first occurrence, so equal matches all report the same index, e.g.
-        // {5,5} gives {0,0}.
-        return result.Cast<T>().Select(r => Array.IndexOf(src, r)).ToArray();
+        // Each match reports its own position, so equal matches differ, e.g. {5,5} gives {0,1}.
+        return src.Select((r, index) => funcs(r) ? index : -1).Where(r => r != -1).ToArray();
     }
 
     //RETURNS PARENT NAME OF NEAREST ANY TYPE OF CONTROL (CONTAINERS OFCOURSE)

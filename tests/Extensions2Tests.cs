@@ -22,4 +22,10 @@ public class Extensions2Tests
     {
         Assert.Equal(new DateTime(2025, 1, 1), Extensions2.StartOfWeekForCulture(new DateTime(2025, 1, 3), WeeksFromMonday()));
     }
+
+    [Fact]
+    public void IndexesMatchingGivesEachEqualMatchItsOwnPosition()
+    {
+        Assert.Equal(new[] { 0, 2 }, new[] { 5, 1, 5 }.IndexesMatching(value => value == 5));
+    }
 }
