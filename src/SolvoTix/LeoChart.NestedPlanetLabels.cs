@@ -1037,10 +1037,8 @@ namespace SolvoTix
                                         posX = Convert.ToInt32(position[0]);
                                         posY = Convert.ToInt32(position[1]);
                                     }
-                                    // EntryIndex here still holds the table count from the sort,
-                                    // not the planet key.
-                                    FirstLabelPositions[EntryIndex, 0] = posX;
-                                    FirstLabelPositions[EntryIndex, 1] = posY;
+                                    FirstLabelPositions[sortedKeys[ItemIndex], 0] = posX;
+                                    FirstLabelPositions[sortedKeys[ItemIndex], 1] = posY;
                                     labelBlock = new TextBlock();
                                     labelBlock.Uid = HouseIndex.ToString();
                                     Run run;

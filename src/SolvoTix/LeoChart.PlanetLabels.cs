@@ -1264,10 +1264,8 @@ namespace SolvoTix
                                             posX = Convert.ToInt32(position[0]);
                                             posY = Convert.ToInt32(position[1]);
                                         }
-                                        // EntryIndex was left by the sort above, so this slot does
-                                        // not follow the planet's own index.
-                                        FirstLabelPositions[EntryIndex, 0] = posX;
-                                        FirstLabelPositions[EntryIndex, 1] = posY;
+                                        FirstLabelPositions[sortedKeys[ItemIndex], 0] = posX;
+                                        FirstLabelPositions[sortedKeys[ItemIndex], 1] = posY;
                                         label = new TextBlock();
                                         label.Uid = HouseIndex.ToString(); // Rashi No (0 is Aries 11 is Pisces)
                                         System.Windows.Documents.Run degreeRun = new System.Windows.Documents.Run(measureText);
