@@ -487,7 +487,7 @@ namespace SolvoTix
                                     // width fails the second test and is never multiplied into the
                                     // panel width. Any other value is scaled by scaleX. For
                                     // example, Width 40 at scaleX 1.5 gives a 60-unit panel.
-                                    if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0.0)
+                                    if (rows.Length > 1 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0.0)
                                     {
                                         double nanValue;
                                         nanValue = double.NaN;
@@ -497,7 +497,7 @@ namespace SolvoTix
                                         }
                                     }
                                     alignPanel = new StackPanel();
-                                    SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref alignPanel);
+                                    if (rows.Length > 1) SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref alignPanel);
                                     alignPanel.Children.Add(cellGrid);
                                     outerPanel.Children.Add(alignPanel);
                                     Canvas.SetLeft(outerPanel, posX);
@@ -506,7 +506,7 @@ namespace SolvoTix
                                 }
                                 else
                                 {
-                                    if (rows.Length > 0)
+                                    if (rows.Length > 1)
                                     {
                                         ApplyTextLayout(rows[RetryCount]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]), Convert.ToDouble(rows[RetryCount]["Height"]), Convert.ToInt32(rows[RetryCount]["Angle"]), ref labelBlock);
                                     }
@@ -685,7 +685,7 @@ namespace SolvoTix
                                     StackPanel alignPanel;
                                     outerPanel = new StackPanel();
                                     outerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
-                                    if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0.0)
+                                    if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0.0)
                                     {
                                         double nanValue;
                                         nanValue = double.NaN;
@@ -695,7 +695,7 @@ namespace SolvoTix
                                         }
                                     }
                                     alignPanel = new StackPanel();
-                                    SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref alignPanel);
+                                    if (rows.Length > 0) SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref alignPanel);
                                     alignPanel.Children.Add(cellGrid);
                                     outerPanel.Children.Add(alignPanel);
                                     Canvas.SetLeft(outerPanel, posX);
@@ -778,7 +778,7 @@ namespace SolvoTix
                         labelBlock.FontFamily = ChartSetInfo.Font25Family;
                         labelBlock.FontSize = ScaledFontSize;
                         labelBlock.FontWeight = FontWeights.Bold;
-                        if (rows.Length > 0)
+                        if (rows.Length > 1)
                         {
                             ApplyTextLayout(rows[RetryCount]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]), Convert.ToDouble(rows[RetryCount]["Height"]), Convert.ToInt32(rows[RetryCount]["Angle"]), ref labelBlock);
                         }
@@ -1070,7 +1070,7 @@ namespace SolvoTix
                                     StackPanel alignPanel;
                                     outerPanel = new StackPanel();
                                     outerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
-                                    if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0.0)
+                                    if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0.0)
                                     {
                                         double nanValue;
                                         nanValue = double.NaN;
@@ -1080,7 +1080,7 @@ namespace SolvoTix
                                         }
                                     }
                                     alignPanel = new StackPanel();
-                                    SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref alignPanel);
+                                    if (rows.Length > 0) SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref alignPanel);
                                     alignPanel.Children.Add(cellGrid);
                                     outerPanel.Children.Add(alignPanel);
                                     Canvas.SetLeft(outerPanel, posX);
@@ -1141,7 +1141,7 @@ namespace SolvoTix
                                     StackPanel alignPanel;
                                     outerPanel = new StackPanel();
                                     outerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
-                                    if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0.0)
+                                    if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0.0)
                                     {
                                         double nanValue;
                                         nanValue = double.NaN;
@@ -1151,7 +1151,7 @@ namespace SolvoTix
                                         }
                                     }
                                     alignPanel = new StackPanel();
-                                    SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref alignPanel);
+                                    if (rows.Length > 0) SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref alignPanel);
                                     alignPanel.Children.Add(cellGrid);
                                     outerPanel.Children.Add(alignPanel);
                                     Canvas.SetLeft(outerPanel, posX);
@@ -1426,7 +1426,7 @@ namespace SolvoTix
                                         StackPanel alignPanel;
                                         outerPanel = new StackPanel();
                                         outerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
-                                        if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0.0)
+                                        if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0.0)
                                         {
                                             double nanValue;
                                             nanValue = double.NaN;
@@ -1436,7 +1436,7 @@ namespace SolvoTix
                                             }
                                         }
                                         alignPanel = new StackPanel();
-                                        SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref alignPanel);
+                                        if (rows.Length > 0) SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref alignPanel);
                                         alignPanel.Children.Add(cellGrid);
                                         outerPanel.Children.Add(alignPanel);
                                         Canvas.SetLeft(outerPanel, posX);
@@ -1564,7 +1564,7 @@ namespace SolvoTix
                         labelBlock.FontWeight = FontWeights.Bold;
                         labelBlock.FontFamily = ChartSetInfo.Font10Family;
                         labelBlock.FontSize = fontSize;
-                        if (rows.Length > 0)
+                        if (rows.Length > RetryCount)
                         {
                             ApplyTextLayout(rows[RetryCount]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]), Convert.ToDouble(rows[RetryCount]["Height"]), Convert.ToInt32(rows[RetryCount]["Angle"]), ref labelBlock);
                         }

@@ -741,7 +741,7 @@ namespace SolvoTix
 
                                     StackPanel outerPanel = new StackPanel();
                                     outerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
-                                    if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0d)
+                                    if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0d)
                                     {
                                         // double.NaN.CompareTo(NaN) returns 0, so a NaN width is
                                         // skipped, as is a width of 0. In both cases the panel
@@ -753,7 +753,7 @@ namespace SolvoTix
                                     // The inner panel takes its alignment from the row, while the
                                     // outer panel supplies the box width. Together they align the
                                     // grid within the table cell.
-                                    SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
+                                    if (rows.Length > 0) SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
                                     innerPanel.Children.Add(cellGrid);
                                     outerPanel.Children.Add(innerPanel);
                                     Canvas.SetLeft(outerPanel, posX);
@@ -797,8 +797,8 @@ namespace SolvoTix
                         posX = 0;
                         posY = 0;
                         // This branch reads rows[1] because RetryCount is 1. It therefore needs at
-                        // least two rows. With only one row, posX and posY stay at 0, but the
-                        // layout below still uses rows[1].
+                        // least two rows. With only one row, posX and posY stay at 0 and the
+                        // label is centred.
                         if (rows.Length > 1)
                         {
                             symbolFontSize = (Convert.ToInt32(rows[RetryCount]["FontSize"]) + (ChartSetInfo.Font10Size - AppState.ChartSizeValue + sizeOffset)) * scaleFactor;
@@ -816,7 +816,7 @@ namespace SolvoTix
                         label.FontFamily = ChartSetInfo.Font25Family;
                         label.FontSize = ScaledFontSize;
                         label.FontWeight = FontWeights.Bold;
-                        if (rows.Length > 0)
+                        if (rows.Length > 1)
                             ApplyTextLayout(rows[RetryCount]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]), Convert.ToDouble(rows[RetryCount]["Height"]), Convert.ToInt32(rows[RetryCount]["Angle"]), ref label);
                         else
                             label.TextAlignment = TextAlignment.Center;
@@ -978,13 +978,13 @@ namespace SolvoTix
 
                                         StackPanel outerPanel = new StackPanel();
                                         outerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
-                                        if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0d)
+                                        if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0d)
                                         {
                                             if (double.NaN.CompareTo(Convert.ToDouble(rows[RetryCount]["Width"])) != 0)
                                                 outerPanel.Width = Convert.ToDouble(rows[RetryCount]["Width"]) * scaleX;
                                         }
                                         StackPanel innerPanel = new StackPanel();
-                                        SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
+                                        if (rows.Length > 0) SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
                                         innerPanel.Children.Add(cellGrid);
                                         outerPanel.Children.Add(innerPanel);
                                         Canvas.SetLeft(outerPanel, posX);
@@ -1042,7 +1042,7 @@ namespace SolvoTix
                             label.FontFamily = ChartSetInfo.Font25Family;
                             label.FontSize = ScaledFontSize;
                             label.FontWeight = FontWeights.Bold;
-                            if (rows.Length > 0)
+                            if (rows.Length > 1)
                                 ApplyTextLayout(rows[RetryCount]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]), Convert.ToDouble(rows[RetryCount]["Height"]), Convert.ToInt32(rows[RetryCount]["Angle"]), ref label);
                             else
                                 label.TextAlignment = TextAlignment.Center;
@@ -1297,13 +1297,13 @@ namespace SolvoTix
                                         cellGrid.Children.Add(label);
                                         StackPanel outerPanel = new StackPanel();
                                         outerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
-                                        if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0d)
+                                        if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0d)
                                         {
                                             if (double.NaN.CompareTo(Convert.ToDouble(rows[RetryCount]["Width"])) != 0)
                                                 outerPanel.Width = Convert.ToDouble(rows[RetryCount]["Width"]) * scaleX;
                                         }
                                         StackPanel innerPanel = new StackPanel();
-                                        SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
+                                        if (rows.Length > 0) SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
                                         innerPanel.Children.Add(cellGrid);
                                         outerPanel.Children.Add(innerPanel);
                                         Canvas.SetLeft(outerPanel, posX);
@@ -1359,13 +1359,13 @@ namespace SolvoTix
                                         cellGrid.Children.Add(sideLabel);
                                         StackPanel outerPanel = new StackPanel();
                                         outerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
-                                        if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0d)
+                                        if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0d)
                                         {
                                             if (double.NaN.CompareTo(Convert.ToDouble(rows[RetryCount]["Width"])) != 0)
                                                 outerPanel.Width = Convert.ToDouble(rows[RetryCount]["Width"]) * scaleX;
                                         }
                                         StackPanel innerPanel = new StackPanel();
-                                        SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
+                                        if (rows.Length > 0) SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
                                         innerPanel.Children.Add(cellGrid);
                                         outerPanel.Children.Add(innerPanel);
                                         Canvas.SetLeft(outerPanel, posX);
@@ -1607,13 +1607,13 @@ namespace SolvoTix
                                             cellGrid.Children.Add(label);
                                             StackPanel outerPanel = new StackPanel();
                                             outerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
-                                            if (Convert.ToDouble(rows[RetryCount]["Width"]) != 0d)
+                                            if (rows.Length > 0 && Convert.ToDouble(rows[RetryCount]["Width"]) != 0d)
                                             {
                                                 if (double.NaN.CompareTo(Convert.ToDouble(rows[RetryCount]["Width"])) != 0)
                                                     outerPanel.Width = Convert.ToDouble(rows[RetryCount]["Width"]) * scaleX;
                                             }
                                             StackPanel innerPanel = new StackPanel();
-                                            SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
+                                            if (rows.Length > 0) SetPanelAlignment(rows[RetryCount]["Align"].ToString(), ref innerPanel);
                                             innerPanel.Children.Add(cellGrid);
                                             outerPanel.Children.Add(innerPanel);
                                             Canvas.SetLeft(outerPanel, posX);
@@ -1718,7 +1718,7 @@ namespace SolvoTix
                             label.FontWeight = FontWeights.Bold;
                             label.FontFamily = ChartSetInfo.Font10Family;
                             label.FontSize = symbolFontSize;
-                            if (rows.Length > 0)
+                            if (rows.Length > RetryCount)
                                 ApplyTextLayout(rows[RetryCount]["Align"].ToString(), scaleX, scaleY, Convert.ToDouble(rows[RetryCount]["Width"]), Convert.ToDouble(rows[RetryCount]["Height"]), Convert.ToInt32(rows[RetryCount]["Angle"]), ref label);
                             else
                                 label.TextAlignment = TextAlignment.Center;
