@@ -369,13 +369,13 @@ internal sealed class AngleTimeUtils
         UpdateFebruaryDays(year);
 
         // The loop runs until day fits the current month, stepping the month back while day stays
-        // below 1. February's length is the one set for the year folded above.
+        // below 1. February's length follows the year each time the year changes.
         while (day > DaysInMonth[month] | day < 1)
         {
             if (day <= 0)
             {
                 day = DaysInMonth[month] + day;
-                if (day <= 0) { month -= 1; if (month <= 0) { month += 12; year -= 1; } }
+                if (day <= 0) { month -= 1; if (month <= 0) { month += 12; year -= 1; UpdateFebruaryDays(year); } }
                 continue;
             }
 
@@ -383,7 +383,7 @@ internal sealed class AngleTimeUtils
             {
                 day -= DaysInMonth[month];
                 month += 1;
-                if (month > 12) { month -= 12; year += 1; }
+                if (month > 12) { month -= 12; year += 1; UpdateFebruaryDays(year); }
             }
         }
     }

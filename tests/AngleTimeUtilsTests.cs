@@ -68,6 +68,14 @@ public class AngleTimeUtilsTests
     }
 
     [Fact]
+    public void NormalizeDateRollsForwardIntoTheNextYearsLeapFebruary()
+    {
+        int day = 91, month = 12, year = 2023;
+        AngleTimeUtils.NormalizeDate(ref day, ref month, ref year);
+        Assert.Equal(new[] { 29, 2, 2024 }, new[] { day, month, year });
+    }
+
+    [Fact]
     public void AddDaysToDateStepsSeveralMonths()
     {
         DtType date = new DtType { Day = 30, Month = 1, Year = 2025 };
